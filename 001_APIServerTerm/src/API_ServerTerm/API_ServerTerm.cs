@@ -65,6 +65,8 @@ namespace API_ServerTerm {
 		Magazyn,
 		Kompletacja,
 		Kontrahenci,
+		TerminalStacjonarny,
+		TerminalPrzenosny,
 	}
 	
 	[ComVisible(true)]
@@ -121,7 +123,11 @@ namespace API_ServerTerm {
         Aktywny = 1,
         Transfer_danych = 2,
         Przetwarzanie_danych = 3,
-        Unknow = 4
+        Unknow = 4,
+        Stopped = Nie_aktywny,
+        Converation = Transfer_danych,
+        WaitForTransfer = Przetwarzanie_danych,
+        CloseOnLine = 5
     }
 	
 	#endregion

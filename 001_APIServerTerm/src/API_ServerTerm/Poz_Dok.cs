@@ -20,7 +20,9 @@ namespace API_ServerTerm
         PZ = 2,
         /// <summary>MM</summary>
         MM = 3,
-        NoweTowary=100
+        NoweTowary=100,
+        Wszystkie = ALL,
+        Nowe_Towary = NoweTowary
     }
 
     /// <summary>

@@ -3,6 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace API_ServerTerm
 {
+#if ZDUBLOWANE_TYPY
+    // Druga kopia: w budowie stoi pełniejsza w API_ServerTerm.cs
     /// <summary>
     /// Typy bazy towarów
     /// </summary>
@@ -17,6 +19,7 @@ namespace API_ServerTerm
         /// <summary>Baza utworzona dla kompletacji</summary>
         Kompletacja = 3
     }
+#endif
 
     /// <summary>
     /// Obsługa bazy towarów
@@ -597,6 +600,8 @@ namespace API_ServerTerm
     }
 
    
+#if ZDUBLOWANE_TYPY
+    // Druga kopia: w budowie stoi pełniejsza w API_ServerTerm.cs
     /// <summary>
     /// Obsługa pozycji dokumentów
     /// </summary>
@@ -714,4 +719,5 @@ namespace API_ServerTerm
         [DispId(11)]
         Poz_Dok ZnajdzPozycje(string ean);
     }
+#endif
 }
