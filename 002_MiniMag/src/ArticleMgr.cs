@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Ciph8000;
+using ciph8000;
 using System.Windows.Forms;
-using chmSupport;
 using System.Data;
-using SysDB;
-using LibEcrUpl1;
 
 
 namespace MiniMag
@@ -227,7 +224,7 @@ namespace MiniMag
                 }
                 if (T.TA != null)
                     T.TA.LastPID = Convert.ToInt32(T.pid.Text);
-                else
+                else if (T.MG != null)
                     T.MG.LastPID = Convert.ToInt32(T.pid.Text);
             }
             if (O == Towary.Operation.New)
@@ -633,7 +630,7 @@ namespace MiniMag
                     if (FTD.BS.Count > 0)
                     {
                         object obj2 = FTD.SqlDB.LinkToDB("select pid from produkty where ean = '" + obj["ean"].ToString().Replace("'", "''") + "' and skasowany='false' and pid_bazy=" + T.pid_bazy.Text);
-                        FTD.BS.Position = FTD.BS.Find("pid", O);
+                        FTD.BS.Position = FTD.BS.Find("pid", obj2);
                         (FTD.BS.Current as DataRowView).Row["pid"] = (int)obj2;
                         FTD.DataGrid.Refresh();
                     }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.IO;
 using System.Runtime.InteropServices;
+using Excel = Microsoft.Office.Interop.Excel;
 
 
 namespace MiniMag

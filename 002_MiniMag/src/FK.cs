@@ -13,7 +13,7 @@ using CrystalDecisions.Shared;
 using CrystalDecisions.Windows;
 using CrystalDecisions.Windows.Forms;
 using MiniMag.Crystal;
-using Api_ServerTerm;
+using API_ServerTerm;
 
 namespace MiniMag
 {

@@ -6,18 +6,12 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Data.SqlServerCe;
 using System.Drawing.Drawing2D;
-using MiniMag.Datasety;
-using MiniMag.Annotations;
-using moduletykiet;
-using MiniMag.Klasy;
 using System.Data.SqlClient;
 using Excel = Microsoft.Office.Interop.Excel;
 using CrystalDecisions.Shared;
 using System.Xml.Linq;
-using MiniMag.Klasy.JPK_V7;
 using Newtonsoft.Json;
 using System.Xml.Serialization;
-using MiniMag.Klasy.FA_V6;
 
 namespace MiniMag {
 	public partial class FakturaVAT:Form{

@@ -197,7 +197,7 @@ namespace MiniMag
                     //ustaw niewidoczny kod aktywacyjny
                     if (tbNIP.Text.Trim() == "0000000000") tbAK.Visible = false;
                     Tools T = new Tools();
-                    Lic Ll = T.SendRequestToRest<Lic>("http://valnolia.com.pl:10012/licencje/DajLicencje/1/" + tbNIP.Text + "/");
+                    Lic Ll = T.SendRequestToRest<Lic>(AdresSerweraLicencji() + "/licencje/DajLicencje/1/" + tbNIP.Text + "/");
                     // A null reply is reported the same way as a connection failure.
                     if (Ll != null)
                     {                        

@@ -1090,7 +1090,7 @@ namespace MiniMag
                         return true;
                     }
                 }
-                if (FindRecursiveTag(tn))
+                if (FindRecursiveTag(tn, nd))
                     return true;
             }
             return false;

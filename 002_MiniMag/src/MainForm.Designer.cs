@@ -1,3 +1,4 @@
+using TabControlExtended;
 namespace MiniMag
 {
 	public partial class MainForm : System.Windows.Forms.Form

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using adr;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.IO.Ports;
@@ -1131,7 +1130,7 @@ namespace MiniMag
             this.deltaToolStripMenuItem.Name = "deltaToolStripMenuItem";
             this.deltaToolStripMenuItem.Size = new System.Drawing.Size(87, 22);
             this.deltaToolStripMenuItem.Text = "rej";
-            this.deltaToolStripMenuItem.Click += new System.EventHandler(this.deltaToolStripMenuItem_Click_1);
+            this.deltaToolStripMenuItem.Click += new System.EventHandler(this.deltaToolStripMenuItem_Click);
             // 
             // pomoToolStripMenuItem
             // 

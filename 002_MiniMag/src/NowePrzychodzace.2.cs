@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using System.Data;
-using MiniMag.API;
 using Newtonsoft.Json;
 using MiniMag.Properties;
 
@@ -10,6 +9,7 @@ namespace MiniMag
 {
     public partial class NowePrzychodzace : Form
     {
+#if DRUGA_KOPIA_SQLTEXT // druga kopia: w budowie stoi SqlText z NowePrzychodzace.cs
         /// <summary>
         /// Doubles single quotes so the value can sit inside a quoted SQL literal. For example,
         /// O'Brien becomes O''Brien. Null is returned as null.
@@ -18,6 +18,7 @@ namespace MiniMag
         {
             return value == null ? null : value.Replace("'", "''");
         }
+#endif
 
         /// <summary>
         /// Rewrites an existing document of kind rodzaj: 1 BOM, 2 PZ, 3 MM, 4 ZWROT, 6 RW, 7 WZ.

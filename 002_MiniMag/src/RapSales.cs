@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using System.Collections;
 using System.Management;
-using Api_ServerTerm;
+using API_ServerTerm;
 using System.Xml.Linq;
 using ciph8000;
 

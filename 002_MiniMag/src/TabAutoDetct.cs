@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
-using Ini;
 
 namespace MiniMag
 {
@@ -91,7 +90,7 @@ namespace MiniMag
             FTD.DB.SQLCmd("delete from harmonogram_pozycje where pid_kasy=" + pid);
             // Reads pid_sklepu from whatever row became current after the delete, so on an empty
             // grid the cast throws.
-            FTD.SqlDB.LinkToDB((int)FTD.GetCurrentPID("pid_sklepu"), "sklepy", nazwa);
+            FTD.SqlDB.LinkToDB((int)FTD.GetCurrentPID("pid_sklepu", true), "sklepy", nazwa);
 
             MainForm.MForm.RefreshTreeView();
             MainForm.MForm.RemoveTab("kasa", pid);
@@ -144,7 +143,7 @@ namespace MiniMag
 
         private void kasyDataGridView_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            FTD.SqlDB.LinkToDB((int)FTD.GetCurrentPID("pid_sklepu"), "sklepy", nazwa);
+            FTD.SqlDB.LinkToDB((int)FTD.GetCurrentPID("pid_sklepu", true), "sklepy", nazwa);
  
         }
 

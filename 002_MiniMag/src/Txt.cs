@@ -479,7 +479,7 @@ namespace MiniMag
                     TabA.Init(true);
                     MainForm.MForm.RefrefshTabContent("jm", PIDBazy);
                     MainForm.MForm.RefrefshTabContent("vat", PIDBazy);
-                    MainForm.MForm.RefrefshTabContent("grupa", PIDBazy);
+                    MainForm.MForm.RefrefshTabContent("gr", PIDBazy);
                 }
                 catch
                 {

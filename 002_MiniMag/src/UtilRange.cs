@@ -4,7 +4,7 @@ using System.Drawing.Printing;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Data.SqlServerCe;
 using MiniMag;
-using Api_ServerTerm;
+using API_ServerTerm;
 
 
 

@@ -7,7 +7,7 @@ using System.Data.SqlServerCe;
 using System.Collections.Generic;
 using System.Globalization;
 using MiniMag;
-using Api_ServerTerm;
+using API_ServerTerm;
 
 namespace MiniMag
 {

@@ -138,7 +138,7 @@ namespace MiniMag
             // together, since the loop below detects a new invoice by comparing pid with the
             // previous one.
             var suma = PID.AsEnumerable().GroupBy(r => new { pid=r.Field<int>("pid_faktury"), vat=r.Field<string>("vat"), rodzaj = r.Field<int>("rodzaj"), pid_fv=r.Field<int?>("pid_fv") }, r => r).
-                Select(g => new { pid=g.Key.pid, vat = g.Key.vat,rodzaj = g.Key.rodzaj, pid_fv = g.Key.pid_fv, suma_brutto = g.Sum(p => p.Field<decimal>("wart_brutto")) });
+                Select(g => new { pid=g.Key.pid, vat = g.Key.vat,rodzaj = g.Key.rodzaj, pid_fv = g.Key.pid_fv, suma_brutto = g.Sum(r => r.Field<decimal>("wart_brutto")) });
             int pid_old = 0;
             DataTable t = null;
 

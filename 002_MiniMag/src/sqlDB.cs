@@ -674,7 +674,7 @@ namespace MiniMag
 
 
         #region public bool AddRowToPrzeceny(int pid_tow, decimal cena, bool newArt, bool takeAktualPrice)
-        public bool AddRowToPrzeceny(int pid_tow, decimal cena, bool newArt, bool takeAktualPrice)
+        public bool AddRowToPrzeceny(int pid_tow, decimal cena, bool newArt = false, bool takeAktualPrice = false)
         {
             if (!newArt)
             {

@@ -582,7 +582,7 @@ namespace System.Data.SqlServerCe
             if (v is DateTime) return ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss", Inv);
             if (v is Guid) return v.ToString();
             int sc = assign && Kind(decl) == 'n' ? Scale(decl) : -1;
-            decimal m;
+            decimal m = 0;
             if (sc >= 0 && (v is string ? decimal.TryParse((string)v, NumberStyles.Float, Inv, out m) : v is IConvertible && !(v is char)))
                 return (double)Math.Round(v is string ? m : Convert.ToDecimal(v, Inv), sc, MidpointRounding.AwayFromZero);
             if (v is decimal) return (double)(decimal)v;

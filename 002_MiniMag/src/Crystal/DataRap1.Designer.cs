@@ -939,7 +939,6 @@ namespace MiniMag.Crystal {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class DataSpiszNaturyRow : global::System.Data.DataRow {
             
             private DataSpiszNaturyDataTable tableDataSpiszNatury;

@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+
+namespace MiniMag
+{
+    /// <summary>
+    /// Definicje pól tablic (bazy danych i sterowników kas) wraz z buforem jednego rekordu.
+    /// Typy pól: S - tekst, T - tekst/data (pusty = null), B - logiczne, I - całkowite,
+    /// N - liczba sprawdzana jak tekst, D - kwota, F - ilość. Definicja z pustym Name kończy listę.
+    /// </summary>
+    public class EcrStruct
+    {
+        public class Def
+        {
+            public string Name = "";
+            public string FullName = "";
+            public char Type;
+            public string Value = "";
+            public int Min;
+            public int Max;
+            public int Lenght;
+            public int WideColumn;
+
+            public Def() { }
+
+            public Def(string Name, string FullName, char Type, int Min, int Max, int Lenght, int WideColumn)
+            {
+                this.Name = Name;
+                this.FullName = FullName;
+                this.Type = Type;
+                this.Min = Min;
+                this.Max = Max;
+                this.Lenght = Lenght;
+                this.WideColumn = WideColumn;
+            }
+
+            public Def Kopia()
+            {
+                return (Def)MemberwiseClone();
+            }
+        }
+
+        // układy tablic; kolejność pól jest kolejnością kolumn (pid nigdy pierwszy)
+        static readonly Dictionary<string, Def[]> Uklady = new Dictionary<string, Def[]>
+        {
+            { "jm", new Def[] {
+                new Def("id", "Nr", 'I', 1, 999, 1, 40),
+                new Def("jm", "Jednostka", 'S', 1, 10, 0, 100),
+                new Def("przelicznik", "Przelicznik", 'F', 0, 0, 0, 80),
+                new Def("mp", "Miejsca po przecinku", 'I', 0, 3, 0, 0),
+                new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0) } },
+            { "grupy", new Def[] {
+                new Def("id", "Nr", 'I', 1, 999, 1, 40),
+                new Def("grupa", "Grupa", 'S', 1, 30, 0, 200),
+                new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0) } },
+            { "vat", new Def[] {
+                new Def("id", "Nr", 'I', 1, 7, 1, 40),
+                new Def("vat", "Stawka", 'D', 0, 0, 0, 80),
+                new Def("symbol", "Symbol", 'S', 1, 10, 0, 80),
+                new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0) } },
+            { "sklepy", new Def[] {
+                new Def("id", "Nr", 'I', 1, 9999, 1, 40),
+                new Def("nazwa", "Nazwa", 'S', 1, 50, 0, 200) } },
+            { "bazy", new Def[] {
+                new Def("id", "Nr", 'I', 0, 0, 0, 40),
+                new Def("nazwa", "Nazwa", 'S', 1, 50, 0, 200),
+                new Def("id_kasy", "Kasa", 'I', 0, 0, 0, 0) } },
+            // tablice sterowników
+            { "nrkasy", new Def[] {
+                new Def("nr_kasy", "Numer kasy", 'I', 1, 99, 1, 0) } },
+            { "x000034x", new Def[] {
+                new Def("path", "Katalog", 'S', 1, 255, 0, 0),
+                new Def("tryb", "Tryb", 'I', 0, 9, 0, 0) } },
+            { "bitystx", new Def[] {
+                new Def("bity", "Bity", 'S', 1, 255, 0, 0) } },
+            { "bity", new Def[] {
+                new Def("nr", "Numer bitu", 'I', 0, 255, 0, 0),
+                new Def("bit", "Wartość", 'I', 0, 1, 0, 0) } },
+        };
+
+        // sterownik -> tablica bazy danych
+        static readonly Dictionary<string, string> Sterowniki = new Dictionary<string, string>
+        {
+            { "opodatek", "vat" }, { "zpodatek", "vat" },
+            { "ojednost", "jm" }, { "zjednost", "jm" },
+            { "ogrupa", "grupy" }, { "zgrupa", "grupy" },
+            { "towarmax", "produkty" }, { "towarmax2", "produkty" }, { "zbptowar", "produkty" }, { "zbptowar2", "produkty" },
+            { "odbarkod", "wielokody" }, { "zdbarkod", "wielokody" },
+        };
+
+        // bufor rekordu: tablica -> definicje z wartościami
+        readonly Dictionary<string, List<Def>> Bufor = new Dictionary<string, List<Def>>();
+
+        List<Def> Tablica(string Table)
+        {
+            if (Table == null) Table = "";
+            List<Def> defs;
+            if (!Bufor.TryGetValue(Table, out defs))
+            {
+                defs = new List<Def>();
+                Def[] uklad;
+                if (Uklady.TryGetValue(Table, out uklad))
+                    foreach (Def d in uklad) defs.Add(d.Kopia());
+                Bufor[Table] = defs;
+            }
+            return defs;
+        }
+
+        Def Znajdz(string Table, string Field)
+        {
+            foreach (Def d in Tablica(Table))
+                if (string.Compare(d.Name, Field, true) == 0) return d;
+            return null;
+        }
+
+        /// <summary>
+        /// Definicja pola o numerze Index; za ostatnim polem definicja z pustym Name
+        /// </summary>
+        public Def GetDef(string Table, int Index)
+        {
+            List<Def> defs = Tablica(Table);
+            if (Index < 0 || Index >= defs.Count) return new Def();
+            return defs[Index];
+        }
+
+        public bool GetDef(string Table, string Field, ref Def Def)
+        {
+            Def d = Znajdz(Table, Field);
+            if (d == null) return false;
+            Def = d;
+            return true;
+        }
+
+        public bool GetDef(string Table, string Field)
+        {
+            return Znajdz(Table, Field) != null;
+        }
+
+        public void SetValue(string Table, string Field, string Value)
+        {
+            Def d = Znajdz(Table, Field);
+            if (d == null)
+            {
+                // pole spoza układu (np. kopiowanie tablicy) - dopisywane jako tekst
+                d = new Def(Field, Field, 'S', 0, 0, 0, 0);
+                Tablica(Table).Add(d);
+            }
+            if (Value == null) Value = "";
+            if (d.Type == 'D' || d.Type == 'F') Value = Value.Replace(',', '.');
+            if (d.Type == 'B' && Value == "") Value = "False";
+            d.Value = Value;
+        }
+
+        public void SetValue(string Table, string Field, object Value)
+        {
+            if (Value == null || Value == DBNull.Value)
+            {
+                if (Znajdz(Table, Field) == null) Tablica(Table).Add(new Def(Field, Field, TypPola(Value), 0, 0, 0, 0));
+                SetValue(Table, Field, "");
+                return;
+            }
+            if (Znajdz(Table, Field) == null)
+                Tablica(Table).Add(new Def(Field, Field, TypPola(Value), 0, 0, 0, 0));
+            string s;
+            if (Value is DateTime) s = ((DateTime)Value).ToString("yyyy-MM-dd HH:mm:ss");
+            else if (Value is IFormattable) s = ((IFormattable)Value).ToString(null, CultureInfo.InvariantCulture);
+            else s = Value.ToString();
+            SetValue(Table, Field, s);
+        }
+
+        static char TypPola(object Value)
+        {
+            if (Value is bool) return 'B';
+            if (Value is int || Value is short || Value is long || Value is byte) return 'I';
+            if (Value is decimal || Value is double || Value is float) return 'D';
+            if (Value is DateTime) return 'T';
+            return 'S';
+        }
+
+        /// <summary>
+        /// Czyści wartości bufora tablicy
+        /// </summary>
+        public void ClearEcrStruct(string Table)
+        {
+            foreach (Def d in Tablica(Table)) d.Value = "";
+        }
+
+        /// <summary>
+        /// Pusta tablica z kolumnami wg układu
+        /// </summary>
+        public DataTable CreateTable(string Table)
+        {
+            DataTable DT = new DataTable(Table);
+            foreach (Def d in Tablica(Table))
+            {
+                Type t = typeof(string);
+                if (d.Type == 'I') t = typeof(int);
+                if (d.Type == 'D' || d.Type == 'F') t = typeof(decimal);
+                if (d.Type == 'B') t = typeof(bool);
+                DT.Columns.Add(d.Name, t);
+            }
+            return DT;
+        }
+
+        /// <summary>
+        /// Tablica bazy danych, do której odnosi się sterownik
+        /// </summary>
+        public string GetTable(string Driver)
+        {
+            string t;
+            if (Sterowniki.TryGetValue(Driver, out t)) return t;
+            return Driver;
+        }
+
+        /// <summary>
+        /// Sterownik kasujący dla sterownika zapisu (zgrupa -> kgrupa)
+        /// </summary>
+        public string GetDelDriver(string Driver)
+        {
+            return "k" + Driver.Substring(1);
+        }
+
+        /// <summary>
+        /// Nazwa tablicy w bazie dla nazwy układu (np. sprzedaz_2 -> sprzedaz)
+        /// </summary>
+        public string ConverTable(string Table)
+        {
+            if (Table == null) return Table;
+            return Table.Split('_')[0] == "sprzedaz" ? "sprzedaz" : Table;
+        }
+
+        /// <summary>
+        /// Pełna nazwa pola tablicy, którego nazwa występuje w komunikacie błędu
+        /// </summary>
+        public string GetFullName(string Table, string errMsg)
+        {
+            foreach (Def d in Tablica(Table))
+                if (d.Name != "" && errMsg.IndexOf(d.Name, StringComparison.OrdinalIgnoreCase) >= 0)
+                    return d.FullName;
+            return errMsg;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Windows.Forms;
+
+namespace MiniMag
+{
+    /// <summary>
+    /// Wybór magazynu źródłowego lub docelowego (NowePrzychodzace.docelowy) dla dokumentu.
+    /// Wybór należy do zadania dokumentów magazynowych; tu tylko wywoływane składowe.
+    /// </summary>
+    public class Magazyn : Form
+    {
+        NowePrzychodzace dokument;
+
+        private ListBox listBox1;
+        private Button buttonWybierz;
+        private Button buttonAnuluj;
+
+        public Magazyn(NowePrzychodzace dokument)
+        {
+            InitializeComponent();
+            this.dokument = dokument;
+            this.Text = dokument != null && dokument.docelowy ? "Wybierz magazyn docelowy" : "Wybierz magazyn";
+        }
+
+        private void InitializeComponent()
+        {
+            this.listBox1 = new ListBox();
+            this.buttonWybierz = new Button();
+            this.buttonAnuluj = new Button();
+            this.SuspendLayout();
+            this.listBox1.Location = new System.Drawing.Point(12, 12);
+            this.listBox1.Name = "listBox1";
+            this.listBox1.Size = new System.Drawing.Size(260, 199);
+            this.buttonWybierz.Location = new System.Drawing.Point(116, 220);
+            this.buttonWybierz.Name = "buttonWybierz";
+            this.buttonWybierz.Size = new System.Drawing.Size(75, 23);
+            this.buttonWybierz.Text = "Wybierz";
+            this.buttonAnuluj.DialogResult = DialogResult.Cancel;
+            this.buttonAnuluj.Location = new System.Drawing.Point(197, 220);
+            this.buttonAnuluj.Name = "buttonAnuluj";
+            this.buttonAnuluj.Size = new System.Drawing.Size(75, 23);
+            this.buttonAnuluj.Text = "Anuluj";
+            this.ClientSize = new System.Drawing.Size(284, 255);
+            this.Controls.Add(this.listBox1);
+            this.Controls.Add(this.buttonWybierz);
+            this.Controls.Add(this.buttonAnuluj);
+            this.CancelButton = this.buttonAnuluj;
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.Name = "Magazyn";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.ResumeLayout(false);
+        }
+    }
+}

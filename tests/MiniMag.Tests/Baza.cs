@@ -1,0 +1,39 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+
+namespace MiniMag.Tests
+{
+    /// <summary>
+    /// Świeża baza minimag.sdf ze schematu, jak przy starcie programu, wskazana przez basePath.ini obok programu
+    /// </summary>
+    public class Baza : IDisposable
+    {
+        public readonly string Katalog = Path.Combine(Path.GetTempPath(), "mm_" + Guid.NewGuid().ToString("N"));
+        public readonly string Plik;
+        readonly string ini = Path.Combine(Application.StartupPath, "basePath.ini");
+
+        public Baza(params string[] dane)
+        {
+            Directory.CreateDirectory(Katalog);
+            Plik = Path.Combine(Katalog, "minimag.sdf");
+            string schemat = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Baza).Assembly.Location), "minimag.sql"));
+            Process p = Process.Start(new ProcessStartInfo("sqlite3", Plik) { RedirectStandardInput = true, UseShellExecute = false });
+            p.StandardInput.Write(schemat + "\n" + string.Join(";\n", dane) + ";\n");
+            p.StandardInput.Close();
+            p.WaitForExit();
+            File.WriteAllText(ini, Plik + "\n");
+            Directory.SetCurrentDirectory(Katalog);
+            MainForm.m_basePath = Plik;
+        }
+
+        public void Dispose()
+        {
+            DBSQL.ConnectionToDB?.Close();
+            File.Delete(ini);
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            Directory.Delete(Katalog, true);
+        }
+    }
+}
