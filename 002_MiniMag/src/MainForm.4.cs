@@ -111,21 +111,6 @@ namespace MiniMag
 			lic_expire = "Licencja programu nie obejmuje tej funkcji lub upłynął jej termin ważności.\nZarejestruj program (Pomoc - Rejestracja).";
 			this.Text = m_licencja.getLicFullName();
 
-			licencjeRoczne lr = new licencjeRoczne();
-			licencjeRoczne.Licencja lic = lr.JakaLicencja(Preferencje.Licencja.ak);
-			if (!lr.CzyLicencjaRoczna()
-				|| (lic.jakiKlucz == licencjeRoczne.JakiKlucz.Pelny && lic.ile <= 14)
-				|| (lic.jakiKlucz == licencjeRoczne.JakiKlucz.Serwisowy && lic.ile <= 60))
-			{
-				Licencja l = new Licencja();
-				l.ShowDialog();
-				if (l.zamknijProgram)
-				{
-					MakeExit = true;
-					return;
-				}
-			}
-
 			setFaktura();
 			SetHaslo();
 			SetBackupPath();
@@ -142,6 +127,22 @@ namespace MiniMag
 			RefreshTreeView();
 			statusL1.Text = "miniMAG wersja " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 			StronaStartowa(false);
+
+			// Okno licencji po zbudowaniu drzewa; bez licencji program się kończy
+			licencjeRoczne lr = new licencjeRoczne();
+			licencjeRoczne.Licencja lic = lr.JakaLicencja(Preferencje.Licencja.ak);
+			if (!lr.CzyLicencjaRoczna()
+				|| (lic.jakiKlucz == licencjeRoczne.JakiKlucz.Pelny && lic.ile <= 14)
+				|| (lic.jakiKlucz == licencjeRoczne.JakiKlucz.Serwisowy && lic.ile <= 60))
+			{
+				Licencja l = new Licencja();
+				l.ShowDialog();
+				if (l.zamknijProgram)
+				{
+					MakeExit = true;
+					return;
+				}
+			}
 
 			SerTerm = new ServerTerminal(statusStrip1);
 		}

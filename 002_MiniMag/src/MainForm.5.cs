@@ -66,8 +66,18 @@ namespace MiniMag
 		#region Zegary
 		private void timer1_Tick(object sender, EventArgs e)
 		{
-			if (SerTerm != null)
+			if (SerTerm == null)
+				return;
+			// Komunikaty serwera terminali nie mogą się nakładać przy kolejnych taktach
+			timer1.Stop();
+			try
+			{
 				SerTerm.Triger();
+			}
+			finally
+			{
+				timer1.Start();
+			}
 		}
 
 		private void timerINTE_Tick(object sender, EventArgs e)

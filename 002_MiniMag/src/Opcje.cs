@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace MiniMag
 {
     /// <summary>
-    /// Opcje magazynu i faktur: okno Preferencji z samą zakładką "Magazyn i faktury".
+    /// Opcje programu: okno Preferencji z samą zakładką "Ustawienia" (kasy, magazyn i faktury, kopia).
     /// </summary>
     public class Opcje : Preferencje
     {
@@ -12,7 +12,7 @@ namespace MiniMag
         {
             this.Text = "Opcje";
             foreach (TabPage page in new ArrayList(tabControl1.TabPages))
-                if (page.Name != "tabPage3")
+                if (page.Name != "tabPage2")
                     tabControl1.TabPages.Remove(page);
         }
     }

@@ -157,15 +157,15 @@ namespace MiniMag
         public System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;
-        private System.Windows.Forms.TabPage tabPage3;
-        private System.Windows.Forms.TabPage tabPage4;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.GroupBox groupBox3;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Label label6;
-        private System.Windows.Forms.Label label7;
         private System.Windows.Forms.CheckedListBox clbPorty;
         private System.Windows.Forms.CheckedListBox clbPredkosci;
         private System.Windows.Forms.CheckBox cbKonfiguracja;
@@ -188,15 +188,15 @@ namespace MiniMag
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.tabPage2 = new System.Windows.Forms.TabPage();
-            this.tabPage3 = new System.Windows.Forms.TabPage();
-            this.tabPage4 = new System.Windows.Forms.TabPage();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
-            this.label7 = new System.Windows.Forms.Label();
             this.clbPorty = new System.Windows.Forms.CheckedListBox();
             this.clbPredkosci = new System.Windows.Forms.CheckedListBox();
             this.cbKonfiguracja = new System.Windows.Forms.CheckBox();
@@ -212,20 +212,19 @@ namespace MiniMag
             this.tabControl1.SuspendLayout();
             this.tabPage1.SuspendLayout();
             this.tabPage2.SuspendLayout();
-            this.tabPage3.SuspendLayout();
-            this.tabPage4.SuspendLayout();
+            this.groupBox1.SuspendLayout();
+            this.groupBox2.SuspendLayout();
+            this.groupBox3.SuspendLayout();
             this.SuspendLayout();
             // 
             // tabControl1
             // 
             this.tabControl1.Controls.Add(this.tabPage1);
             this.tabControl1.Controls.Add(this.tabPage2);
-            this.tabControl1.Controls.Add(this.tabPage3);
-            this.tabControl1.Controls.Add(this.tabPage4);
             this.tabControl1.Location = new System.Drawing.Point(12, 12);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;
-            this.tabControl1.Size = new System.Drawing.Size(420, 280);
+            this.tabControl1.Size = new System.Drawing.Size(420, 400);
             this.tabControl1.TabIndex = 0;
             // 
             // tabPage1
@@ -238,7 +237,7 @@ namespace MiniMag
             this.tabPage1.Location = new System.Drawing.Point(4, 22);
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage1.Size = new System.Drawing.Size(412, 254);
+            this.tabPage1.Size = new System.Drawing.Size(412, 374);
             this.tabPage1.TabIndex = 0;
             this.tabPage1.Text = "Porty COM";
             this.tabPage1.UseVisualStyleBackColor = true;
@@ -263,7 +262,7 @@ namespace MiniMag
             this.clbPorty.CheckOnClick = true;
             this.clbPorty.Location = new System.Drawing.Point(9, 72);
             this.clbPorty.Name = "clbPorty";
-            this.clbPorty.Size = new System.Drawing.Size(180, 169);
+            this.clbPorty.Size = new System.Drawing.Size(180, 244);
             this.clbPorty.TabIndex = 1;
             // 
             // label3
@@ -278,26 +277,38 @@ namespace MiniMag
             this.clbPredkosci.CheckOnClick = true;
             this.clbPredkosci.Location = new System.Drawing.Point(213, 72);
             this.clbPredkosci.Name = "clbPredkosci";
-            this.clbPredkosci.Size = new System.Drawing.Size(180, 169);
+            this.clbPredkosci.Size = new System.Drawing.Size(180, 94);
             this.clbPredkosci.TabIndex = 2;
             // 
             // tabPage2
             // 
-            this.tabPage2.Controls.Add(this.cbKonfiguracja);
-            this.tabPage2.Controls.Add(this.label4);
-            this.tabPage2.Controls.Add(this.clbBity);
+            this.tabPage2.Controls.Add(this.groupBox1);
+            this.tabPage2.Controls.Add(this.groupBox2);
+            this.tabPage2.Controls.Add(this.groupBox3);
             this.tabPage2.Location = new System.Drawing.Point(4, 22);
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage2.Size = new System.Drawing.Size(412, 254);
+            this.tabPage2.Size = new System.Drawing.Size(412, 374);
             this.tabPage2.TabIndex = 1;
-            this.tabPage2.Text = "Konfiguracja kas";
+            this.tabPage2.Text = "Ustawienia";
             this.tabPage2.UseVisualStyleBackColor = true;
+            // 
+            // groupBox1
+            // 
+            this.groupBox1.Controls.Add(this.cbKonfiguracja);
+            this.groupBox1.Controls.Add(this.label4);
+            this.groupBox1.Controls.Add(this.clbBity);
+            this.groupBox1.Location = new System.Drawing.Point(6, 6);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(400, 190);
+            this.groupBox1.TabIndex = 0;
+            this.groupBox1.TabStop = false;
+            this.groupBox1.Text = "Konfiguracja kas";
             // 
             // cbKonfiguracja
             // 
             this.cbKonfiguracja.AutoSize = true;
-            this.cbKonfiguracja.Location = new System.Drawing.Point(9, 9);
+            this.cbKonfiguracja.Location = new System.Drawing.Point(9, 19);
             this.cbKonfiguracja.Name = "cbKonfiguracja";
             this.cbKonfiguracja.TabIndex = 0;
             this.cbKonfiguracja.Text = "Konfiguruj kasę przy autodetekcji (zapis bitów konfiguracji)";
@@ -306,44 +317,43 @@ namespace MiniMag
             // label4
             // 
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(6, 36);
+            this.label4.Location = new System.Drawing.Point(6, 44);
             this.label4.Name = "label4";
             this.label4.Text = "Bity konfiguracji zapisywane do kasy:";
             // 
             // clbBity
             // 
             this.clbBity.CheckOnClick = true;
-            this.clbBity.Location = new System.Drawing.Point(9, 54);
+            this.clbBity.Location = new System.Drawing.Point(9, 62);
             this.clbBity.Name = "clbBity";
-            this.clbBity.Size = new System.Drawing.Size(384, 184);
+            this.clbBity.Size = new System.Drawing.Size(382, 122);
             this.clbBity.TabIndex = 1;
             // 
-            // tabPage3
+            // groupBox2
             // 
-            this.tabPage3.Controls.Add(this.label5);
-            this.tabPage3.Controls.Add(this.nudMarza);
-            this.tabPage3.Controls.Add(this.cbMarzaOdsta);
-            this.tabPage3.Controls.Add(this.label6);
-            this.tabPage3.Controls.Add(this.tbWzorzec);
-            this.tabPage3.Location = new System.Drawing.Point(4, 22);
-            this.tabPage3.Name = "tabPage3";
-            this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage3.Size = new System.Drawing.Size(412, 254);
-            this.tabPage3.TabIndex = 2;
-            this.tabPage3.Text = "Magazyn i faktury";
-            this.tabPage3.UseVisualStyleBackColor = true;
+            this.groupBox2.Controls.Add(this.label5);
+            this.groupBox2.Controls.Add(this.nudMarza);
+            this.groupBox2.Controls.Add(this.cbMarzaOdsta);
+            this.groupBox2.Controls.Add(this.label6);
+            this.groupBox2.Controls.Add(this.tbWzorzec);
+            this.groupBox2.Location = new System.Drawing.Point(6, 202);
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Size = new System.Drawing.Size(400, 100);
+            this.groupBox2.TabIndex = 1;
+            this.groupBox2.TabStop = false;
+            this.groupBox2.Text = "Magazyn i faktury";
             // 
             // label5
             // 
             this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(6, 12);
+            this.label5.Location = new System.Drawing.Point(6, 22);
             this.label5.Name = "label5";
             this.label5.Text = "Marża przy kontroli marży (%):";
             // 
             // nudMarza
             // 
             this.nudMarza.DecimalPlaces = 2;
-            this.nudMarza.Location = new System.Drawing.Point(213, 10);
+            this.nudMarza.Location = new System.Drawing.Point(213, 20);
             this.nudMarza.Maximum = new decimal(new int[] { 1000, 0, 0, 0 });
             this.nudMarza.Name = "nudMarza";
             this.nudMarza.Size = new System.Drawing.Size(90, 20);
@@ -352,7 +362,7 @@ namespace MiniMag
             // cbMarzaOdsta
             // 
             this.cbMarzaOdsta.AutoSize = true;
-            this.cbMarzaOdsta.Location = new System.Drawing.Point(9, 40);
+            this.cbMarzaOdsta.Location = new System.Drawing.Point(9, 46);
             this.cbMarzaOdsta.Name = "cbMarzaOdsta";
             this.cbMarzaOdsta.TabIndex = 1;
             this.cbMarzaOdsta.Text = "Marża liczona od ceny zakupu (narzut)";
@@ -361,47 +371,38 @@ namespace MiniMag
             // label6
             // 
             this.label6.AutoSize = true;
-            this.label6.Location = new System.Drawing.Point(6, 76);
+            this.label6.Location = new System.Drawing.Point(6, 74);
             this.label6.Name = "label6";
-            this.label6.Text = "Wzorzec numeru faktury, np. (pr)/(nr)/(m)/(r):";
+            this.label6.Text = "Wzorzec numeru faktury:";
             // 
             // tbWzorzec
             // 
-            this.tbWzorzec.Location = new System.Drawing.Point(9, 94);
+            this.tbWzorzec.Location = new System.Drawing.Point(213, 71);
             this.tbWzorzec.Name = "tbWzorzec";
-            this.tbWzorzec.Size = new System.Drawing.Size(294, 20);
+            this.tbWzorzec.Size = new System.Drawing.Size(178, 20);
             this.tbWzorzec.TabIndex = 2;
             // 
-            // tabPage4
+            // groupBox3
             // 
-            this.tabPage4.Controls.Add(this.label7);
-            this.tabPage4.Controls.Add(this.tbKatalog);
-            this.tabPage4.Controls.Add(this.btKatalog);
-            this.tabPage4.Location = new System.Drawing.Point(4, 22);
-            this.tabPage4.Name = "tabPage4";
-            this.tabPage4.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage4.Size = new System.Drawing.Size(412, 254);
-            this.tabPage4.TabIndex = 3;
-            this.tabPage4.Text = "Kopia bezpieczeństwa";
-            this.tabPage4.UseVisualStyleBackColor = true;
-            // 
-            // label7
-            // 
-            this.label7.AutoSize = true;
-            this.label7.Location = new System.Drawing.Point(6, 12);
-            this.label7.Name = "label7";
-            this.label7.Text = "Katalog kopii bezpieczeństwa bazy danych:";
+            this.groupBox3.Controls.Add(this.tbKatalog);
+            this.groupBox3.Controls.Add(this.btKatalog);
+            this.groupBox3.Location = new System.Drawing.Point(6, 308);
+            this.groupBox3.Name = "groupBox3";
+            this.groupBox3.Size = new System.Drawing.Size(400, 55);
+            this.groupBox3.TabIndex = 2;
+            this.groupBox3.TabStop = false;
+            this.groupBox3.Text = "Katalog kopii bezpieczeństwa bazy danych";
             // 
             // tbKatalog
             // 
-            this.tbKatalog.Location = new System.Drawing.Point(9, 30);
+            this.tbKatalog.Location = new System.Drawing.Point(9, 22);
             this.tbKatalog.Name = "tbKatalog";
-            this.tbKatalog.Size = new System.Drawing.Size(350, 20);
+            this.tbKatalog.Size = new System.Drawing.Size(346, 20);
             this.tbKatalog.TabIndex = 0;
             // 
             // btKatalog
             // 
-            this.btKatalog.Location = new System.Drawing.Point(365, 28);
+            this.btKatalog.Location = new System.Drawing.Point(361, 20);
             this.btKatalog.Name = "btKatalog";
             this.btKatalog.Size = new System.Drawing.Size(30, 23);
             this.btKatalog.TabIndex = 1;
@@ -411,7 +412,7 @@ namespace MiniMag
             // 
             // btZapisz
             // 
-            this.btZapisz.Location = new System.Drawing.Point(276, 300);
+            this.btZapisz.Location = new System.Drawing.Point(276, 420);
             this.btZapisz.Name = "btZapisz";
             this.btZapisz.Size = new System.Drawing.Size(75, 23);
             this.btZapisz.TabIndex = 1;
@@ -422,7 +423,7 @@ namespace MiniMag
             // btAnuluj
             // 
             this.btAnuluj.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btAnuluj.Location = new System.Drawing.Point(357, 300);
+            this.btAnuluj.Location = new System.Drawing.Point(357, 420);
             this.btAnuluj.Name = "btAnuluj";
             this.btAnuluj.Size = new System.Drawing.Size(75, 23);
             this.btAnuluj.TabIndex = 2;
@@ -433,7 +434,7 @@ namespace MiniMag
             // 
             this.AcceptButton = this.btZapisz;
             this.CancelButton = this.btAnuluj;
-            this.ClientSize = new System.Drawing.Size(444, 335);
+            this.ClientSize = new System.Drawing.Size(444, 455);
             this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.btZapisz);
             this.Controls.Add(this.btAnuluj);
@@ -450,16 +451,18 @@ namespace MiniMag
             this.tabPage1.ResumeLayout(false);
             this.tabPage1.PerformLayout();
             this.tabPage2.ResumeLayout(false);
-            this.tabPage2.PerformLayout();
-            this.tabPage3.ResumeLayout(false);
-            this.tabPage3.PerformLayout();
-            this.tabPage4.ResumeLayout(false);
-            this.tabPage4.PerformLayout();
+            this.groupBox1.ResumeLayout(false);
+            this.groupBox1.PerformLayout();
+            this.groupBox2.ResumeLayout(false);
+            this.groupBox2.PerformLayout();
+            this.groupBox3.ResumeLayout(false);
+            this.groupBox3.PerformLayout();
             this.ResumeLayout(false);
         }
 
         private void Preferencje_Load(object sender, EventArgs e)
         {
+            WczytajRaz();
             MainForm mf = MainForm.MForm;
             for (int i = 1; i <= 16; i++)
             {

@@ -1,8 +1,9 @@
 // Zamiennik SQL Server Compact (System.Data.SqlServerCe), który całą pracę przekazuje do SQLite
-// (Mono.Data.Sqlite). Ten plik: polecenie, parametry, DataAdapter i czytnik wyników z typami SQL CE.
+// (Mono.Data.Sqlite). Ten plik: polecenie, parametry, DataAdapter, wyniki z typami SQL CE.
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Linq;
 using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
@@ -17,20 +18,20 @@ namespace System.Data.SqlServerCe
         public SqlCeCommand(string commandText) { text = commandText; }
         public SqlCeCommand(string commandText, SqlCeConnection connection) { text = commandText; conn = connection; }
 
-        public override string CommandText { get { return text ?? ""; } set { text = value; } }
+        public override string CommandText { get => text ?? ""; set => text = value; }
         public override int CommandTimeout { get; set; }
         public override CommandType CommandType { get; set; } = CommandType.Text;
-        public new SqlCeConnection Connection { get { return conn; } set { conn = value; } }
-        protected override DbConnection DbConnection { get { return conn; } set { conn = (SqlCeConnection)value; } }
-        public new SqlCeParameterCollection Parameters { get { return pars; } }
-        protected override DbParameterCollection DbParameterCollection { get { return pars; } }
+        public new SqlCeConnection Connection { get => conn; set => conn = value; }
+        protected override DbConnection DbConnection { get => conn; set => conn = (SqlCeConnection)value; }
+        public new SqlCeParameterCollection Parameters => pars;
+        protected override DbParameterCollection DbParameterCollection => pars;
         public new SqlCeTransaction Transaction { get; set; }
-        protected override DbTransaction DbTransaction { get { return Transaction; } set { Transaction = (SqlCeTransaction)value; } }
+        protected override DbTransaction DbTransaction { get => Transaction; set => Transaction = (SqlCeTransaction)value; }
         public override bool DesignTimeVisible { get; set; }
         public override UpdateRowSource UpdatedRowSource { get; set; }
         public override void Cancel() { }
         public override void Prepare() { }
-        protected override DbParameter CreateDbParameter() { return new SqlCeParameter(); }
+        protected override DbParameter CreateDbParameter() => new SqlCeParameter();
 
         public override int ExecuteNonQuery()
         {
@@ -43,18 +44,18 @@ namespace System.Data.SqlServerCe
         public override object ExecuteScalar()
         {
             int n;
-            using (SqlCeDataReader r = Run("ExecuteScalar", 1, out n))
-                return r.Read() && r.FieldCount > 0 ? r.GetValue(0) : null;
+            DataTable r = Run("ExecuteScalar", 1, out n);
+            return r.Rows.Count > 0 && r.Columns.Count > 0 ? r.Rows[0][0] : null;
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
             int n;
-            return Run("ExecuteReader", int.MaxValue, out n);
+            return new DataTableReader(Run("ExecuteReader", int.MaxValue, out n));
         }
 
         /// <summary>Tłumaczy SQL CE na SQLite i wykonuje; rows = 0 bez czytania wyników.</summary>
-        SqlCeDataReader Run(string what, int rows, out int n)
+        DataTable Run(string what, int rows, out int n)
         {
             n = -1;
             if (conn == null || conn.State != ConnectionState.Open)
@@ -62,11 +63,10 @@ namespace System.Data.SqlServerCe
             try
             {
                 Plan p = Dialect.Translate(CommandText, conn);
-                var empty = new SqlCeDataReader(null, null, 0);
-                if (p.NoOp) return empty;
-                if (p.Special != null) { p.Special(); return empty; }
+                var r = new DataTable();
+                if (p.NoOp) return r;
+                if (p.Special != null) { p.Special(); return r; }
                 if (p.Info) conn.FillInfoSchema();
-                SqlCeDataReader r = empty;
                 using (SqliteCommand c = conn.Cmd(p.Sql, null))
                 {
                     foreach (SqlCeParameter a in pars)
@@ -76,7 +76,7 @@ namespace System.Data.SqlServerCe
                         c.Parameters.Add(new SqliteParameter(name, Conv.Fit(a.Value, decl, p.Assign.Contains(name.ToLowerInvariant()))));
                     }
                     if (rows == 0) n = c.ExecuteNonQuery();
-                    else using (SqliteDataReader sr = c.ExecuteReader()) r = new SqlCeDataReader(sr, p, rows);
+                    else using (SqliteDataReader sr = c.ExecuteReader()) Results.Load(r, sr, p, rows);
                 }
                 if (p.Insert != null && conn.IsIdentity(p.Insert))
                     conn.LastIdentity = Conv.To(conn.Scalar("SELECT last_insert_rowid()"), typeof(int), -1);
@@ -120,29 +120,27 @@ namespace System.Data.SqlServerCe
 
         public override int Add(object value) { list.Add((SqlCeParameter)value); return list.Count - 1; }
         public override void AddRange(Array values) { foreach (object v in values) Add(v); }
-        public override void Clear() { list.Clear(); }
-        public override bool Contains(object value) { return list.Contains(value as SqlCeParameter); }
-        public override bool Contains(string value) { return IndexOf(value) >= 0; }
-        public override void CopyTo(Array array, int index) { ((ICollection)list).CopyTo(array, index); }
-        public override int Count { get { return list.Count; } }
-        public override IEnumerator GetEnumerator() { return list.GetEnumerator(); }
-        protected override DbParameter GetParameter(int index) { return list[index]; }
-        protected override DbParameter GetParameter(string parameterName) { return list[IndexOf(parameterName)]; }
-        public override int IndexOf(object value) { return list.IndexOf(value as SqlCeParameter); }
-        public override int IndexOf(string parameterName)
-        {
-            return list.FindIndex(p => string.Equals(p.ParameterName.TrimStart('@'), parameterName.TrimStart('@'), StringComparison.OrdinalIgnoreCase));
-        }
-        public override void Insert(int index, object value) { list.Insert(index, (SqlCeParameter)value); }
-        public override bool IsFixedSize { get { return false; } }
-        public override bool IsReadOnly { get { return false; } }
-        public override bool IsSynchronized { get { return false; } }
-        public override void Remove(object value) { list.Remove(value as SqlCeParameter); }
-        public override void RemoveAt(int index) { list.RemoveAt(index); }
-        public override void RemoveAt(string parameterName) { list.RemoveAt(IndexOf(parameterName)); }
-        protected override void SetParameter(int index, DbParameter value) { list[index] = (SqlCeParameter)value; }
-        protected override void SetParameter(string parameterName, DbParameter value) { list[IndexOf(parameterName)] = (SqlCeParameter)value; }
-        public override object SyncRoot { get { return list; } }
+        public override void Clear() => list.Clear();
+        public override bool Contains(object value) => list.Contains(value as SqlCeParameter);
+        public override bool Contains(string value) => IndexOf(value) >= 0;
+        public override void CopyTo(Array array, int index) => ((ICollection)list).CopyTo(array, index);
+        public override int Count => list.Count;
+        public override IEnumerator GetEnumerator() => list.GetEnumerator();
+        protected override DbParameter GetParameter(int index) => list[index];
+        protected override DbParameter GetParameter(string parameterName) => list[IndexOf(parameterName)];
+        public override int IndexOf(object value) => list.IndexOf(value as SqlCeParameter);
+        public override int IndexOf(string parameterName) =>
+            list.FindIndex(p => string.Equals(p.ParameterName.TrimStart('@'), parameterName.TrimStart('@'), StringComparison.OrdinalIgnoreCase));
+        public override void Insert(int index, object value) => list.Insert(index, (SqlCeParameter)value);
+        public override bool IsFixedSize => false;
+        public override bool IsReadOnly => false;
+        public override bool IsSynchronized => false;
+        public override void Remove(object value) => list.Remove(value as SqlCeParameter);
+        public override void RemoveAt(int index) => list.RemoveAt(index);
+        public override void RemoveAt(string parameterName) => list.RemoveAt(IndexOf(parameterName));
+        protected override void SetParameter(int index, DbParameter value) => list[index] = (SqlCeParameter)value;
+        protected override void SetParameter(string parameterName, DbParameter value) => list[IndexOf(parameterName)] = (SqlCeParameter)value;
+        public override object SyncRoot => list;
     }
 
     public sealed class SqlCeDataAdapter : DbDataAdapter
@@ -154,37 +152,26 @@ namespace System.Data.SqlServerCe
             SelectCommand = new SqlCeCommand(selectCommandText, selectConnection);
         }
 
-        public new SqlCeCommand SelectCommand { get { return (SqlCeCommand)base.SelectCommand; } set { base.SelectCommand = value; } }
+        public new SqlCeCommand SelectCommand { get => (SqlCeCommand)base.SelectCommand; set => base.SelectCommand = value; }
     }
 
-    /// <summary>Wyniki przeczytane od razu z SQLite i zamienione na typy SQL CE (wg typu kolumny, a dla wyrażeń wg listy SELECT lub wartości).</summary>
-    internal sealed class SqlCeDataReader : DbDataReader
+    /// <summary>Wyniki z SQLite jako DataTable z typami SQL CE (wg typu kolumny, a dla wyrażeń wg listy SELECT lub wartości).</summary>
+    internal static class Results
     {
-        readonly string[] names = new string[0];
-        readonly Type[] types = new Type[0];
-        readonly List<object[]> rows = new List<object[]>();
-        readonly int affected = -1;
-        int pos = -1;
-        bool closed;
-
-        internal SqlCeDataReader(SqliteDataReader r, Plan p, int max)
+        internal static void Load(DataTable dt, SqliteDataReader r, Plan p, int max)
         {
-            if (r == null) return;
             int n = r.FieldCount;
-            names = new string[n];
-            types = new Type[n];
+            var rows = new List<object[]>();
             var decl = new string[n];
             var expr = new bool[n];
             var how = new int[n];
             for (int i = 0; i < n; i++)
             {
-                names[i] = r.GetName(i);
                 decl[i] = r.GetDataTypeName(i);
-                if (string.IsNullOrEmpty(decl[i]))
+                if (expr[i] = string.IsNullOrEmpty(decl[i]))
                 {
-                    expr[i] = true;
                     if (p.Items != null && p.Items.Length == n) decl[i] = p.Items[i];
-                    else p.Alias.TryGetValue(names[i].ToLowerInvariant(), out decl[i]);
+                    else p.Alias.TryGetValue(r.GetName(i).ToLowerInvariant(), out decl[i]);
                 }
                 Type t = Conv.Net(decl[i]);
                 how[i] = t == typeof(string) || t == typeof(DateTime) ? 2 : t == typeof(byte[]) ? 3 : t == typeof(decimal) || t == typeof(double) ? 1 : 0;
@@ -195,16 +182,23 @@ namespace System.Data.SqlServerCe
                 for (int i = 0; i < n; i++) a[i] = Raw(r, i, ref how[i], decl[i] == null);
                 rows.Add(a);
             }
-            affected = r.RecordsAffected;
             for (int i = 0; i < n; i++)
             {
                 Type t = Conv.Net(decl[i]);
                 if (t != null && expr[i] && rows.Exists(a => !(a[i] is DBNull) && Conv.To(a[i], t, -1) is DBNull)) t = null;
-                if (t == null) t = ByValue(i);
+                if (t == null) t = ByValue(rows, i);
                 int sc = Conv.Scale(decl[i]);
                 foreach (object[] a in rows) a[i] = Conv.To(a[i], t, sc);
-                types[i] = t;
+                // wyrażenie bez aliasu nie ma w SQL CE nazwy (DataTable nada Column1, Column2...); powtórzona nazwa dostaje numer
+                string name = r.GetName(i), nm = name;
+                if (expr[i] && !p.Alias.ContainsKey(name.ToLowerInvariant()) && !(name.Length > 0 && (char.IsLetter(name[0]) || name[0] == '_')
+                    && name.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '#' || ch == '$'))) nm = name = "";
+                for (int k = 1; nm != "" && dt.Columns.Contains(nm); k++) nm = name + k;
+                dt.Columns.Add(nm, t);
             }
+            dt.BeginLoadData();
+            foreach (object[] a in rows) dt.LoadDataRow(a, true);
+            dt.EndLoadData();
         }
 
         /// <summary>Wartość w postaci zapisanej w SQLite (long, double, string, byte[]); m - ostatnio udana metoda odczytu.</summary>
@@ -226,7 +220,7 @@ namespace System.Data.SqlServerCe
         }
 
         /// <summary>Typ wyrażenia bez typu kolumny: liczby całkowite -> Int32 (Int64 poza zakresem), ułamkowe -> Double, inaczej String.</summary>
-        Type ByValue(int i)
+        static Type ByValue(List<object[]> rows, int i)
         {
             Type t = null;
             foreach (object[] a in rows)
@@ -240,66 +234,6 @@ namespace System.Data.SqlServerCe
                 else t = typeof(string);
             }
             return t ?? typeof(string);
-        }
-
-        public override bool Read() { if (closed || pos + 1 >= rows.Count) return false; pos++; return true; }
-        public override bool NextResult() { return false; }
-        public override void Close() { closed = true; }
-        public override DataTable GetSchemaTable() { return null; }
-        public override int Depth { get { return 0; } }
-        public override int FieldCount { get { return names.Length; } }
-        public override bool HasRows { get { return rows.Count > 0; } }
-        public override bool IsClosed { get { return closed; } }
-        public override int RecordsAffected { get { return affected; } }
-        public override object this[int ordinal] { get { return GetValue(ordinal); } }
-        public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
-        public override string GetName(int ordinal) { return names[ordinal]; }
-        public override Type GetFieldType(int ordinal) { return types[ordinal]; }
-        public override string GetDataTypeName(int ordinal) { return types[ordinal].Name; }
-        public override int GetOrdinal(string name)
-        {
-            int i = Array.FindIndex(names, x => string.Equals(x, name, StringComparison.OrdinalIgnoreCase));
-            if (i < 0) throw new IndexOutOfRangeException(name);
-            return i;
-        }
-        public override object GetValue(int ordinal) { return rows[pos][ordinal]; }
-        public override int GetValues(object[] values)
-        {
-            int n = Math.Min(values.Length, names.Length);
-            Array.Copy(rows[pos], values, n);
-            return n;
-        }
-        public override bool IsDBNull(int ordinal) { return GetValue(ordinal) is DBNull; }
-        public override bool GetBoolean(int ordinal) { return (bool)GetValue(ordinal); }
-        public override byte GetByte(int ordinal) { return (byte)GetValue(ordinal); }
-        public override char GetChar(int ordinal) { return GetString(ordinal)[0]; }
-        public override DateTime GetDateTime(int ordinal) { return (DateTime)GetValue(ordinal); }
-        public override decimal GetDecimal(int ordinal) { return (decimal)GetValue(ordinal); }
-        public override double GetDouble(int ordinal) { return (double)GetValue(ordinal); }
-        public override float GetFloat(int ordinal) { return Convert.ToSingle(GetValue(ordinal)); }
-        public override Guid GetGuid(int ordinal) { return new Guid(GetString(ordinal)); }
-        public override short GetInt16(int ordinal) { return (short)GetValue(ordinal); }
-        public override int GetInt32(int ordinal) { return (int)GetValue(ordinal); }
-        public override long GetInt64(int ordinal) { return Convert.ToInt64(GetValue(ordinal)); }
-        public override string GetString(int ordinal) { return (string)GetValue(ordinal); }
-        public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }
-
-        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length)
-        {
-            var b = (byte[])GetValue(ordinal);
-            if (buffer == null) return b.Length;
-            int n = (int)Math.Max(0, Math.Min(length, b.Length - dataOffset));
-            Array.Copy(b, dataOffset, buffer, bufferOffset, n);
-            return n;
-        }
-
-        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length)
-        {
-            string s = GetString(ordinal);
-            if (buffer == null) return s.Length;
-            int n = (int)Math.Max(0, Math.Min(length, s.Length - dataOffset));
-            s.CopyTo((int)dataOffset, buffer, bufferOffset, n);
-            return n;
         }
     }
 }

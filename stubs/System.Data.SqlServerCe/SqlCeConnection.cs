@@ -21,14 +21,11 @@ namespace System.Data.SqlServerCe
         public SqlCeConnection() { }
         public SqlCeConnection(string connectionString) { cs = connectionString ?? ""; }
 
-        public override string ConnectionString { get { return cs; } set { cs = value ?? ""; } }
-        public override string Database { get { return ""; } }
-        public override string DataSource { get { return Source(cs); } }
-        public override string ServerVersion { get { return "3.5"; } }
-        public override ConnectionState State
-        {
-            get { return Inner != null && Inner.State == ConnectionState.Open ? ConnectionState.Open : ConnectionState.Closed; }
-        }
+        public override string ConnectionString { get => cs; set => cs = value ?? ""; }
+        public override string Database => "";
+        public override string DataSource => Source(cs);
+        public override string ServerVersion => "3.5";
+        public override ConnectionState State => Inner != null && Inner.State == ConnectionState.Open ? ConnectionState.Open : ConnectionState.Closed;
 
         /// <summary>Wartość klucza Data Source; pozostałe klucze (Max Database Size, Password...) są pomijane.</summary>
         internal static string Source(string s)
@@ -81,12 +78,10 @@ namespace System.Data.SqlServerCe
             base.Dispose(disposing);
         }
 
-        public override void ChangeDatabase(string databaseName) { throw new NotSupportedException(); }
-
-        public new SqlCeCommand CreateCommand() { return new SqlCeCommand(null, this); }
-        protected override DbCommand CreateDbCommand() { return CreateCommand(); }
-
-        public new SqlCeTransaction BeginTransaction() { return (SqlCeTransaction)BeginDbTransaction(IsolationLevel.Unspecified); }
+        public override void ChangeDatabase(string databaseName) => throw new NotSupportedException();
+        public new SqlCeCommand CreateCommand() => new SqlCeCommand(null, this);
+        protected override DbCommand CreateDbCommand() => CreateCommand();
+        public new SqlCeTransaction BeginTransaction() => (SqlCeTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
             if (State != ConnectionState.Open) throw new InvalidOperationException("BeginTransaction requires an open and available Connection. The connection's current state is Closed.");
@@ -131,20 +126,20 @@ namespace System.Data.SqlServerCe
             return table != null && col != null && schema.TryGetValue(table, out m) && m.TryGetValue(col, out d) ? d : null;
         }
 
-        internal bool IsIdentity(string table) { return table != null && ident.Contains(table); }
+        internal bool IsIdentity(string table) => table != null && ident.Contains(table);
 
         /// <summary>Wypełnia tabele tymczasowe, które zastępują INFORMATION_SCHEMA.COLUMNS i TABLES.</summary>
         internal void FillInfoSchema()
         {
             Exec("CREATE TEMP TABLE IF NOT EXISTS sqlce_is_columns(TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE, "
-                 + "ORDINAL_POSITION int, COLUMN_HASDEFAULT bit, COLUMN_DEFAULT nvarchar(4000), IS_NULLABLE nvarchar(3), DATA_TYPE nvarchar(128), "
-                 + "CHARACTER_MAXIMUM_LENGTH int, NUMERIC_PRECISION smallint, NUMERIC_SCALE smallint, AUTOINC_SEED bigint, AUTOINC_INCREMENT bigint)");
+                 + "ORDINAL_POSITION int, IS_NULLABLE nvarchar(3), DATA_TYPE nvarchar(128), CHARACTER_MAXIMUM_LENGTH int, "
+                 + "NUMERIC_PRECISION smallint, NUMERIC_SCALE smallint, AUTOINC_SEED bigint)");
             Exec("CREATE TEMP TABLE IF NOT EXISTS sqlce_is_tables(TABLE_NAME nvarchar(128) COLLATE NOCASE, TABLE_TYPE nvarchar(128))");
             Exec("DELETE FROM temp.sqlce_is_columns");
             Exec("DELETE FROM temp.sqlce_is_tables");
             Exec("INSERT INTO temp.sqlce_is_tables SELECT name, 'TABLE' FROM main.sqlite_master WHERE type='table' AND name NOT LIKE 'sqlite%' ORDER BY rowid");
             var rows = new List<object[]>();
-            using (var c = Cmd("SELECT m.name, p.cid, p.name, p.type, p.\"notnull\", p.dflt_value, p.pk, m.sql FROM main.sqlite_master m, pragma_table_info(m.name) p "
+            using (var c = Cmd("SELECT m.name, p.cid, p.name, p.type, p.\"notnull\", p.pk, m.sql FROM main.sqlite_master m, pragma_table_info(m.name) p "
                                + "WHERE m.type='table' AND m.name NOT LIKE 'sqlite%' ORDER BY m.rowid, p.cid", null))
             using (var r = c.ExecuteReader())
                 while (r.Read())
@@ -160,13 +155,12 @@ namespace System.Data.SqlServerCe
                     }
                     if (dt == "integer") dt = "int";
                     if ((dt == "numeric" || dt == "decimal") && prec == null) { prec = "18"; scale = "0"; }
-                    bool pk = r.GetInt64(6) > 0, auto = pk && r.GetString(7).IndexOf("AUTOINCREMENT", StringComparison.OrdinalIgnoreCase) >= 0;
-                    object dflt = r.IsDBNull(5) ? null : r.GetString(5);
-                    rows.Add(new object[] { r.GetString(0), r.GetString(2), r.GetInt64(1) + 1, dflt != null, dflt,
-                        r.GetInt64(4) != 0 || pk ? "NO" : "YES", dt, len, prec, scale, auto ? (object)1 : null, auto ? (object)1 : null });
+                    bool pk = r.GetInt64(5) > 0, auto = pk && r.GetString(6).IndexOf("AUTOINCREMENT", StringComparison.OrdinalIgnoreCase) >= 0;
+                    rows.Add(new object[] { r.GetString(0), r.GetString(2), r.GetInt64(1) + 1, r.GetInt64(4) != 0 || pk ? "NO" : "YES",
+                        dt, len, prec, scale, auto ? (object)1 : null });
                 }
             foreach (object[] a in rows)
-                Exec("INSERT INTO temp.sqlce_is_columns VALUES(@a,@b,@c,@d,@e,@f,@g,@h,@i,@j,@k,@l)", a);
+                Exec("INSERT INTO temp.sqlce_is_columns VALUES(@a,@b,@c,@d,@e,@f,@g,@h,@i)", a);
         }
     }
 
@@ -177,8 +171,8 @@ namespace System.Data.SqlServerCe
 
         internal SqlCeTransaction(SqlCeConnection c, SqliteTransaction t) { conn = c; Inner = t; }
 
-        protected override DbConnection DbConnection { get { return conn; } }
-        public override IsolationLevel IsolationLevel { get { return IsolationLevel.ReadCommitted; } }
+        protected override DbConnection DbConnection => conn;
+        public override IsolationLevel IsolationLevel => IsolationLevel.ReadCommitted;
 
         public override void Commit() { Inner.Commit(); Done(); }
         public override void Rollback() { Inner.Rollback(); Done(); }
@@ -201,23 +195,27 @@ namespace System.Data.SqlServerCe
 
         public SqlCeEngine(string connectionString) { cs = connectionString; }
 
-        static string Check(SqliteConnection c)
+        static string Run(SqliteConnection c, string sql, string arg = null)
         {
-            using (var k = new SqliteCommand("PRAGMA integrity_check", c)) return Convert.ToString(k.ExecuteScalar());
+            using (var k = new SqliteCommand(sql, c))
+                try
+                {
+                    if (arg != null) k.Parameters.Add(new SqliteParameter("@a", arg));
+                    return Convert.ToString(k.ExecuteScalar());
+                }
+                catch (SqliteException e) { throw SqlCeException.From(e); }
         }
 
         public void Repair(string connectionString, RepairOption options)
         {
             using (var c = SqlCeConnection.OpenFile(SqlCeConnection.Source(connectionString ?? cs)))
-                try
-                {
-                    if (Check(c) == "ok") return;
-                    using (var k = new SqliteCommand("REINDEX", c)) k.ExecuteNonQuery();
-                    using (var k = new SqliteCommand("VACUUM", c)) k.ExecuteNonQuery();
-                    string r = Check(c);
-                    if (r != "ok") throw new SqlCeException("The database file is corrupted and cannot be repaired. [ " + r + " ]");
-                }
-                catch (SqliteException e) { throw SqlCeException.From(e); }
+            {
+                if (Run(c, "PRAGMA integrity_check") == "ok") return;
+                Run(c, "REINDEX");
+                Run(c, "VACUUM");
+                string r = Run(c, "PRAGMA integrity_check");
+                if (r != "ok") throw new SqlCeException("The database file is corrupted and cannot be repaired. [ " + r + " ]");
+            }
         }
 
         public void Compact(string connectionString)
@@ -225,14 +223,7 @@ namespace System.Data.SqlServerCe
             string src = SqlCeConnection.Source(cs), dst = SqlCeConnection.Source(connectionString);
             bool inPlace = string.IsNullOrEmpty(dst) || Path.GetFullPath(dst) == Path.GetFullPath(src);
             if (!inPlace && File.Exists(dst)) throw new SqlCeException("The database file already exists. [ File name = " + dst + " ]");
-            using (var c = SqlCeConnection.OpenFile(src))
-            using (var k = new SqliteCommand(inPlace ? "VACUUM" : "VACUUM INTO @a", c))
-                try
-                {
-                    if (!inPlace) k.Parameters.Add(new SqliteParameter("@a", Path.GetFullPath(dst)));
-                    k.ExecuteNonQuery();
-                }
-                catch (SqliteException e) { throw SqlCeException.From(e); }
+            using (var c = SqlCeConnection.OpenFile(src)) Run(c, inPlace ? "VACUUM" : "VACUUM INTO @a", inPlace ? null : Path.GetFullPath(dst));
         }
 
         public void Dispose() { }
@@ -241,24 +232,24 @@ namespace System.Data.SqlServerCe
     public sealed class SqlCeError
     {
         internal SqlCeError(string message) { Message = message; }
-        public string Message { get; private set; }
-        public override string ToString() { return Message; }
+        public string Message { get; }
+        public override string ToString() => Message;
     }
 
     public sealed class SqlCeErrorCollection : IEnumerable
     {
         readonly List<SqlCeError> list = new List<SqlCeError>();
         internal SqlCeErrorCollection(string message) { list.Add(new SqlCeError(message)); }
-        public int Count { get { return list.Count; } }
-        public SqlCeError this[int index] { get { return list[index]; } }
-        public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
+        public int Count => list.Count;
+        public SqlCeError this[int index] => list[index];
+        public IEnumerator GetEnumerator() => list.GetEnumerator();
     }
 
     public sealed class SqlCeException : DbException
     {
         internal SqlCeException(string message, Exception inner = null) : base(message, inner) { Errors = new SqlCeErrorCollection(message); }
 
-        public SqlCeErrorCollection Errors { get; private set; }
+        public SqlCeErrorCollection Errors { get; }
 
         /// <summary>Błąd SQLite z komunikatem SQL CE tam, gdzie program go rozpoznaje (naruszenie klucza unikalnego).</summary>
         internal static SqlCeException From(Exception e)

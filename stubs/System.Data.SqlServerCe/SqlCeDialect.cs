@@ -40,11 +40,9 @@ namespace System.Data.SqlServerCe
             "not", "null", "is", "in", "like", "between", "case", "when", "then", "else", "end", "exists", "distinct", "top", "default" };
         static readonly HashSet<string> StrFn = new HashSet<string> { "cast", "convert", "substring", "upper", "lower", "ltrim",
             "rtrim", "replace", "left", "right", "strftime", "nchar", "char", "trim" };
-        static readonly Dictionary<string, string> Styles = new Dictionary<string, string> {
-            { "105", "%d-%m-%Y" }, { "104", "%d.%m.%Y" }, { "120", "%Y-%m-%d %H:%M:%S" }, { "23", "%Y-%m-%d" } };
 
         // ---------- tokeny ----------
-        static bool IsW(char c) { return char.IsLetterOrDigit(c) || c == '_' || c == '#' || c == '$'; }
+        static bool IsW(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '#' || c == '$';
 
         internal static List<Tok> Lex(string s)
         {
@@ -116,9 +114,9 @@ namespace System.Data.SqlServerCe
             return sb.ToString();
         }
 
-        static bool O(List<Tok> t, int i, string s) { return i >= 0 && i < t.Count && t[i].K == 'o' && t[i].T == s; }
-        static bool W(List<Tok> t, int i, string s) { return i >= 0 && i < t.Count && t[i].K == 'i' && t[i].N == s; }
-        static Tok I(string s) { return new Tok('i', s); }
+        static bool O(List<Tok> t, int i, string s) => i >= 0 && i < t.Count && t[i].K == 'o' && t[i].T == s;
+        static bool W(List<Tok> t, int i, string s) => i >= 0 && i < t.Count && t[i].K == 'i' && t[i].N == s;
+        static Tok I(string s) => new Tok('i', s);
 
         static int Close(List<Tok> t, int i)
         {
@@ -288,7 +286,7 @@ namespace System.Data.SqlServerCe
                 Tok k = t[kv.Key];
                 bool a = asg.Contains(kv.Key);
                 if (k.K == 'p') { if (kv.Value != null) p.Params[k.N] = kv.Value; if (a) p.Assign.Add(k.N); continue; }
-                if (k.K == 'n' && !(a && Conv.Scale(kv.Value) >= 0)) continue;
+                if (k.K != 's' && !(k.K == 'n' && a && Conv.Scale(kv.Value) >= 0)) continue;
                 object v = Conv.Fit(k.T, kv.Value, a);
                 t[kv.Key] = v is string ? new Tok('s', (string)v) : new Tok('n', Convert.ToString(v, Inv));
             }
@@ -312,7 +310,6 @@ namespace System.Data.SqlServerCe
             for (int q = 0; q < its.Count; q++)
             {
                 int b = its[q][1];
-                if (b - its[q][0] > 1 && t[b - 1].K == 'i' && !O(t, b - 2, ".")) alias[t[b - 1].N] = null;
                 for (int j = its[q][0]; j < b; j++)
                 {
                     if (O(t, j, "*") && (j == its[q][0] || O(t, j - 1, "."))) { star = true; break; }
@@ -333,7 +330,12 @@ namespace System.Data.SqlServerCe
             for (int i = 0; i < t.Count; i++)
             {
                 Tok k = t[i];
-                if (O(t, i, "+") && i > 0 && (StrL(t, i - 1, c, refs) || StrR(t, i + 1, c, refs))) { t[i] = new Tok('o', "||"); continue; }
+                if (O(t, i, "+") && i > 0)
+                {   // '+' skleja teksty, gdy jeden z argumentów jest tekstem, a drugi nie jest liczbą
+                    char l = KL(t, i - 1, c, refs), r = KR(t, i + 1, c, refs);
+                    if ((l == 's' && r != 'n') || (r == 's' && l != 'n')) t[i] = new Tok('o', "||");
+                    continue;
+                }
                 if (k.K != 'i') continue;
                 bool call = O(t, i + 1, "(");
                 int e = call ? Close(t, i + 1) : i;
@@ -353,10 +355,8 @@ namespace System.Data.SqlServerCe
                         {
                             var a = Split(t, i + 2, e);
                             if (a.Count < 2) break;
-                            string fmt;
                             var x = t.GetRange(a[1][0], a[1][1] - a[1][0]);
-                            var r = a.Count > 2 && Styles.TryGetValue(t[a[2][0]].T, out fmt)
-                                ? Tpl("strftime('" + fmt + "',#)", x)
+                            var r = a.Count > 2 && t[a[2][0]].T == "105" ? Tpl("strftime('%d-%m-%Y',#)", x)    // styl 105: dd-mm-yyyy
                                 : Tpl("CAST(# AS " + Emit(t.GetRange(a[0][0], a[0][1] - a[0][0])) + ")", x);
                             t.RemoveRange(i, e - i + 1); t.InsertRange(i, r); i--;
                         }
@@ -430,40 +430,40 @@ namespace System.Data.SqlServerCe
             return Tpl("CAST(strftime('" + f + "',#) AS INTEGER)", x);
         }
 
-        // Czy operand '+' jest tekstem (wtedy '+' to sklejanie: ||)
-        static bool StrL(List<Tok> t, int e, SqlCeConnection c, Dictionary<string, string> refs)
+        // Rodzaj (Conv.Kind) argumentu '+' kończącego się na e / zaczynającego się od s
+        static char KL(List<Tok> t, int e, SqlCeConnection c, Dictionary<string, string> refs)
         {
-            if (e < 0) return false;
-            if (t[e].K == 's') return true;
+            if (e < 0) return '?';
+            if (t[e].K == 's' || t[e].K == 'n') return t[e].K;
             if (O(t, e, ")"))
             {
                 int o = Open(t, e);
-                if (o > 0 && t[o - 1].K == 'i') return StrFn.Contains(t[o - 1].N) && FnStr(t, o - 1, e);
-                return o >= 0 && StrL(t, e - 1, c, refs);
+                if (o > 0 && t[o - 1].K == 'i') return FnKind(t, o - 1, e);
+                return o >= 0 ? KL(t, e - 1, c, refs) : '?';
             }
-            return t[e].K == 'i' && Conv.Kind(ColAt(t, e, c, refs)) == 's';
+            return t[e].K == 'i' ? Conv.Kind(ColAt(t, e, c, refs)) : '?';
         }
 
-        static bool StrR(List<Tok> t, int s, SqlCeConnection c, Dictionary<string, string> refs)
+        static char KR(List<Tok> t, int s, SqlCeConnection c, Dictionary<string, string> refs)
         {
-            if (s >= t.Count) return false;
-            if (t[s].K == 's') return true;
-            if (O(t, s, "(")) return StrR(t, s + 1, c, refs);
-            if (t[s].K != 'i') return false;
-            if (O(t, s + 1, "(")) return StrFn.Contains(t[s].N) && FnStr(t, s, Close(t, s + 1));
-            return Conv.Kind(ColAt(t, O(t, s + 1, ".") ? s + 2 : s, c, refs)) == 's';
+            if (s >= t.Count) return '?';
+            if (t[s].K == 's' || t[s].K == 'n') return t[s].K;
+            if (O(t, s, "(")) return KR(t, s + 1, c, refs);
+            if (t[s].K != 'i') return '?';
+            if (O(t, s + 1, "(")) return FnKind(t, s, Close(t, s + 1));
+            return Conv.Kind(ColAt(t, O(t, s + 1, ".") ? s + 2 : s, c, refs));
         }
 
-        static bool FnStr(List<Tok> t, int f, int e)
+        static char FnKind(List<Tok> t, int f, int e)
         {
-            if (t[f].N == "convert") return Conv.Kind(t[f + 2].N) == 's';
-            if (t[f].N != "cast") return true;
-            for (int j = f + 2, d = 0; j < e; j++)
-            {
-                if (O(t, j, "(")) d++; else if (O(t, j, ")")) d--;
-                else if (d == 0 && W(t, j, "as")) return j + 1 < e && Conv.Kind(t[j + 1].N) == 's';
-            }
-            return false;
+            if (t[f].N == "convert") return Conv.Kind(t[f + 2].N);
+            if (t[f].N == "cast")
+                for (int j = f + 2, d = 0; j < e; j++)
+                {
+                    if (O(t, j, "(")) d++; else if (O(t, j, ")")) d--;
+                    else if (d == 0 && W(t, j, "as")) return j + 1 < e ? Conv.Kind(t[j + 1].N) : '?';
+                }
+            return StrFn.Contains(t[f].N) ? 's' : '?';
         }
 
         /// <summary>ALTER TABLE t ALTER COLUMN c typ | SET DEFAULT x | DROP DEFAULT | IDENTITY(n,m): zmiana opisu tabeli.</summary>
@@ -519,8 +519,7 @@ namespace System.Data.SqlServerCe
     {
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         static readonly string[] DF = { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm:ss.FFFFFFF", "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss",
-            "yyyy-MM-ddTHH:mm:ss.FFFFFFF", "yyyy-MM-dd HH:mm", "yyyyMMdd", "yyyy/MM/dd", "yyyy/MM/dd HH:mm:ss",
-            "dd-MM-yyyy", "dd-MM-yyyy HH:mm:ss", "dd-MM-yyyy HH:mm" };
+            "yyyy-MM-dd HH:mm", "yyyyMMdd", "yyyy/MM/dd", "dd-MM-yyyy", "dd-MM-yyyy HH:mm:ss" };
 
         /// <summary>s - tekst, d - data, b - bit, x - binarny, n - liczba, ? - nieznany.</summary>
         internal static char Kind(string d)
@@ -538,22 +537,12 @@ namespace System.Data.SqlServerCe
 
         internal static Type Net(string d)
         {
-            switch (Kind(d))
-            {
-                case 's': return typeof(string);
-                case 'd': return typeof(DateTime);
-                case 'b': return typeof(bool);
-                case 'x': return typeof(byte[]);
-                case 'n':
-                    d = d.ToLowerInvariant();
-                    if (d.Contains("bigint")) return typeof(long);
-                    if (d.Contains("smallint")) return typeof(short);
-                    if (d.Contains("tinyint")) return typeof(byte);
-                    if (d.Contains("int")) return typeof(int);
-                    if (d.Contains("float") || d.Contains("real") || d.Contains("double")) return typeof(double);
-                    return typeof(decimal);
-            }
-            return null;
+            char k = Kind(d);
+            d = k == 'n' ? d.ToLowerInvariant() : "";
+            return k == 's' ? typeof(string) : k == 'd' ? typeof(DateTime) : k == 'b' ? typeof(bool) : k == 'x' ? typeof(byte[])
+                : k != 'n' ? null : d.Contains("bigint") ? typeof(long) : d.Contains("smallint") ? typeof(short)
+                : d.Contains("tinyint") ? typeof(byte) : d.Contains("int") ? typeof(int)
+                : d.Contains("float") || d.Contains("real") || d.Contains("double") ? typeof(double) : typeof(decimal);
         }
 
         /// <summary>Liczba miejsc po przecinku: numeric(p,s) -> s, money -> 4, inaczej -1 (bez zaokrąglania).</summary>
@@ -590,14 +579,11 @@ namespace System.Data.SqlServerCe
             if (s == null) return v;
             string x = s.Trim();
             char k = Kind(decl);
-            if (k == 'd')
-            {
-                DateTime dt;
-                if (x.Length == 0) return s;
-                if (Date(x, out dt)) return dt.ToString("yyyy-MM-dd HH:mm:ss", Inv);
-                throw new SqlCeException("There was an error in a part of the date format. [ Expression = " + s + " ]");
-            }
-            if (k == 's' || k == 'x') return s;
+            DateTime dt;
+            if (k == 'd' && x.Length > 0)
+                return Date(x, out dt) ? dt.ToString("yyyy-MM-dd HH:mm:ss", Inv)
+                    : throw new SqlCeException("There was an error in a part of the date format. [ Expression = " + s + " ]");
+            if (k == 's' || k == 'x' || k == 'd') return s;
             if (x.Equals("true", StringComparison.OrdinalIgnoreCase)) return 1L;
             if (x.Equals("false", StringComparison.OrdinalIgnoreCase)) return 0L;
             double n;

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
-using System.Threading;
 using Xunit;
 
 namespace MiniMag.Tests
@@ -29,22 +27,13 @@ namespace MiniMag.Tests
         [Fact]
         public void DataWFormacieKulturyPoprawianaIPonawiana()
         {
-            CultureInfo kultura = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("pl-PL");
-            try
+            using (new Baza())
             {
-                using (new Baza())
-                {
-                    DB db = new DB(true);
-                    Assert.True(db.SQLCmd("insert into przeceny (pid_tow, id_ceny, wartosc, data_utw) values(1, 1, 2.50, '05.03.2024')", null, SqlDB.ValidateKey.ShutUp));
-                    Assert.Equal(new DateTime(2024, 3, 5), (DateTime)db.GetValueSQL("select data_utw from przeceny where data_utw > '04.03.2024'"));
-                    Assert.Equal(1, (int)db.GetValueSQL("select count(*) from przeceny"));
-                    Assert.Equal(2.50m, (decimal)db.GetDTFromDB("select wartosc from przeceny where data_utw = '05.03.2024'").Rows[0]["wartosc"]);
-                }
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = kultura;
+                DB db = new DB(true);
+                Assert.True(db.SQLCmd("insert into przeceny (pid_tow, id_ceny, wartosc, data_utw) values(1, 1, 2.50, '05.03.2024')", null, SqlDB.ValidateKey.ShutUp));
+                Assert.Equal(new DateTime(2024, 3, 5), (DateTime)db.GetValueSQL("select data_utw from przeceny where data_utw > '04.03.2024'"));
+                Assert.Equal(1, (int)db.GetValueSQL("select count(*) from przeceny"));
+                Assert.Equal(2.50m, (decimal)db.GetDTFromDB("select wartosc from przeceny where data_utw = '05.03.2024'").Rows[0]["wartosc"]);
             }
         }
 
