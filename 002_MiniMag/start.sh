@@ -9,6 +9,6 @@ ini=$(dirname "$exe")/basePath.ini
 [ -f "$ini" ] || echo "${MINIMAG_BAZA:-$HOME/MiniMAG/minimag.sdf}" > "$ini"
 baza=$(head -1 "$ini")
 if [ ! -f "$baza" ]; then mkdir -p "$(dirname "$baza")"; sqlite3 "$baza" < 002_MiniMag/minimag.sql; fi
-export MONO_IOMAP=all LANG=${LANG:-pl_PL.UTF-8}
+export MONO_IOMAP=all LANG=pl_PL.UTF-8 LC_ALL=pl_PL.UTF-8
 cd "$(dirname "$exe")"
 if [ -z "${DISPLAY:-}" ]; then exec xvfb-run -a mono MiniMag.exe; else exec mono MiniMag.exe; fi
