@@ -3,6 +3,7 @@
 # które wskazuje basePath.ini obok programu (gdy go nie ma: $MINIMAG_BAZA albo ~/MiniMAG/minimag.sdf), i uruchamia program.
 set -e
 cd "$(dirname "$0")/.."
+bash .ci/install
 exe=002_MiniMag/bin/Debug/net48/MiniMag.exe
 [ -f "$exe" ] || dotnet build 002_MiniMag/MiniMag.csproj -nologo -v q
 ini=$(dirname "$exe")/basePath.ini
