@@ -20,7 +20,7 @@ namespace MiniMag.Tests
             return teksty;
         }
 
-        static ToolStripItem Pozycja(ToolStripItemCollection menu, string nazwa)
+        internal static ToolStripItem Pozycja(ToolStripItemCollection menu, string nazwa)
         {
             foreach (ToolStripItem p in menu)
             {
@@ -32,7 +32,7 @@ namespace MiniMag.Tests
             return null;
         }
 
-        static readonly string[] Sklep = {
+        internal static readonly string[] Sklep = {
             "insert into sklepy (id, nazwa) values(1, 'Sklep Centrum')",
             "insert into bazy (id, nazwa) values(1, 'Baza główna')",
             "insert into kasy (nazwa, pid_sklepu, pid_bazy, aktywna, inicjalizacja) values('Kasa 1', 1, 1, 1, 0)",
