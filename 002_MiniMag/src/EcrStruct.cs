@@ -48,7 +48,7 @@ namespace MiniMag
             { "jm", new Def[] {
                 new Def("id", "Nr", 'I', 1, 999, 1, 40),
                 new Def("jm", "Jednostka", 'S', 1, 10, 0, 100),
-                new Def("przelicznik", "Przelicznik", 'F', 0, 0, 0, 80),
+                new Def("przelicznik", "Przelicznik", 'D', 0, 0, 0, 80),
                 new Def("mp", "Miejsca po przecinku", 'I', 0, 3, 0, 0),
                 new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0) } },
             { "grupy", new Def[] {
@@ -67,6 +67,45 @@ namespace MiniMag
                 new Def("id", "Nr", 'I', 0, 0, 0, 40),
                 new Def("nazwa", "Nazwa", 'S', 1, 50, 0, 200),
                 new Def("id_kasy", "Kasa", 'I', 0, 0, 0, 0) } },
+            // pola formularza Towar; skasowany i kolumny spoza formularza poza układem (zapis ich nie zeruje);
+            // data_zak jako S i ilosc_jedn jako D, bo ValidDat przepisuje z pól tekstowych tylko typy S, N, I, D
+            { "produkty", new Def[] {
+                new Def("plu", "PLU", 'I', 1, 500000, 1, 50),
+                new Def("nazwa", "Nazwa", 'S', 1, 100, 0, 250),
+                new Def("ean", "Kod EAN", 'S', 0, 20, 0, 110),
+                new Def("cena", "Cena", 'D', 0, 0, 1, 70),
+                new Def("cena_zak", "Cena zakupu", 'D', 0, 0, 0, 80),
+                new Def("data_zak", "Data zakupu", 'S', 0, 30, 0, 110),
+                new Def("opis", "Opis", 'S', 0, 100, 0, 200),
+                new Def("id_vat", "Stawka VAT", 'I', 1, 7, 1, 50),
+                new Def("id_grupy", "Nr grupy", 'I', 1, 999, 1, 50),
+                new Def("id_jm", "Nr jednostki", 'I', 1, 999, 1, 50),
+                new Def("mp", "Miejsca po przecinku", 'I', 0, 3, 1, 50),
+                new Def("nr_wagi", "Numer wagi", 'I', 0, 99, 1, 50),
+                new Def("ilosc_jedn", "Ilość w jednostce", 'D', 0, 0, 0, 70),
+                new Def("kontrola_marzy", "Bez kontroli marży", 'I', 0, 1, 1, 50),
+                new Def("bl", "Blokada", 'B', 0, 0, 0, 50),
+                new Def("op", "Opakowanie", 'B', 0, 0, 0, 70),
+                new Def("wpr_ceny", "Wprowadzanie ceny", 'B', 0, 0, 0, 70),
+                new Def("wyl_zrn", "Bez rabatów", 'B', 0, 0, 0, 70),
+                new Def("operacja", "Operacja", 'S', 1, 1, 0, 0),
+                new Def("pid", "pid", 'I', 0, 0, 0, 0),
+                new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0),
+                new Def("pid_vat", "VAT", 'I', 0, 0, 0, 0),
+                new Def("pid_grupy", "Grupa", 'I', 0, 0, 0, 0),
+                new Def("pid_jm", "Jednostka", 'I', 0, 0, 0, 0),
+                new Def("pid_plu_zwiaz", "Towar powiązany", 'I', 0, 0, 0, 0) } },
+            { "kontrahenci", new Def[] {
+                new Def("nazwa", "Nazwa", 'S', 1, 100, 0, 250),
+                new Def("nazwa_skrocona", "Nazwa skrócona", 'S', 0, 100, 0, 150),
+                new Def("nip", "NIP", 'S', 0, 15, 0, 100),
+                new Def("kod", "Kod pocztowy", 'S', 0, 6, 0, 60),
+                new Def("miasto", "Miasto", 'S', 0, 60, 0, 120),
+                new Def("adres", "Adres", 'S', 0, 60, 0, 180) } },
+            // aliasy kolumn liczonych (... AS k1) w listach sklepów i baz
+            { "AS", new Def[] {
+                new Def("k1", "Kasy", 'I', 0, 0, 0, 50),
+                new Def("k2", "Towary", 'I', 0, 0, 0, 60) } },
             // tablice sterowników
             { "nrkasy", new Def[] {
                 new Def("nr_kasy", "Numer kasy", 'I', 1, 99, 1, 0) } },

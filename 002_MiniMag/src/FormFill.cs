@@ -121,7 +121,8 @@ namespace MiniMag
                     def = FTD.ES.GetDef(FTD.Table, I);
                     if (def.Name == "") break;
                     FTD.DataGrid.Columns[I].HeaderText = def.FullName;
-                    FTD.DataGrid.Columns[I].Width = def.WideColumn;
+                    // Szerokość poniżej MinimumWidth (0 - kolumna ukryta) Windows przycina, Mono odrzuca wyjątkiem.
+                    FTD.DataGrid.Columns[I].Width = Math.Max(def.WideColumn, FTD.DataGrid.Columns[I].MinimumWidth);
                     if (def.Type == 'D' || def.Type == 'F')
                     {
                         FTD.DataGrid.Columns[I].DefaultCellStyle.Alignment = DataGridViewContentAlignment.TopRight;
@@ -225,7 +226,7 @@ namespace MiniMag
                             , ref def);
                     }
                     FTD.DataGrid.Columns[I].HeaderText = def.FullName;
-                    FTD.DataGrid.Columns[I].Width = def.WideColumn;
+                    FTD.DataGrid.Columns[I].Width = Math.Max(def.WideColumn, FTD.DataGrid.Columns[I].MinimumWidth);
                     if (OnlySUM || def.Type == 'D' || def.Type == 'F')
                     {
                         FTD.DataGrid.Columns[I].DefaultCellStyle.Alignment = DataGridViewContentAlignment.TopRight;

@@ -422,8 +422,7 @@ namespace MiniMag
 
 		private void listaMagazynówToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Units u = new Units("magazyn", 0);
-			u.ShowDialog();
+			// Lista magazynów - zadanie magazynu
 		}
 
 		private void NowyDokument(int rodzaj)

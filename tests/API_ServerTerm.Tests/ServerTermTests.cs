@@ -151,6 +151,7 @@ namespace API_ServerTerm.Tests
         [Fact]
         public void ZdarzenieSerweraWywolujeDelegataRaz()
         {
+            new Int32Shared("dok_triger").WriteVar(0);
             Dokumenty d = st.Dokumenty();
             int ile = 0;
             d.Delegate_NoweDok = delegate { Interlocked.Increment(ref ile); };

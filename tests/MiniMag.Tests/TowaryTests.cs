@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace MiniMag.Tests
+{
+    /// <summary>
+    /// Zakładka bazy towarowej (TabArticle)
+    /// </summary>
+    [Collection("MainForm")]
+    public class TowaryTests
+    {
+        [Fact]
+        public void ZakladkaBazyPokazujeNieskasowaneTowaryTejBazy()
+        {
+            using (new Baza("insert into vat (pid, id, vat, symbol, pid_bazy) values(1, 1, 23, 'A', 1)",
+                            "insert into produkty (plu, nazwa, cena, pid_vat, pid_bazy, skasowany) values(2, 'Mąka', 3.49, 1, 1, 0)",
+                            "insert into produkty (plu, nazwa, cena, pid_vat, pid_bazy, skasowany) values(1, 'Cukier', 4.10, 1, 1, 0)",
+                            "insert into produkty (plu, nazwa, cena, pid_bazy, skasowany) values(3, 'Usunięty', 1, 1, 1)",
+                            "insert into produkty (plu, nazwa, cena, pid_bazy, skasowany) values(4, 'Inna baza', 1, 2, 0)"))
+            {
+                new DB(true);
+                TabArticle zakladka = new TabArticle(1);
+                // w programie zakładka leży w oknie głównym; bez BindingContext siatka nie tworzy wierszy
+                zakladka.BindingContext = new BindingContext();
+                DataGridView lista = (DataGridView)zakladka.Controls.Find("dataGridView1", true)[0];
+                Assert.Equal(2, lista.Rows.Count);
+                Assert.Equal("Cukier", lista.Rows[0].Cells["nazwa"].Value);
+                Assert.Equal(4.10m, lista.Rows[0].Cells["cena"].Value);
+                Assert.Equal("A", lista.Rows[1].Cells["symbol"].Value);
+            }
+        }
+    }
+}
