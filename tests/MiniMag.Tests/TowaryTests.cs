@@ -4,7 +4,7 @@ using Xunit;
 namespace MiniMag.Tests
 {
     /// <summary>
-    /// Zakładka bazy towarowej (TabArticle)
+    /// Zakładki bazy towarowej: towary (TabArticle) i słowniki (TabUnits)
     /// </summary>
     [Collection("MainForm")]
     public class TowaryTests
@@ -27,6 +27,24 @@ namespace MiniMag.Tests
                 Assert.Equal("Cukier", lista.Rows[0].Cells["nazwa"].Value);
                 Assert.Equal(4.10m, lista.Rows[0].Cells["cena"].Value);
                 Assert.Equal("A", lista.Rows[1].Cells["symbol"].Value);
+            }
+        }
+
+        [Fact]
+        public void SlownikStawekVatTylkoTejBazy()
+        {
+            using (new Baza("insert into vat (id, vat, symbol, pid_bazy) values(2, 8, 'B', 1)",
+                            "insert into vat (id, vat, symbol, pid_bazy) values(1, 23, 'A', 1)",
+                            "insert into vat (id, vat, symbol, pid_bazy) values(1, 5, 'C', 2)"))
+            {
+                new DB(true);
+                TabUnits zakladka = new TabUnits("vat", 1);
+                zakladka.BindingContext = new BindingContext();
+                DataGridView lista = (DataGridView)zakladka.Controls.Find("dataGridView1", true)[0];
+                Assert.Equal(2, lista.Rows.Count);
+                Assert.Equal("Stawka", lista.Columns["vat"].HeaderText);
+                Assert.False(lista.Columns["pid_bazy"].Visible);
+                Assert.Contains(23m, new[] { lista.Rows[0].Cells["vat"].Value, lista.Rows[1].Cells["vat"].Value });
             }
         }
     }
