@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using API_Private;
 using API_ServerTerm;
 using ServerWiFi;
@@ -161,6 +162,29 @@ namespace API_ServerTerm.Tests
             Assert.Equal(1, ile);
             Assert.Throws<Exception>(() => new Trigers("dok_triger").NewObject(new ApiOnlySTNotApi { OnlySTKnowIt = 1 }));
             Assert.Throws<Exception>(() => new ServerTerm(null));
+        }
+
+        [Fact]
+        public void WybranyDokumentOddanyProgramowiGM()
+        {
+            Dokument("BO/1", "BO", false, 0);
+            int pid = Dokument("PZ/7", "PZ", false, 0);
+            int wybrany = 0;
+            object formaDok = new object(), oddana = null;
+            FormForGM gm = new FormForGM { MakeDokument = (p, f) => { wybrany = p; oddana = f; } };
+            System.Windows.Forms.Timer zegar = new System.Windows.Forms.Timer { Interval = 200 };
+            zegar.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is WiFiServer)
+                        foreach (Control c in f.Controls)
+                            if (c is Button) { ((Button)c).PerformClick(); return; }
+            };
+            zegar.Start();
+            gm.ShowDocs(ApiTypeOfDoc.PZ, formaDok);
+            zegar.Stop();
+            Assert.Equal(pid, wybrany);
+            Assert.Same(formaDok, oddana);
         }
 
         [Fact]
