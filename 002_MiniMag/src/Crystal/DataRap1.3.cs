@@ -11,7 +11,6 @@ namespace MiniMag.Crystal {
         private DataFakturaDataTable tableDataFaktura;
         private DataFaktura2DataTable tableDataFaktura2;
         private VatFKDataTable tableVatFK;
-        private DataSpiszNaturyDataTable tableDataSpiszNatury;
 
         public DataRap1() {
             this.DataSetName = "DataRap1";
@@ -21,7 +20,6 @@ namespace MiniMag.Crystal {
             base.Tables.Add(this.tableDataFaktura = new DataFakturaDataTable());
             base.Tables.Add(this.tableDataFaktura2 = new DataFaktura2DataTable());
             base.Tables.Add(this.tableVatFK = new VatFKDataTable());
-            base.Tables.Add(this.tableDataSpiszNatury = new DataSpiszNaturyDataTable());
         }
 
         public raportAllDataTable raportAll { get { return this.tableraportAll; } }
@@ -30,7 +28,6 @@ namespace MiniMag.Crystal {
         public DataFakturaDataTable DataFaktura { get { return this.tableDataFaktura; } }
         public DataFaktura2DataTable DataFaktura2 { get { return this.tableDataFaktura2; } }
         public VatFKDataTable VatFK { get { return this.tableVatFK; } }
-        public DataSpiszNaturyDataTable DataSpiszNatury { get { return this.tableDataSpiszNatury; } }
 
         public partial class DataFakturaRow : global::System.Data.DataRow {
 
