@@ -486,7 +486,12 @@ namespace MiniMag
 		#region Etykiety, Serwer-SQL
 		private void moduToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Moduł etykiet - zadanie etykiet
+			if (!m_licencja.isEtykiety())
+			{
+				MessageBox.Show(lic_expire, Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			new metki.Form1().Show();
 		}
 
 		private void kontaUrzytkownikówToolStripMenuItem_Click(object sender, EventArgs e)

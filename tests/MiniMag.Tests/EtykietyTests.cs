@@ -1,14 +1,102 @@
+using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using Xunit;
+using ZXing;
 
 namespace MiniMag.Tests
 {
     /// <summary>
-    /// Etykiety: okno wyboru bazy etykiet (ServerTerminal.ZrobKody)
+    /// Etykiety: moduł etykiet (003_metki) za sprawdzeniem licencji i okno wyboru bazy etykiet (ServerTerminal.ZrobKody)
     /// </summary>
     [Collection("MainForm")]
     public class EtykietyTests
     {
+        static readonly string[] Towary = {
+            "insert into bazy (pid, id, nazwa) values(1, 1, 'Sklep')",
+            "insert into vat (pid, id, vat, symbol, pid_bazy) values(1, 1, 23, 'A', 1)",
+            "insert into produkty (plu, nazwa, ean, cena, pid_vat, pid_bazy, skasowany) values(7, 'Cukier', '5901234123457', 3.49, 1, 1, 0)",
+            "insert into produkty (plu, nazwa, ean, cena, pid_vat, pid_bazy, skasowany) values(8, 'Agrest', '1501234567891', 9.99, 1, 1, 0)",
+            "insert into produkty (plu, nazwa, ean, cena, pid_vat, pid_bazy, skasowany) values(9, 'Mąka', '5900000000008', 2.10, 1, 1, 0)" };
+
+        /// <summary>
+        /// Moduł otwarty za sprawdzeniem licencji tak jak w pozycji Etykiety: liczba etykiet przy towarach, rozmiar
+        /// 100 x 50 mm, Drukuj otwiera podgląd; zwraca stronę arkusza narysowaną przez ten sam dokument
+        /// </summary>
+        static Bitmap Arkusz(Zamykacz z, PrintDocument[] dokument, ref metki.Form1 m, params int[] ile)
+        {
+            m = new metki.Form1();
+            m.Show();
+            DataTable towary = (DataTable)((DataGridView)m.Controls.Find("dgvTowary", true)[0]).DataSource;
+            for (int i = 0; i < ile.Length; i++)
+                towary.Rows[i]["ile"] = ile[i];
+            ((NumericUpDown)m.Controls.Find("nudSzerokosc", true)[0]).Value = 100;
+            ((NumericUpDown)m.Controls.Find("nudWysokosc", true)[0]).Value = 50;
+            ((Button)m.Controls.Find("btDrukuj", true)[0]).PerformClick();
+            z.Zamkniete.Clear();
+            PreviewPrintController strony = new PreviewPrintController();
+            dokument[0].PrintController = strony;
+            dokument[0].Print();
+            return (Bitmap)strony.GetPreviewPageInfo()[0].Image;
+        }
+
+        static string Kod(Bitmap strona)
+        {
+            return new BarcodeReader { Options = { TryHarder = true } }.Decode(strona).Text;
+        }
+
+        /// <summary>Zamyka każde nowe okno poza modułem; z podglądu wydruku zapamiętuje jego dokument</summary>
+        static Zamykacz ZamykaczPodgladu(PrintDocument[] dokument)
+        {
+            return new Zamykacz(f =>
+            {
+                if (f is PrintPreviewDialog) dokument[0] = ((PrintPreviewDialog)f).Document;
+                return !(f is metki.Form1);
+            });
+        }
+
+        [Fact]
+        public void ArkuszEtykietZKodamiEanTowarowBazy()
+        {
+            PrintDocument[] dokument = new PrintDocument[1];
+            using (new Baza(Towary))
+            using (Zamykacz z = ZamykaczPodgladu(dokument))
+            {
+                MainForm mf = new MainForm();
+                int otwarte = Application.OpenForms.Count;
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "moduToolStripMenuItem").PerformClick();
+                Assert.Equal(new[] { "Licencja", "miniMAG" }, z.Zamkniete);
+                Assert.Equal(otwarte, Application.OpenForms.Count);
+                metki.Form1 m = null;
+                Bitmap strona = Arkusz(z, dokument, ref m, 0, 2, 0);
+                Assert.Single(m.towaryDoDruku.Rows);
+                Assert.Equal("Cukier", m.towaryDoDruku.Rows[0][0]);
+                Assert.Equal(3.49m, m.towaryDoDruku.Rows[0][2]);
+                Assert.Equal("5901234123457", Kod(strona));
+                Assert.Empty(z.Zamkniete);
+                m.Close();
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void EanZNieznanymKodemKrajuJedenKomunikatIDalszeTowary()
+        {
+            PrintDocument[] dokument = new PrintDocument[1];
+            using (new Baza(Towary))
+            using (Zamykacz z = ZamykaczPodgladu(dokument))
+            {
+                MainForm mf = new MainForm();
+                metki.Form1 m = null;
+                Bitmap strona = Arkusz(z, dokument, ref m, 2, 1, 0);
+                Assert.Equal(new[] { "Błąd" }, z.Zamkniete);
+                Assert.Equal("5901234123457", Kod(strona));
+                m.Close();
+                mf.Dispose();
+            }
+        }
+
         [Fact]
         public void OknoBazyEtykietNowaBazaTylkoZNazwa()
         {

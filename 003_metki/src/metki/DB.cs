@@ -37,17 +37,17 @@ namespace metki
             }
             catch { }
             
-            string sqcePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Telnelix_Soft\\MiniMAG";
+            string sqcePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Telnelix_Soft", "MiniMAG");
 
             RegistryKey regKey = Registry.LocalMachine.OpenSubKey("Software\\Telnelix Soft\\MiniMAG\\Settings", false);
-            string reg2 = (string)regKey.GetValue("Baza");
+            string reg2 = regKey == null ? null : (string)regKey.GetValue("Baza");
 
             
             // A "Baza" value of "0" selects the per-user folder instead of the machine-wide one.
             if (reg2 == "0")
-                sqcePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Telnelix_Soft\\MiniMAG";
+                sqcePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Telnelix_Soft", "MiniMAG");
 
-            string sqcePath2 = sqcePath + "\\" + filename;
+            string sqcePath2 = Path.Combine(sqcePath, filename);
             if (File.Exists(filename))
             {
                 if (!Directory.Exists(sqcePath)) { Directory.CreateDirectory(sqcePath); }
@@ -59,7 +59,7 @@ namespace metki
                     if (File.Exists(sqcePath2)) { 
                         File.Delete(filename);
 
-                        if (reg2 == null) { regKey.SetValue("Baza", "1"); }
+                        if (reg2 == null && regKey != null) { regKey.SetValue("Baza", "1"); }
                     }
                 }
             }
@@ -69,7 +69,7 @@ namespace metki
                 filename = sqcePath2;
             }
             // The first line of the ini file becomes the path as written.
-            string appPath = Application.StartupPath + "\\basePath.ini";
+            string appPath = Path.Combine(Application.StartupPath, "basePath.ini");
             if (File.Exists(appPath))
             {
                 StreamReader sr = new StreamReader(appPath);

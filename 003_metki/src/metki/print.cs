@@ -29,7 +29,7 @@ namespace metki
         /// </summary>
         private Font FindFont(Graphics g, string longString, SizeF Room, Font PreferedFont)
         {
-            SizeF RealSize = g.MeasureString(longString, PreferedFont);
+            SizeF RealSize = Zmierz(g, longString, PreferedFont);
             float HeightScaleRatio = Room.Height / RealSize.Height;
             float WidthScaleRatio = Room.Width / RealSize.Width;
             float ScaleRatio;
@@ -39,6 +39,25 @@ namespace metki
                 ScaleRatio = WidthScaleRatio;
             float ScaleFontSize = PreferedFont.Size * ScaleRatio;
             return new Font(PreferedFont.FontFamily, ScaleFontSize);
+        }
+
+        /// <summary>
+        /// Tekst mierzony i pisany w pikselach urządzenia, a wymiary w milimetrach strony: libgdiplus (Mono) pomija
+        /// jednostkę strony przy tekście. Czcionka w punktach ma ten sam rozmiar w obu jednostkach.
+        /// </summary>
+        private static SizeF Zmierz(Graphics g, string tekst, Font font)
+        {
+            g.PageUnit = GraphicsUnit.Pixel;
+            SizeF px = g.MeasureString(tekst, font);
+            g.PageUnit = GraphicsUnit.Millimeter;
+            return new SizeF(px.Width * 25.4f / g.DpiX, px.Height * 25.4f / g.DpiY);
+        }
+
+        private static void Napis(Graphics g, string tekst, Font font, Brush pedzel, RectangleF mm, StringFormat format)
+        {
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.DrawString(tekst, font, pedzel, new RectangleF(mm.X * g.DpiX / 25.4f, mm.Y * g.DpiY / 25.4f, mm.Width * g.DpiX / 25.4f, mm.Height * g.DpiY / 25.4f), format);
+            g.PageUnit = GraphicsUnit.Millimeter;
         }
 
         public void Renderuj(object sender, PrintPageEventArgs e)
@@ -112,9 +131,9 @@ namespace metki
                                     fontnazwa = new Font(fontnazwa.FontFamily, rectnazwmin, fontnazwa.Style);
                                 else if (fontnazwa.Size > rectnazwmax)
                                     fontnazwa = new Font(fontnazwa.FontFamily, rectnazwmax, fontnazwa.Style);
-                                e.Graphics.DrawString(r[0].ToString(), fontnazwa, new SolidBrush(Color.Black), rectnazw, format);
+                                Napis(e.Graphics, r[0].ToString(), fontnazwa, new SolidBrush(Color.Black), rectnazw, format);
                             }
-                            e.Graphics.DrawString(Convert.ToDouble(r[2].ToString()).ToString("F2") + "zł", font1, new SolidBrush(Color.Black), rect, format);
+                            Napis(e.Graphics, Convert.ToDouble(r[2].ToString()).ToString("F2") + "zł", font1, new SolidBrush(Color.Black), rect, format);
                         }
                         else if (r[0].ToString().Length != 0)
                         {
@@ -123,7 +142,7 @@ namespace metki
                                 fontnazwa = new Font(fontnazwa.FontFamily, rectnazwmin, fontnazwa.Style);
                             else if (fontnazwa.Size > rectnazwmax)
                                 fontnazwa = new Font(fontnazwa.FontFamily, rectnazwmax, fontnazwa.Style);
-                            e.Graphics.DrawString(r[0].ToString(), fontnazwa, new SolidBrush(Color.Black), rectnazw, format);
+                            Napis(e.Graphics, r[0].ToString(), fontnazwa, new SolidBrush(Color.Black), rectnazw, format);
                         }
                         if (f.cbPLU.Checked)
                         {
@@ -135,7 +154,7 @@ namespace metki
                                     fontplu = new Font(fontplu.FontFamily, rectnazwmin, fontplu.Style);
                                 else if (fontplu.Size > rectnazwmax)
                                     fontplu = new Font(fontplu.FontFamily, rectnazwmax, fontplu.Style);
-                                e.Graphics.DrawString("PLU: " + Convert.ToDouble(r[3].ToString()).ToString("F0"), fontplu, new SolidBrush(Color.Black), rectplu, format);
+                                Napis(e.Graphics, "PLU: " + Convert.ToDouble(r[3].ToString()).ToString("F0"), fontplu, new SolidBrush(Color.Black), rectplu, format);
 
                             }
                         }
@@ -185,15 +204,15 @@ namespace metki
                                 // which is sized by the last option measured.
                                 if (f.cbVat.Checked)
                                 {
-                                    e.Graphics.DrawString("VAT: " + Convert.ToDouble(r[4].ToString()).ToString("F0") + '%', fontvat, new SolidBrush(Color.Black), rectvat, format);
+                                    Napis(e.Graphics, "VAT: " + Convert.ToDouble(r[4].ToString()).ToString("F0") + '%', fontvat, new SolidBrush(Color.Black), rectvat, format);
                                 }
                                 if (f.cbCenaKg.Checked)
                                 {
-                                    e.Graphics.DrawString(cenakg.ToString("F2") + " zł l/kg", fontvat, new SolidBrush(Color.Black), rectvat, format);
+                                    Napis(e.Graphics, cenakg.ToString("F2") + " zł l/kg", fontvat, new SolidBrush(Color.Black), rectvat, format);
                                 }
                                 if (f.cbCenaZak.Checked)
                                 {
-                                    e.Graphics.DrawString(cenazak.ToString("F0"), fontvat, new SolidBrush(Color.Black), rectvat, format);
+                                    Napis(e.Graphics, cenazak.ToString("F0"), fontvat, new SolidBrush(Color.Black), rectvat, format);
                                 }
                             }
                         }
