@@ -150,6 +150,7 @@ namespace metki
             // 
             this.dgvTowary.AllowUserToAddRows = false;
             this.dgvTowary.AllowUserToDeleteRows = false;
+            this.dgvTowary.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvTowary.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.dgvTowary.Location = new System.Drawing.Point(12, 42);
@@ -180,7 +181,7 @@ namespace metki
             this.rbAvery.AutoSize = true;
             this.rbAvery.Location = new System.Drawing.Point(10, 43);
             this.rbAvery.Name = "rbAvery";
-            this.rbAvery.Text = "Arkusz etykiet samoprzylepnych";
+            this.rbAvery.Text = "Arkusz samoprzylepny";
             // 
             // gbPola
             // 
