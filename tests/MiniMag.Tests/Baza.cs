@@ -31,7 +31,8 @@ namespace MiniMag.Tests
             p.StandardInput.Close();
             p.WaitForExit();
             File.WriteAllText(ini, Plik + "\n");
-            Directory.SetCurrentDirectory(Katalog);
+            // katalog roboczy bez minimag.sdf: plik z katalogu roboczego program przenosi do katalogu danych (basePath)
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Katalog, "praca")).FullName);
             MainForm.m_basePath = Plik;
         }
 
