@@ -349,7 +349,7 @@ namespace MiniMag
 
 		private void rejestrVATToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Rejestr VAT - zadanie faktur i JPK
+			new RejestrVAT().ShowDialog();
 		}
 		#endregion
 
@@ -360,49 +360,67 @@ namespace MiniMag
 			f.ShowDialog();
 		}
 
-		// Pozostałe pozycje menu Faktury - zadanie faktur
 		private void toolStripMenuItem6_Click_1(object sender, EventArgs e)
 		{
+			new FakturaVAT(0, RodzFaktur.proforma).ShowDialog();
 		}
 
 		private void fakturaParagonStripMenuItem3_Click(object sender, EventArgs e)
 		{
+			new FakturaVAT(0, RodzFaktur.fakturaDoParagonu).ShowDialog();
 		}
 
 		private void toolStripMenuItem11_Click(object sender, EventArgs e)
 		{
+			new FakturaVAT(0, RodzFaktur.rachunekDoParagonu).ShowDialog();
+		}
+
+		// Korekta ilości, ceny i VAT: faktura korygująca (FK) do wybranej faktury
+		private void KorektaFaktury()
+		{
+			ListaFaktur l = new ListaFaktur("Wybierz fakturę do korekty", true, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu);
+			if (l.ShowDialog() == DialogResult.OK)
+				new FK(l.pid, 0).ShowDialog();
 		}
 
 		private void toolStripIloscowaKor_Click(object sender, EventArgs e)
 		{
+			KorektaFaktury();
 		}
 
 		private void toolStripCenaKor_Click(object sender, EventArgs e)
 		{
+			KorektaFaktury();
 		}
 
 		private void toolStripVatKor_Click(object sender, EventArgs e)
 		{
+			KorektaFaktury();
 		}
 
 		private void toolStripMenuItem9_Click(object sender, EventArgs e)
 		{
+			new FakturaVAT(0, RodzFaktur.rachunek).ShowDialog();
 		}
 
 		private void fakturyToolStripMenuItem1_Click(object sender, EventArgs e)
 		{
+			new ListaFaktur("Lista faktur", false, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu).ShowDialog();
 		}
 
 		private void toolStripMenuItem7_Click_1(object sender, EventArgs e)
 		{
+			new ListaFaktur("Lista faktur korygujących", false, RodzFaktur.fakturaKorygujaca).ShowDialog();
 		}
 
 		private void toolStripMenuItem5_Click_1(object sender, EventArgs e)
 		{
+			new ListaFaktur("Lista faktur proforma", false, RodzFaktur.proforma).ShowDialog();
 		}
 
 		private void toolStripMenuItem10_Click(object sender, EventArgs e)
 		{
+			new ListaFaktur("Lista rachunków", false, RodzFaktur.rachunek, RodzFaktur.rachunekDoParagonu).ShowDialog();
 		}
 
 		private void kontrachenciToolStripMenuItem_Click(object sender, EventArgs e)
@@ -479,7 +497,7 @@ namespace MiniMag
 
 		private void rejestrZakupuFakturJPKToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Rejestr faktur zakupu (JPK) - zadanie faktur i JPK
+			new ZapisJPK(0, 0).ShowDialog();
 		}
 		#endregion
 

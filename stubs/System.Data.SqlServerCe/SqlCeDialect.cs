@@ -617,7 +617,8 @@ namespace System.Data.SqlServerCe
                 if (ty == typeof(decimal))
                 {
                     decimal m = Convert.ToDecimal(v, Inv);
-                    return scale >= 0 ? Math.Round(m, scale, MidpointRounding.AwayFromZero) : m;
+                    // numeric(p,s) wraca z s miejscami po przecinku (61.5 -> 61.50), jak w SQL CE
+                    return scale >= 0 ? Math.Round(m, scale, MidpointRounding.AwayFromZero) + new decimal(0, 0, 0, false, (byte)scale) : m;
                 }
                 return Convert.ChangeType(v, ty, Inv);
             }
