@@ -321,6 +321,7 @@ namespace MiniMag
             Units klienci = new Units("kontrahenci", null, mtKon, 0);
             klienci.Text = "Wybierz kontrahenta";
             klienci.ShowDialog();
+            klienci.Dispose();
             return mtKon.Text == "" ? 0 : Convert.ToInt32(mtKon.Text);
         }
 
@@ -349,7 +350,8 @@ namespace MiniMag
 
         private void button6_Click(object sender, EventArgs e)
         {
-            new Preferencje().ShowDialog();
+            using (Preferencje p = new Preferencje())
+                p.ShowDialog();
             Sprzedawca();
         }
 
@@ -649,6 +651,7 @@ namespace MiniMag
             Jn.Columns = Q;
             Jn.Text = "Wybierz produkt do faktury";
             Jn.ShowDialog();
+            Jn.Dispose();
             if (tb.Text == "")
                 return;
             DataTable t = Towary("produkty.pid = @p1", Convert.ToInt32(tb.Text));
@@ -887,12 +890,14 @@ namespace MiniMag
         // dokument do korekty: korektę wystawia FK
         private void buttonWybierzFak_Click(object sender, EventArgs e)
         {
-            ListaFaktur l = new ListaFaktur("Wybierz fakturę do korekty", true, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu);
-            if (l.ShowDialog() != DialogResult.OK)
-                return;
-            textBoxDokRef.Text = l.nr;
-            FK fk = new FK(l.pid, 0);
-            fk.ShowDialog();
+            using (ListaFaktur l = new ListaFaktur("Wybierz fakturę do korekty", true, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu))
+            {
+                if (l.ShowDialog() != DialogResult.OK)
+                    return;
+                textBoxDokRef.Text = l.nr;
+                using (FK fk = new FK(l.pid, 0))
+                    fk.ShowDialog();
+            }
         }
 
         #endregion
@@ -1111,7 +1116,7 @@ namespace MiniMag
                 "dataWystawienia", data_wystawienie.Value.ToShortDateString(), "dataSprzedazy", data_sp.Value.ToShortDateString(),
                 "firma", sp_nazwa.Text, "fAdres", sp_adres.Text, "fKod", sp_kod.Text, "fMiasto", sp_miasto.Text, "fNip", sp_nip.Text,
                 "nabywca", konNazwa.Text, "adres", konAdres.Text, "kod", komKod.Text, "miasto", konMiasto.Text, "nip", konNip.Text,
-                "odbiorca", (tbOdbiorca.Text + " " + tbOdbAdres.Text + " " + tbOdbKod.Text + " " + tbOdbMiasto.Text).Trim(),
+                "odbiorca", pid_odbiorcy == 0 ? "" : tbOdbiorca.Text + ", " + tbOdbAdres.Text + ", " + tbOdbKod.Text + " " + tbOdbMiasto.Text,
                 "platnosc", DajMetodePlatnosci(), "terminPlatnosci", dateTimePicker1.Visible ? dateTimePicker1.Value.ToShortDateString() : "",
                 "rachunek", label24.Visible ? label25.Text : "", "paragon", string.Join(", ", lbParagony.Items.Cast<object>()) + tbExtraNrParag.Text,
                 "netto", sum_netto.Text, "vat", sum_vat.Text, "razem", sum_brutto.Text, "rabat", rabat,

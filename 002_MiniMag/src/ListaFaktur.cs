@@ -121,28 +121,30 @@ namespace MiniMag
             }
             if (korekty)
             {
-                FK fk = new FK(0, pid);
-                if (fk.ok)
-                    fk.ShowDialog();
+                using (FK fk = new FK(0, pid))
+                    if (fk.ok)
+                        fk.ShowDialog();
             }
             else
-                new FakturaVAT(pid).ShowDialog();
+                using (FakturaVAT fv = new FakturaVAT(pid))
+                    fv.ShowDialog();
         }
 
         private void Korekta()
         {
             if (!Wybrana())
                 return;
-            new FK(pid, 0).ShowDialog();
+            using (FK fk = new FK(pid, 0))
+                fk.ShowDialog();
         }
 
         private void Usun()
         {
             if (!Wybrana() || MessageBox.Show("Czy usunąć fakturę korygującą " + nr + "?", Resources.Title, MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
-            FK fk = new FK(0, pid);
-            if (fk.ok)
-                fk.Usun();
+            using (FK fk = new FK(0, pid))
+                if (fk.ok)
+                    fk.Usun();
             Odswiez();
         }
     }

@@ -349,38 +349,43 @@ namespace MiniMag
 
 		private void rejestrVATToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			new RejestrVAT().ShowDialog();
+			using (RejestrVAT f = new RejestrVAT())
+				f.ShowDialog();
 		}
 		#endregion
 
 		#region Faktury
 		private void wystwFakturęToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			FakturaVAT f = new FakturaVAT(0);
-			f.ShowDialog();
+			using (FakturaVAT f = new FakturaVAT(0))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem6_Click_1(object sender, EventArgs e)
 		{
-			new FakturaVAT(0, RodzFaktur.proforma).ShowDialog();
+			using (FakturaVAT f = new FakturaVAT(0, RodzFaktur.proforma))
+				f.ShowDialog();
 		}
 
 		private void fakturaParagonStripMenuItem3_Click(object sender, EventArgs e)
 		{
-			new FakturaVAT(0, RodzFaktur.fakturaDoParagonu).ShowDialog();
+			using (FakturaVAT f = new FakturaVAT(0, RodzFaktur.fakturaDoParagonu))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem11_Click(object sender, EventArgs e)
 		{
-			new FakturaVAT(0, RodzFaktur.rachunekDoParagonu).ShowDialog();
+			using (FakturaVAT f = new FakturaVAT(0, RodzFaktur.rachunekDoParagonu))
+				f.ShowDialog();
 		}
 
 		// Korekta ilości, ceny i VAT: faktura korygująca (FK) do wybranej faktury
 		private void KorektaFaktury()
 		{
-			ListaFaktur l = new ListaFaktur("Wybierz fakturę do korekty", true, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu);
-			if (l.ShowDialog() == DialogResult.OK)
-				new FK(l.pid, 0).ShowDialog();
+			using (ListaFaktur l = new ListaFaktur("Wybierz fakturę do korekty", true, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu))
+				if (l.ShowDialog() == DialogResult.OK)
+					using (FK fk = new FK(l.pid, 0))
+						fk.ShowDialog();
 		}
 
 		private void toolStripIloscowaKor_Click(object sender, EventArgs e)
@@ -400,27 +405,32 @@ namespace MiniMag
 
 		private void toolStripMenuItem9_Click(object sender, EventArgs e)
 		{
-			new FakturaVAT(0, RodzFaktur.rachunek).ShowDialog();
+			using (FakturaVAT f = new FakturaVAT(0, RodzFaktur.rachunek))
+				f.ShowDialog();
 		}
 
 		private void fakturyToolStripMenuItem1_Click(object sender, EventArgs e)
 		{
-			new ListaFaktur("Lista faktur", false, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu).ShowDialog();
+			using (ListaFaktur f = new ListaFaktur("Lista faktur", false, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem7_Click_1(object sender, EventArgs e)
 		{
-			new ListaFaktur("Lista faktur korygujących", false, RodzFaktur.fakturaKorygujaca).ShowDialog();
+			using (ListaFaktur f = new ListaFaktur("Lista faktur korygujących", false, RodzFaktur.fakturaKorygujaca))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem5_Click_1(object sender, EventArgs e)
 		{
-			new ListaFaktur("Lista faktur proforma", false, RodzFaktur.proforma).ShowDialog();
+			using (ListaFaktur f = new ListaFaktur("Lista faktur proforma", false, RodzFaktur.proforma))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem10_Click(object sender, EventArgs e)
 		{
-			new ListaFaktur("Lista rachunków", false, RodzFaktur.rachunek, RodzFaktur.rachunekDoParagonu).ShowDialog();
+			using (ListaFaktur f = new ListaFaktur("Lista rachunków", false, RodzFaktur.rachunek, RodzFaktur.rachunekDoParagonu))
+				f.ShowDialog();
 		}
 
 		private void kontrachenciToolStripMenuItem_Click(object sender, EventArgs e)
@@ -497,7 +507,8 @@ namespace MiniMag
 
 		private void rejestrZakupuFakturJPKToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			new ZapisJPK(0, 0).ShowDialog();
+			using (ZapisJPK f = new ZapisJPK(0, 0))
+				f.ShowDialog();
 		}
 		#endregion
 

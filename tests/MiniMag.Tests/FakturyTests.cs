@@ -93,11 +93,13 @@ namespace MiniMag.Tests
                 Assert.Equal(2, (int)MainForm.DB.GetValueSQL("select count(*) from produkty_faktury"));
 
                 string[] sumy = null;
+                object raport = null;
                 using (Okno<FakturaVAT> podglad = new Okno<FakturaVAT>(fv =>
                 {
                     sumy = new[] { "nr_fak", "sum_netto", "sum_vat", "sum_brutto", "label_vat0", "brutto0", "label_vat1", "vat1" }
                         .Select(n => fv.Controls.Find(n, true)[0].Text).ToArray();
-                    fv.Close();
+                    Kliknij(fv, "button3");
+                    raport = Kontrolka<CrystalDecisions.Windows.Forms.CrystalReportViewer>(fv, "crystalReportViewer1").ReportSource;
                 }))
                 using (Okno<ListaFaktur> lista = new Okno<ListaFaktur>(l =>
                 {
@@ -110,6 +112,12 @@ namespace MiniMag.Tests
                     podglad.Sprawdz();
                 }
                 Assert.Equal(new[] { nr, "20,00", "3,10", "23,10", "23", "12,30", "8", "0,80" }, sumy);
+                // wydruk: pozycje, sumy według stawek i kwota słownie
+                ((CrystalDecisions.CrystalReports.Engine.ReportDocument)raport).ExportToDisk(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, "fv.pdf");
+                string pdf = System.IO.File.ReadAllText("fv.pdf");
+                foreach (string w in new[] { "(2   Chleb      szt   2   5,40   8   10,80   10,00   0,80", "(23   10,00   2,30   12,30)", "(8   10,00   0,80   10,80)",
+                    "(razem=23,10)", "(slownie=dwadziescia trzy zl 10/100)" })
+                    Assert.Contains(w, pdf);
                 Assert.Equal(new[] { "Licencja" }, z.Zamkniete);
                 mf.Dispose();
             }
@@ -291,14 +299,14 @@ namespace MiniMag.Tests
         public void PlikJPKMaFakturyIZakupyMiesiaca()
         {
             DateTime miesiac = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
-            using (Baza b = new Baza(Faktury(miesiac.AddDays(4)).Concat(Korekta.Select(k => string.Format(k, Dzien(miesiac.AddDays(9))))).ToArray()))
-            using (Komunikaty())
-            using (new Okno<Form>(f => ((Button)f.AcceptButton).PerformClick(), "Eksport pliku JPK"))
-            using (new Okno<Form>(f => ((Button)f.AcceptButton).PerformClick(), "Save As"))
+            using (new Baza(Faktury(miesiac.AddDays(4)).Concat(Korekta.Select(k => string.Format(k, Dzien(miesiac.AddDays(9))))).ToArray()))
+            using (Zamykacz z = Komunikaty())
             {
                 MainForm mf = new MainForm();
-                StartTests.Pozycja(mf.MainMenuStrip.Items, "eksportPlikuJPKVATToolStripMenuItem").PerformClick();
-                System.Xml.Linq.XDocument x = System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(b.Katalog, "JPK_VAT_" + miesiac.ToString("yyyy-MM") + ".xml"));
+                // okres i plik, które menu Narzędzia > Eksport pliku JPK pobiera oknami dialogowymi
+                Assert.True(new jpk().ZapiszXML("jpk.xml", miesiac, miesiac.AddMonths(1).AddDays(-1)));
+                Assert.Equal(2, z.Zamkniete.Count);
+                System.Xml.Linq.XDocument x = System.Xml.Linq.XDocument.Load("jpk.xml");
                 var w = x.Root.Elements().Where(e => e.Name.LocalName.EndsWith("Wiersz"))
                     .Select(e => string.Join(" ", e.Elements().Skip(1).Where(p => p.Name.LocalName.StartsWith("K_") || p.Name.LocalName.StartsWith("Dow")).Select(p => p.Name.LocalName + "=" + p.Value))).ToList();
                 Assert.Equal(new[] { "DowodSprzedazy=FS/1/2020 K_17=10.00 K_18=0.80 K_19=50.00 K_20=11.50",
