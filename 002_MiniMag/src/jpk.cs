@@ -36,7 +36,7 @@ namespace MiniMag
 
             //zrób vat ze sprzedaży na podstawie wystawionych faktur ==================================
 
-            var sprzedaz = DB.db.GetDTFromDB(string.Format("SELECT * FROM faktura WHERE data_wystawienia >= '{0}' AND data_wystawienia <= '{1}' AND (rodzaj = 0 OR rodzaj = 1 OR rodzaj = 6)",
+            var sprzedaz = DB.db.GetDTFromDB(string.Format("SELECT * FROM faktura WHERE data_wystawienia >= '{0}' AND data_wystawienia <= '{1} 23:59:59' AND (rodzaj = 0 OR rodzaj = 1 OR rodzaj = 6)",
                 od.ToShortDateString(), @do.ToShortDateString()));
 
             // Must run before jpk_sprzedaz_vat is read below, because it clears that table and

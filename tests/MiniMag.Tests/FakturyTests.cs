@@ -299,7 +299,8 @@ namespace MiniMag.Tests
         public void PlikJPKMaFakturyIZakupyMiesiaca()
         {
             DateTime miesiac = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
-            using (new Baza(Faktury(miesiac.AddDays(4)).Concat(Korekta.Select(k => string.Format(k, Dzien(miesiac.AddDays(9))))).ToArray()))
+            // korekta z godziną ostatniego dnia miesiąca należy do tego miesiąca
+            using (new Baza(Faktury(miesiac.AddDays(4)).Concat(Korekta.Select(k => string.Format(k, Dzien(miesiac.AddMonths(1).AddDays(-1)) + " 14:30:00"))).ToArray()))
             using (Zamykacz z = Komunikaty())
             {
                 MainForm mf = new MainForm();
