@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using API_ServerTerm;
-using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using MiniMag.Crystal;
 using MiniMag.Properties;

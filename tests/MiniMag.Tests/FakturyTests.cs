@@ -296,6 +296,27 @@ namespace MiniMag.Tests
         }
 
         [Fact]
+        public void ZapisJPKPoPrzyjeciuBierzeDostawceIWartoscPZ()
+        {
+            using (new Baza(Towary.Concat(new[] {
+                "insert into pz (pid_pz, nr_dok, pid_mag, k_nazwa, k_adres, k_miasto, k_kod, k_nip, dok_powiazany) values(1, 'P/1/2026', 1, 'Młyn', 'Zbożowa 2', 'Kutno', '99-300', '7960000002', 'FZ/5')",
+                "insert into produkty_pz (pid_pz, pid_towaru, ilosc, cena_zak) values(1, 1, 10, 2.00)",
+                "insert into produkty_pz (pid_pz, pid_towaru, ilosc, cena_zak) values(1, 2, 5, 3.00)" }).ToArray()))
+            using (Komunikaty())
+            {
+                MainForm mf = new MainForm();
+                ZapisJPK r = new ZapisJPK(1, 0);
+                r.Show();
+                Assert.Equal(new[] { "FZ/5", "Zbożowa 2, 99-300 Kutno", "35,00", "5,80" },
+                    new[] { "tbNrDok", "tbAdres", "tbNetto", "tbVat" }.Select(n => Kontrolka<TextBox>(r, n).Text));
+                Przycisk(r, "Zapisz").PerformClick();
+                Assert.False(r.Visible);
+                Assert.Equal(1, MainForm.DB.GetValueSQL("select pid_pz from vat_zakupu where nr_dok = 'FZ/5'"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
         public void PlikJPKMaFakturyIZakupyMiesiaca()
         {
             DateTime miesiac = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
