@@ -645,7 +645,7 @@ namespace MiniMag
             string Q = "produkty.plu,produkty.nazwa,produkty.cena,produkty.ean,produkty.pid";
             string query = "select " + Q + " from produkty" + (rbMagazyn.Checked
                 ? " inner join magazyn_produkty on magazyn_produkty.pid_towaru = produkty.pid where magazyn_produkty.id_mag = "
-                : " where produkty.pid_bazy = ") + (int)cbBazyMagazyny.SelectedValue + " and skasowany='false' order by plu";
+                : " where produkty.pid_bazy = ") + Convert.ToInt32(cbBazyMagazyny.SelectedValue) + " and skasowany='false' order by plu";
             Units Jn = new Units(query, tb, 0);
             Jn.Columns = Q;
             Jn.Text = "Wybierz produkt do faktury";
@@ -785,22 +785,23 @@ namespace MiniMag
 
         private void rbBaza_CheckedChanged(object sender, EventArgs e)
         {
-            if (!rbBaza.Checked)
-                return;
-            cbBazyMagazyny.DataSource = null;
-            cbBazyMagazyny.DisplayMember = "nazwa";
-            cbBazyMagazyny.ValueMember = "pid";
-            cbBazyMagazyny.DataSource = db.GetDTFromDB("SELECT pid, nazwa FROM bazy ORDER BY pid");
+            if (rbBaza.Checked)
+                ListaWyboru("SELECT pid, nazwa FROM bazy ORDER BY pid");
         }
 
         private void rbMagazyn_CheckedChanged(object sender, EventArgs e)
         {
-            if (!rbMagazyn.Checked)
-                return;
+            if (rbMagazyn.Checked)
+                ListaWyboru("SELECT id AS pid, nazwa FROM magazyn WHERE skasowany = 'false' ORDER BY id");
+        }
+
+        // bazy towarowe albo magazyny do wyboru (pid, nazwa)
+        private void ListaWyboru(string sql)
+        {
             cbBazyMagazyny.DataSource = null;
             cbBazyMagazyny.DisplayMember = "nazwa";
             cbBazyMagazyny.ValueMember = "pid";
-            cbBazyMagazyny.DataSource = db.GetDTFromDB("SELECT id AS pid, nazwa FROM magazyn WHERE skasowany = 'false' ORDER BY id");
+            cbBazyMagazyny.DataSource = db.GetDTFromDB(sql);
         }
 
         // faktura wydana z magazynu zdejmuje towary z wybranego magazynu
