@@ -92,16 +92,8 @@ namespace MiniMag
 				return;
 			}
 
-			// Ustawienia kas z preferencji
-			m_bit9 = Preferencje.GetBit("bit9") ? 1 : 0;
-			m_bit11 = Preferencje.GetBit("bit11") ? 1 : 0;
-			m_bit13 = Preferencje.GetBit("bit13") ? 1 : 0;
-			m_bit27 = Preferencje.GetBit("bit27") ? 1 : 0;
-			m_bit28 = Preferencje.GetBit("bit28") ? 1 : 0;
-			m_bit73 = Preferencje.GetBit("bit73") ? 1 : 0;
-			m_bit74 = Preferencje.GetBit("bit74") ? 1 : 0;
-			m_bit77 = Preferencje.GetBit("bit77") ? 1 : 0;
-			m_bit81 = Preferencje.GetBit("bit81") ? 1 : 0;
+			// Preferencje z tej bazy (także bity kas m_bit9..m_bit81 i m_config)
+			Preferencje.WczytajOpcje();
 
 			// Licencja
 			Licencje.UpgradeReg();

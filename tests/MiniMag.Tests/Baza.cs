@@ -10,7 +10,8 @@ namespace MiniMag.Tests
 {
     /// <summary>
     /// Świeża baza minimag.sdf ze schematu, jak przy starcie programu, wskazana przez basePath.ini obok programu;
-    /// kultura pl-PL jak u użytkowników programu
+    /// kultura pl-PL jak u użytkowników programu. Katalog roboczy to podkatalog "praca": minimag.sdf w katalogu
+    /// roboczym program przenosi do katalogu danych (MainForm.basePath), gdy tam bazy jeszcze nie ma
     /// </summary>
     public class Baza : IDisposable
     {
@@ -31,7 +32,7 @@ namespace MiniMag.Tests
             p.StandardInput.Close();
             p.WaitForExit();
             File.WriteAllText(ini, Plik + "\n");
-            Directory.SetCurrentDirectory(Katalog);
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Katalog, "praca")).FullName);
             MainForm.m_basePath = Plik;
         }
 
