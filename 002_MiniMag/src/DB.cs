@@ -100,18 +100,18 @@ namespace MiniMag
             {//komenda powinna być obsługiwana automatycznie, w przypadku błędu wyrzucany jest komunikat o błędzie użytkownikowi
                 try
                 {
-                    // The command is created once and reused. Only the first call opens the
-                    // connection, and later calls just replace the command text.
+                    // The command is created once and reused; later calls just replace the command
+                    // text. A connection closed meanwhile (CloseConnectionDB) is opened again.
                     if (command == null)
                     {
                         command = new SqlCeCommand(Command, (SqlCeConnection)ConnectionToDB);
-                        if (command.Connection.State == ConnectionState.Closed)
-                            command.Connection.Open();
                     }
                     else
                     {
                         command.CommandText = Command;
                     }
+                    if (command.Connection.State == ConnectionState.Closed)
+                        command.Connection.Open();
                     NumberRec = command.ExecuteNonQuery();
                 }
                 catch(Exception ex1)

@@ -51,8 +51,8 @@ namespace MiniMag
                            }
                                );
 
-        // The query is deferred and runs when the binding source enumerates it.
-        bs.DataSource = ddd;
+        // The query runs here; a list, because the binding source under Mono resets the enumerator.
+        bs.DataSource = ddd.ToList();
 
         dgLista.DataSource = bs;
       }
