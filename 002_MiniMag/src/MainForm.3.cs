@@ -1118,7 +1118,12 @@ namespace MiniMag
 		private void opcjeAutodetekcjiToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			Preferencje pr = new Preferencje();
-			pr.ShowDialog();
+			if (pr.ShowDialog() == DialogResult.OK)
+			{
+				// Faktury i hasło zapisane w Preferencjach
+				setFaktura();
+				SetHaslo();
+			}
 		}
 
 		/// <summary>

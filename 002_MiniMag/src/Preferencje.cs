@@ -56,6 +56,17 @@ namespace MiniMag
             "Bit 73 - Przecenki", "Bit 74 - Przenoszenie ilości", "Bit 77 - Rezerwacja towaru", "Bit 81 - Zakładanie grup i literek" };
         private static readonly int[] predkosci = { 9600, 19200, 28800, 57600, 115200 };
         private static Dictionary<string, bool> bity = new Dictionary<string, bool>();
+        // Faktury i dane firmy: wiersz parametry, opis i pole MainForm, do którego wiersz odczytują setFaktura i SetHaslo
+        private static readonly string[] typyNumeracji = { "1 - roczna", "2 - miesięczna", "3 - według wzorca" };
+        private static readonly string[,] polaFaktur = {
+            { "prefix", "Prefiks faktury:", "m_prefix" }, { "kor_prefix", "Prefiks faktury korygującej:", "m_Korekta_prefix" },
+            { "ru_prefix", "Prefiks rachunku:", "m_RU_prefix" }, { "fp_prefix", "Prefiks faktury proforma:", "m_Proform_prefix" },
+            { "sposob_platnosci", "Sposób płatności:", "m_sposob_platnosci" }, { "termin", "Termin płatności (dni):", "m_dni" },
+            { "bank", "Bank:", "m_bank" }, { "nr_rach", "Numer rachunku:", "m_rach" }, { "adres_firm", "Adres firmy:", "m_adres" },
+            { "kod_firm", "Kod pocztowy:", "m_kod" }, { "miasto_firm", "Miasto:", "m_miasto" }, { "vat", "Stawka VAT A:", "m_vat" },
+            { "vat1", "Stawka VAT B:", "m_vat1" }, { "vat2", "Stawka VAT C:", "m_vat2" }, { "vat3", "Stawka VAT D:", "m_vat3" },
+            { "vat4", "Stawka VAT E:", "m_vat4" }, { "vat5", "Stawka VAT F:", "m_vat5" }, { "vat6", "Stawka VAT G:", "m_vat6" },
+            { "Niedozwolone_znaki", "Niedozwolone znaki:", "m_Niedozwolone_znaki" }, { "haslo", "Hasło:", "m_haslo" } };
         private static bool konfiguracjaKasy = false;
         private static bool wczytane = false;
 
@@ -157,6 +168,8 @@ namespace MiniMag
         public System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;
+        private System.Windows.Forms.TabPage tabPage3;
+        private System.Windows.Forms.ComboBox cbFakTyp;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.GroupBox groupBox3;
@@ -181,6 +194,38 @@ namespace MiniMag
         public Preferencje()
         {
             InitializeComponent();
+            DodajPolaFaktur();
+        }
+
+        /// <summary>
+        /// Zakładka "Faktury": numeracja faktur i pola tb_nazwa dla wierszy polaFaktur.
+        /// </summary>
+        private void DodajPolaFaktur()
+        {
+            tabPage3 = new System.Windows.Forms.TabPage();
+            tabPage3.Name = "tabPage3";
+            tabPage3.Text = "Faktury";
+            tabPage3.AutoScroll = true;
+            tabPage3.UseVisualStyleBackColor = true;
+            cbFakTyp = new System.Windows.Forms.ComboBox();
+            cbFakTyp.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            cbFakTyp.Items.AddRange(typyNumeracji);
+            cbFakTyp.Name = "cbFakTyp";
+            cbFakTyp.Location = new System.Drawing.Point(200, 6);
+            cbFakTyp.Size = new System.Drawing.Size(180, 21);
+            tabPage3.Controls.Add(new System.Windows.Forms.Label { Text = "Numeracja faktur:", Location = new System.Drawing.Point(6, 9), AutoSize = true });
+            tabPage3.Controls.Add(cbFakTyp);
+            for (int i = 0; i < polaFaktur.GetLength(0); i++)
+            {
+                tabPage3.Controls.Add(new System.Windows.Forms.Label { Text = polaFaktur[i, 1], Location = new System.Drawing.Point(6, 36 + 26 * i), AutoSize = true });
+                System.Windows.Forms.TextBox tb = new System.Windows.Forms.TextBox();
+                tb.Name = "tb_" + polaFaktur[i, 0];
+                tb.Location = new System.Drawing.Point(200, 33 + 26 * i);
+                tb.Size = new System.Drawing.Size(180, 20);
+                if (polaFaktur[i, 0] == "haslo") tb.PasswordChar = '*';
+                tabPage3.Controls.Add(tb);
+            }
+            tabControl1.Controls.Add(tabPage3);
         }
 
         private void InitializeComponent()
@@ -481,6 +526,12 @@ namespace MiniMag
             tbWzorzec.Text = Options.WzorzecFaktur;
 
             tbKatalog.Text = mf != null ? mf.m_back_path : "";
+
+            // Wartości, których program używa (z wartościami domyślnymi setFaktura)
+            if (mf == null) return;
+            cbFakTyp.SelectedIndex = mf.m_faktura_typ >= 1 && mf.m_faktura_typ <= 3 ? mf.m_faktura_typ - 1 : 0;
+            for (int i = 0; i < polaFaktur.GetLength(0); i++)
+                tabPage3.Controls["tb_" + polaFaktur[i, 0]].Text = (string)typeof(MainForm).GetField(polaFaktur[i, 2]).GetValue(mf);
         }
 
         private void btKatalog_Click(object sender, EventArgs e)
@@ -521,6 +572,14 @@ namespace MiniMag
 
             if (tbKatalog.Text.Trim() != "")
                 db.UpdateOrInsertParametry("backup_path", tbKatalog.Text.Trim());
+
+            // Faktury (Opcje nie mają tej zakładki); MainForm odczytuje je po zamknięciu okna
+            if (tabControl1.TabPages.Contains(tabPage3))
+            {
+                db.UpdateOrInsertParametry("fak_typ", (cbFakTyp.SelectedIndex + 1).ToString());
+                for (int i = 0; i < polaFaktur.GetLength(0); i++)
+                    db.UpdateOrInsertParametry(polaFaktur[i, 0], tabPage3.Controls["tb_" + polaFaktur[i, 0]].Text.Trim());
+            }
 
             WczytajOpcje();
             if (MainForm.MForm != null)
