@@ -244,14 +244,13 @@ namespace MiniMag
 			tools.RecoverSdfDB(null);
 		}
 
+		// Formularzy filtrów nie ma w repozytorium, a kod ich nie opisuje (README)
 		private void definujFiltrToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Filtry raportów - zadanie raportów
 		}
 
 		private void filtryToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Filtry raportów - zadanie raportów
 		}
 
 		private void poleceniaSQLToolStripMenuItem_Click(object sender, EventArgs e)
@@ -489,14 +488,79 @@ namespace MiniMag
 			// Moduł etykiet - zadanie etykiet
 		}
 
+		/// <summary>
+		/// Okno ukrytego menu Serwer-SQL: pola tekstowe z opisami i przyciski pod nimi
+		/// </summary>
+		private Form OknoSerwera(string tytul, int gora, string[] pola, params Button[] przyciski)
+		{
+			Form f = new Form();
+			f.Text = tytul;
+			f.FormBorderStyle = FormBorderStyle.FixedDialog;
+			f.StartPosition = FormStartPosition.CenterParent;
+			f.MinimizeBox = f.MaximizeBox = false;
+			f.ClientSize = new Size(360, gora + 30 * pola.Length + 40);
+			for (int i = 0; i < pola.Length; i++)
+			{
+				f.Controls.Add(new Label { Text = pola[i], Location = new Point(12, gora + 3 + 30 * i), AutoSize = true });
+				f.Controls.Add(new TextBox { Name = pola[i], Location = new Point(140, gora + 30 * i), Size = new Size(208, 20), PasswordChar = pola[i].Contains("asło") ? '*' : '\0' });
+			}
+			for (int i = 0; i < przyciski.Length; i++)
+			{
+				przyciski[i].Location = new Point(12 + 114 * i, gora + 30 * pola.Length + 8);
+				przyciski[i].Size = new Size(108, 23);
+				f.Controls.Add(przyciski[i]);
+			}
+			return f;
+		}
+
 		private void kontaUrzytkownikówToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Ukryte menu Serwer-SQL
+			// Loginy serwera SQL bazy MiniMag (DBSQL): konto SQL lub Windows z prawami odczytu i zapisu, usunięcie konta
+			DataGridView dg = new DataGridView();
+			dg.Location = new Point(12, 12);
+			dg.Size = new Size(336, 150);
+			dg.ReadOnly = true;
+			dg.AllowUserToAddRows = false;
+			dg.DataSource = DBSQL.ListAllUsers();
+			Button sql = new Button { Text = "Konto SQL" }, win = new Button { Text = "Konto Windows" }, usun = new Button { Text = "Usuń konto" };
+			Form f = OknoSerwera("Konta użytkowników", 172, new[] { "Login:", "Hasło:", "Domena:" }, sql, win, usun);
+			f.Controls.Add(dg);
+			f.Controls["Domena:"].Text = DBSQL.userDomain;
+			EventHandler wynik = delegate (object s, EventArgs a)
+			{
+				string login = f.Controls["Login:"].Text.Trim(), domena = f.Controls["Domena:"].Text.Trim();
+				bool ok;
+				if (s == sql)
+					ok = DBSQL.AddSQLUser(login, f.Controls["Hasło:"].Text);
+				else if (s == win)
+					ok = DBSQL.AddWindowsUser(domena, login);
+				else if (DBSQL.IsWindowsAccount(domena + "\\" + login))
+					ok = DBSQL.DeleteWindowsUser(domena, login);
+				else
+					ok = DBSQL.DeleteSQLUser(login);
+				MessageBox.Show(ok ? "Operacja wykonana." : "Operacja nie powiodła się.", Resources.Title, MessageBoxButtons.OK, ok ? MessageBoxIcon.Information : MessageBoxIcon.Error);
+				dg.DataSource = DBSQL.ListAllUsers();
+			};
+			sql.Click += wynik;
+			win.Click += wynik;
+			usun.Click += wynik;
+			f.ShowDialog();
 		}
 
 		private void zToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Ukryte menu Serwer-SQL
+			// Zmiana hasła loginu, którym program łączy się z serwerem SQL
+			Button ok = new Button { Text = "Zmień", DialogResult = DialogResult.OK };
+			Form f = OknoSerwera("Zmiana hasła", 12, new[] { "Stare hasło:", "Nowe hasło:", "Powtórz hasło:" }, ok);
+			f.AcceptButton = ok;
+			if (f.ShowDialog() != DialogResult.OK)
+				return;
+			if (f.Controls["Nowe hasło:"].Text != f.Controls["Powtórz hasło:"].Text)
+				MessageBox.Show("Nowe hasło i jego powtórzenie są różne.", Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			else if (DBSQL.ChangeUserPassword(DBSQL.WhoAmI(), f.Controls["Nowe hasło:"].Text, f.Controls["Stare hasło:"].Text))
+				MessageBox.Show("Hasło zmienione.", Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			else
+				MessageBox.Show("Nie udało się zmienić hasła.", Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 		#endregion
 
@@ -567,7 +631,7 @@ namespace MiniMag
 
 		private void pomocToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Plik pomocy nie należy do repozytorium
+			// Plik pomocy nie należy do repozytorium (README)
 		}
 
 		private void rejestracjaToolStripMenuItem_Click(object sender, EventArgs e)
@@ -594,10 +658,10 @@ namespace MiniMag
 
 		private void sprawdźDostępnośćAktualizacjiToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Serwer aktualizacji producenta - brak ustawienia
+			// Serwera aktualizacji kod nie opisuje (README)
 		}
 
-		// Opisy zmiany stawek VAT w kasach nie należą do repozytorium
+		// Opisy zmiany stawek VAT w kasach nie należą do repozytorium (README)
 		private void zmianaStawekVATDlaKasELZABZWykorzystaniemProgramuMiniMagToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 		}
@@ -624,12 +688,12 @@ namespace MiniMag
 
 		private void testToolStripMenuItem1_Click(object sender, EventArgs e)
 		{
-			// Ukryta pozycja "Pobierz ustawienia programu"
+			// Ukryta pozycja "Pobierz ustawienia programu": kod nie mówi, skąd (README)
 		}
 
 		private void addUnitToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Ukryta pozycja testowa "lic"
+			// Ukryta pozycja testowa "lic" (README)
 		}
 		#endregion
 	}
