@@ -10,7 +10,8 @@ namespace MiniMag
     /// Preferencje programu. Wszystkie wartości są wierszami tabeli parametry (nazwa, wartosc):
     /// porty COM i prędkości autodetekcji (com1.., speed1.., question1), konfiguracja kas
     /// (konfiguracja_kasy, bit9..bit81), opcje magazynu i faktur (wart_marzy, marza_odsta,
-    /// WzorzecFaktur), katalog kopii bezpieczeństwa (backup_path) oraz wartości licencji
+    /// WzorzecFaktur), ustawienia faktur i dane firmy (fak_typ, prefix.., haslo), katalog kopii
+    /// bezpieczeństwa (backup_path) oraz wartości licencji
     /// zapisywane przez SaveOption. Odczytywane są z bazy przy pierwszym użyciu po jej otwarciu
     /// (WczytajOpcje odczytuje je ponownie).
     /// </summary>

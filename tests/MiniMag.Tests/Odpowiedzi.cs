@@ -15,6 +15,7 @@ namespace MiniMag.Tests
         public readonly List<string> Okna = new List<string>();
         readonly Queue<Action<Form>> kolejka;
         readonly HashSet<Form> widziane = new HashSet<Form>(Application.OpenForms.Cast());
+        readonly List<Form> odpowiedziane = new List<Form>();
         readonly Timer zegar = new Timer { Interval = 100 };
         int bezczynnie;
 
@@ -34,6 +35,7 @@ namespace MiniMag.Tests
                 }
                 bezczynnie = 0;
                 widziane.Add(f);
+                odpowiedziane.Add(f);
                 Okna.Add(f.Text);
                 Action<Form> odp = kolejka.Count > 0 ? kolejka.Dequeue() : Zamknij;
                 f.BeginInvoke((Action)delegate
@@ -79,9 +81,15 @@ namespace MiniMag.Tests
             StartTests.Pozycja(mf.MainMenuStrip.Items, pozycja).PerformClick();
         }
 
+        /// <summary>
+        /// Okna zwalniane na wątku testu, od ostatniego: zwalniane przez finalizator (okno komunikatu z właścicielem,
+        /// który ma DateTimePicker) przerywają proces wyjątkiem GDI+
+        /// </summary>
         public void Dispose()
         {
             zegar.Dispose();
+            for (int i = odpowiedziane.Count - 1; i >= 0; i--)
+                odpowiedziane[i].Dispose();
         }
     }
 }
