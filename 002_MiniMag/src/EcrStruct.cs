@@ -117,7 +117,57 @@ namespace MiniMag
             { "bity", new Def[] {
                 new Def("nr", "Numer bitu", 'I', 0, 255, 0, 0),
                 new Def("bit", "Wartość", 'I', 0, 1, 0, 0) } },
+            // rekordy plików sterownika (in.txt, out.txt, pliki TXT bazy) w kolejności pól rekordu
+            { "zbptowar", Towar(new Def("nr_wagi", "Numer wagi", 'I', 0, 99, 0, 0), new Def("licz_starz", "Licznik starzenia", 'I', 0, 0, 0, 0)) },
+            { "zbptowar2", Towar(new Def("licz_starz", "Licznik starzenia", 'I', 0, 0, 0, 0), new Def("cena_zak", "Cena zakupu", 'D', 0, 0, 0, 0)) },
+            { "zgrupa", new Def[] {
+                new Def("id", "Nr", 'I', 1, 999, 0, 0),
+                new Def("grupa", "Grupa", 'S', 1, 50, 0, 0) } },
+            { "zjednost", new Def[] {
+                new Def("id", "Nr", 'I', 1, 999, 0, 0),
+                new Def("jm", "Jednostka", 'S', 1, 20, 0, 0),
+                new Def("mp", "Miejsca po przecinku", 'I', 0, 3, 0, 0),
+                new Def("przelicznik", "Przelicznik", 'D', 0, 0, 0, 0) } },
+            // stawki PTU A-G: wartość "23.00", "REZERWA" albo "ZWOLNIONA"
+            { "opodatek", new Def[] {
+                new Def("A", "Stawka A", 'S', 1, 10, 0, 0), new Def("B", "Stawka B", 'S', 1, 10, 0, 0),
+                new Def("C", "Stawka C", 'S', 1, 10, 0, 0), new Def("D", "Stawka D", 'S', 1, 10, 0, 0),
+                new Def("E", "Stawka E", 'S', 1, 10, 0, 0), new Def("F", "Stawka F", 'S', 1, 10, 0, 0),
+                new Def("G", "Stawka G", 'S', 1, 10, 0, 0) } },
+            { "zdbarkod", new Def[] {
+                new Def("plu", "PLU", 'I', 1, 500000, 0, 0),
+                new Def("ean", "Kod EAN", 'S', 1, 20, 0, 0),
+                new Def("zapisz_zera", "Zapis zer", 'I', 0, 1, 0, 0) } },
         };
+
+        // sterownik odczytu -> układ rekordu sterownika zapisu
+        static readonly Dictionary<string, string> UkladyOdczytu = new Dictionary<string, string>
+        {
+            { "towarmax", "zbptowar" }, { "towarmax2", "zbptowar2" }, { "ogrupa", "zgrupa" }, { "ojednost", "zjednost" },
+            { "odbarkod", "zdbarkod" },
+        };
+
+        // rekord towaru sterownika; warianty różnią się dwoma polami przed STOP
+        static Def[] Towar(Def Pole1, Def Pole2)
+        {
+            return new Def[] {
+                new Def("plu", "PLU", 'I', 1, 500000, 0, 0),
+                new Def("nazwa", "Nazwa", 'S', 1, 100, 0, 0),
+                new Def("id_vat", "Stawka VAT", 'I', 1, 7, 0, 0),
+                new Def("id_grupy", "Nr grupy", 'I', 1, 999, 0, 0),
+                new Def("mp", "Miejsca po przecinku", 'I', 0, 3, 0, 0),
+                new Def("id_jm", "Nr jednostki", 'I', 1, 999, 0, 0),
+                new Def("bl", "Blokada", 'B', 0, 0, 0, 0),
+                new Def("ean", "Kod EAN", 'S', 0, 20, 0, 0),
+                new Def("cena", "Cena", 'D', 0, 0, 0, 0),
+                new Def("op", "Opakowanie", 'B', 0, 0, 0, 0),
+                new Def("wyl_zrn", "Bez rabatów", 'B', 0, 0, 0, 0),
+                new Def("wpr_ceny", "Wprowadzanie ceny", 'B', 0, 0, 0, 0),
+                new Def("lista_podr", "Lista podręczna", 'B', 0, 0, 0, 0),
+                Pole1,
+                Pole2,
+                new Def("STOP", "Stop", 'B', 0, 0, 0, 0) };
+        }
 
         // sterownik -> tablica bazy danych
         static readonly Dictionary<string, string> Sterowniki = new Dictionary<string, string>
@@ -140,7 +190,8 @@ namespace MiniMag
             {
                 defs = new List<Def>();
                 Def[] uklad;
-                if (Uklady.TryGetValue(Table, out uklad))
+                string zapis;
+                if (Uklady.TryGetValue(UkladyOdczytu.TryGetValue(Table, out zapis) ? zapis : Table, out uklad))
                     foreach (Def d in uklad) defs.Add(d.Kopia());
                 Bufor[Table] = defs;
             }
