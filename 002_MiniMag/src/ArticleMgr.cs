@@ -734,7 +734,7 @@ namespace MiniMag
             {
                 if (dr["model"].ToString().ToLower() == "mini e" || dr["model"].ToString().ToLower().Contains("alfa max") ||
                     dr["model"].ToString().ToLower().Contains("delta max") || dr["model"].ToString().ToLower().Contains("jota e")
-                    || dr["model"].ToString().ToLower() == "elzab k10" || dr["model"].ToString().ToLower() == "elzab sigma"
+                    || dr["model"].ToString().ToLower() == "telnelix k10" || dr["model"].ToString().ToLower() == "telnelix sigma"
                     || dr["model"].ToString().ToLower().Contains("online") || dr["model"].ToString().ToLower() == "eta" 
                     || dr["model"].ToString().ToLower() == "sprawdzarka cen"
                     || dr["model"].ToString().ToLower().Contains("sklep"))

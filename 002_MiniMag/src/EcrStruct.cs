@@ -138,13 +138,85 @@ namespace MiniMag
                 new Def("plu", "PLU", 'I', 1, 500000, 0, 0),
                 new Def("ean", "Kod EAN", 'S', 1, 20, 0, 0),
                 new Def("zapisz_zera", "Zapis zer", 'I', 0, 1, 0, 0) } },
+            // kasy: typ urządzenia z otypurz (pola sterownika na początku) i zapis kasy w bazie
+            { "kasy", new Def[] {
+                new Def("nr_fiskalny", "Nr unikatowy", 'S', 1, 20, 0, 100),
+                new Def("nr_kasy", "Nr kasy", 'I', 1, 99, 1, 50),
+                new Def("model", "Model", 'S', 0, 50, 0, 120),
+                new Def("gen", "Generacja", 'S', 0, 5, 0, 0),
+                new Def("ver", "Wersja", 'I', 0, 0, 0, 0),
+                new Def("id_kasy", "Id kasy", 'I', 0, 0, 0, 0),
+                new Def("max_towarow", "Max PLU", 'I', 0, 0, 0, 70),
+                new Def("nazwa", "Nazwa", 'S', 0, 50, 0, 150),
+                new Def("opis", "Opis", 'S', 0, 100, 0, 0),
+                new Def("max_grupy", "Max grup", 'I', 0, 0, 0, 0),
+                new Def("max_litery", "Max liter", 'I', 0, 0, 0, 0),
+                new Def("max_poz_wielokod", "Max wielokodów", 'I', 0, 0, 0, 0),
+                new Def("max_cyfr_wielokod", "Max cyfr wielokodu", 'I', 0, 0, 0, 0),
+                new Def("prima", "Numery wag", 'B', 0, 0, 0, 0),
+                new Def("czy_ean", "Kody EAN", 'B', 0, 0, 0, 0),
+                new Def("liczniki", "Liczniki", 'B', 0, 0, 0, 0),
+                new Def("modul_fiskalny", "Moduł fiskalny", 'B', 0, 0, 0, 0),
+                new Def("wolne_rek_fiskalne", "Wolne raporty", 'I', 0, 0, 0, 0),
+                new Def("pid_sklepu", "Sklep", 'I', 0, 0, 0, 0),
+                new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0),
+                new Def("nr_com", "Port COM", 'I', 0, 0, 0, 0),
+                new Def("boud", "Prędkość", 'I', 0, 0, 0, 0),
+                new Def("aktywna", "Aktywna", 'B', 0, 0, 0, 50),
+                new Def("inicjalizacja", "Inicjalizacja", 'B', 0, 0, 0, 0),
+                new Def("data_wykrycia", "Data wykrycia", 'T', 0, 0, 0, 90),
+                new Def("data_ost_aktual", "Ostatnia aktualizacja", 'T', 0, 0, 0, 120),
+                new Def("data_ost_rej_sprz", "Ostatni odczyt sprzedaży", 'T', 0, 0, 0, 120),
+                new Def("nip", "NIP", 'S', 0, 20, 0, 0) } },
+            { "otypurz", new Def[] {
+                new Def("nr_fiskalny", "Nr unikatowy", 'S', 1, 20, 0, 0),
+                new Def("nr_kasy", "Nr kasy", 'I', 1, 99, 1, 0),
+                new Def("model", "Model", 'S', 0, 50, 0, 0),
+                new Def("gen", "Generacja", 'S', 0, 5, 0, 0),
+                new Def("ver", "Wersja", 'I', 0, 0, 0, 0),
+                new Def("id_kasy", "Id kasy", 'I', 0, 0, 0, 0),
+                new Def("max_towarow", "Max PLU", 'I', 0, 0, 0, 0) } },
+            { "ktowar", new Def[] { new Def("plu", "PLU", 'I', 1, 500000, 1, 0) } },
+            { "owiaz", new Def[] {
+                new Def("plu1", "PLU", 'I', 1, 500000, 1, 0),
+                new Def("plu2", "PLU opakowania", 'I', 0, 500000, 1, 0) } },
+            { "kwiaz", new Def[] { new Def("plu1", "PLU", 'I', 1, 500000, 1, 0) } },
+            { "otwaga", new Def[] {
+                new Def("plu", "PLU", 'I', 1, 500000, 1, 0),
+                new Def("nr_wagi", "Numer wagi", 'I', 0, 99, 1, 0) } },
+            { "onrparag", new Def[] { new Def("nr_par", "Nr paragonu", 'I', 0, 0, 0, 0) } },
+            { "onrrekor", new Def[] { new Def("nr", "Zapisane raporty", 'I', 0, 0, 0, 0) } },
+            { "ozegar", new Def[] {
+                new Def("data", "Data", 'S', 0, 10, 0, 0),
+                new Def("czas", "Czas", 'S', 0, 8, 0, 0) } },
+            { "odaneuz", new Def[] { new Def("opis", "Dane użytkownika", 'S', 0, 100, 0, 0) } },
+            { "drukrap", new Def[] { new Def("status", "Status wydruku", 'I', 0, 4, 0, 0) } },
+            { "ostatus", new Def[] {
+                new Def("nr", "Nr", 'I', 0, 0, 0, 0),
+                new Def("wartosc", "Wartość", 'I', 0, 0, 0, 0) } },
+            { "oplat", new Def[] {
+                new Def("nr", "Nr", 'I', 0, 0, 0, 0),
+                new Def("nazwa", "Płatność", 'S', 0, 100, 0, 0) } },
+            { "zdataakt", new Def[] { new Def("data", "Data", 'T', 0, 0, 0, 0) } },
+            { "ospopmax", new Def[] {
+                new Def("plu", "PLU", 'I', 1, 500000, 1, 0),
+                new Def("ilosc", "Ilość", 'F', 0, 0, 0, 0),
+                new Def("wartosc", "Wartość", 'D', 0, 0, 0, 0) } },
+            // sprzedaż: odczyt z kasy (opsprzed) i zapis w bazie; sprzedaz_2 z płatnością i NIP-em (opsprozx, opsproz5)
+            { "opsprzed", Sprzedaz(false, false) },
+            { "opsprozx", Sprzedaz(true, false) },
+            { "sprzedaz", Sprzedaz(false, true) },
+            { "sprzedaz_2", Sprzedaz(true, true) },
         };
 
-        // sterownik odczytu -> układ rekordu sterownika zapisu
+        // sterownik -> układ rekordu innego sterownika (odczytu -> zapisu, zapisu -> odczytu, ten sam rekord)
         static readonly Dictionary<string, string> UkladyOdczytu = new Dictionary<string, string>
         {
             { "towarmax", "zbptowar" }, { "towarmax2", "zbptowar2" }, { "ogrupa", "zgrupa" }, { "ojednost", "zjednost" },
             { "odbarkod", "zdbarkod" },
+            { "zwiaz", "owiaz" }, { "ztwaga", "otwaga" }, { "ktbarkod", "ktowar" }, { "drukrapd", "drukrap" },
+            { "opsproz5", "opsprozx" }, { "obajty", "bity" }, { "zbajty", "bity" }, { "zbajtmax", "bity" },
+            { "zdbajty", "bity" }, { "znrkasy", "nrkasy" }, { "zustyy", "bitystx" },
         };
 
         // rekord towaru sterownika; warianty różnią się dwoma polami przed STOP
@@ -167,6 +239,30 @@ namespace MiniMag
                 Pole1,
                 Pole2,
                 new Def("STOP", "Stop", 'B', 0, 0, 0, 0) };
+        }
+
+        static Def[] Sprzedaz(bool Platnosc, bool Baza)
+        {
+            List<Def> defs = new List<Def> {
+                new Def("nr_raportu", "Nr raportu", 'I', 0, 0, 0, 60),
+                new Def("nr_paragonu", "Nr paragonu", 'I', 0, 0, 0, 60),
+                new Def("lp", "Lp", 'I', 0, 0, 0, 40),
+                new Def("zwrot", "Zwrot", 'B', 0, 0, 0, 50),
+                new Def("plu", "PLU", 'I', 0, 0, 0, 50),
+                new Def("ilosc", "Ilość", 'F', 0, 0, 0, 70),
+                new Def("wartosc", "Wartość", 'D', 0, 0, 0, 70),
+                new Def("data", "Data", 'T', 0, 0, 0, 120) };
+            if (Baza)
+            {
+                defs.Add(new Def("pid_kasy", "Kasa", 'I', 0, 0, 0, 0));
+                defs.Add(new Def("pid_towaru", "Towar", 'I', 0, 0, 0, 0));
+            }
+            if (Platnosc)
+            {
+                defs.Add(new Def("nr_platnosci", "Płatność", 'I', 0, 0, 0, 50));
+                defs.Add(new Def("nip", "NIP", 'S', 0, 15, 0, 90));
+            }
+            return defs.ToArray();
         }
 
         // sterownik -> tablica bazy danych

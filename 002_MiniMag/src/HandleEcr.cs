@@ -637,8 +637,8 @@ namespace MiniMag
 					T.SetMessage("Operacja zakończona");
 					stan=0;
 					// DT is the last table loaded, so the count covers M/N products when that step
-					// ran. Otherwise it is the E or D table, and DT is null (and this line throws)
-					// when only link changes were sent.
+					// ran. Otherwise it is the E or D table, or none when only link changes were sent.
+					if (DT == null) DT = new DataTable();
 					Ecr.write2Log("Aktualizacja na kasie: " + GetNameEcr(PIDKasy) + " zakończona. Zmodyfikowano towarów: " + DT.Rows.Count, PIDKasy);
 					if (delDeleted && tempDelDel2 == false)
 					{
@@ -908,7 +908,7 @@ namespace MiniMag
 			Model = Model.ToLower();
 			if (ilPar == -1)
 			{
-				if (Model != "elzab k10" && Model != "elzab sigma" && Model.Contains("online") == false && Model.Contains("sklep") == false)
+				if (Model != "telnelix k10" && Model != "telnelix sigma" && Model.Contains("online") == false && Model.Contains("sklep") == false)
 				{
                     string text="Odczytanie sprzedaży z kasy spowoduje, że dane o sprzedaży zostaną \n";
                     text+="przeniesione do programu miniMAG. Oznacza to, że nie będzie można \n";
@@ -970,7 +970,7 @@ namespace MiniMag
             // && binds tighter than ||: the "CCA" fiscal-number test applies only to "mini e". The
             // other listed models always use "opsprozx".
             if (Model.IndexOf("delta") != -1 || Model.IndexOf("alfa max") != -1 || Model.IndexOf("eco") != -1 || Model.IndexOf("jota e") != -1 || Model.IndexOf("mini e") != -1 && nr_fis == "CCA") Ospopmax = "opsprozx";
-            if (Model == "elzab sigma" || Model.Contains("online") || Model.Contains("sklep")) Ospopmax = "opsproz5";
+            if (Model == "telnelix sigma" || Model.Contains("online") || Model.Contains("sklep")) Ospopmax = "opsproz5";
 
             // A leftover sales file means an earlier read stopped halfway. The driver picks it up,
             // and the file is deleted only after a successful copy.
@@ -1133,7 +1133,7 @@ namespace MiniMag
             }
             catch { };
             if (Model.IndexOf("delta") != -1 || Model.IndexOf("alfa max") != -1 || Model.IndexOf("eco") != -1 || Model.IndexOf("jota e") != -1 || Model.IndexOf("mini e") != -1 && nr_fis == "CCA") Ospopmax = "opsprozx";
-            if (Model == "elzab sigma" || Model.Contains("online") || Model.Contains("sklep")) Ospopmax = "opsproz5";
+            if (Model == "telnelix sigma" || Model.Contains("online") || Model.Contains("sklep")) Ospopmax = "opsproz5";
 
             if (Ospopmax=="opsprozx" || Ospopmax=="opsproz5")
     			{
@@ -1329,6 +1329,7 @@ namespace MiniMag
         int ChoseECR(bool QuestionIfAll)
 		{
             MyTextBox NoEcr = new MyTextBox();
+            NoEcr.Text = MainForm.MForm.WybranaKasa().ToString();
             if (NoEcr.Text == "-1")
             {
                 MessageBox.Show("Brak zdefiniowanych kas. \nWykonaj autodetekcję.", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -1463,7 +1464,7 @@ namespace MiniMag
 			{
 			    case 2:
 			    
-                    DT = FTD.DB.GetDTFromDB("SELECT p.plu AS plu_prod, o.plu AS plu_opak FROM produkty AS p INNER JOIN produkty AS o ON p.pid_plu_zwiaz = o.pid WHERE (p.skasowany='false' and p.pid_plu_zwiaz > 0) and p.pid_bazy="+PIDBazy);
+                    DT = FTD.DB.GetDTFromDB("SELECT p.plu AS plu1, o.plu AS plu2 FROM produkty AS p INNER JOIN produkty AS o ON p.pid_plu_zwiaz = o.pid WHERE (p.skasowany='false' and p.pid_plu_zwiaz > 0) and p.pid_bazy="+PIDBazy);
 					break;
 			    case 3:
                     DT = FTD.DB.GetDTFromDB("select plu1 from wiazania where plu2 = 0 and pid_kasy="+PIDKasy);
@@ -1810,7 +1811,7 @@ namespace MiniMag
 			// A fiscal number starting with "CCA" is never "mini". Any other number shorter than 3
 			// characters makes Substring throw.
 			if (DR["nr_fiskalny"].ToString().Trim().Substring(0, 3) == "CCA") return false;
-			return DR["model"].ToString().ToLower().Contains("mini") || DR["model"].ToString().ToLower() == "elzab k10";
+			return DR["model"].ToString().ToLower().Contains("mini") || DR["model"].ToString().ToLower() == "telnelix k10";
 		}
         private bool PrintFiskalRaport(int PIDKasy, bool dobowy, Ecr E, bool showMessage, int errEcr)
         {
@@ -2029,7 +2030,7 @@ namespace MiniMag
 
                     // Status 0: poll "ostatus" until the print-busy flag clears. The delay grows
                     // with each pass: 2 s before the first pass, then 7 s, 12 s after pass 2 and
-                    // 17 s after pass 4. An "elzab k10" waits another 3 s each pass.
+                    // 17 s after pass 4. An "telnelix k10" waits another 3 s each pass.
                     if ((int)DT.Rows[0][0] == 0)
                     {
                         MainForm.MForm.BreakFiskalRaport = false;
@@ -2045,7 +2046,7 @@ namespace MiniMag
 								Thread.Sleep(5000);
                             if (Count > 4)
 								Thread.Sleep(5000);
-    						if (EcrDR["model"].ToString().ToLower() == "elzab k10") Thread.Sleep(3000);
+    						if (EcrDR["model"].ToString().ToLower() == "telnelix k10") Thread.Sleep(3000);
                             DT = E.RunDriver(DT, "ostatus", 'O', PIDKasy, out err, out errNr, showMessage);
                             if (errNr > 0)
                             {
@@ -2062,9 +2063,9 @@ namespace MiniMag
                                 break;
                             }
 							// The busy flag is in column 1 of row 16 of the status table, or row
-							// 33 on an "elzab k10". The loop ends when that value is 0.
+							// 33 on an "telnelix k10". The loop ends when that value is 0.
 							int textNr = 16;
-							if (EcrDR["model"].ToString().ToLower() == "elzab k10") textNr = 33;
+							if (EcrDR["model"].ToString().ToLower() == "telnelix k10") textNr = 33;
                             if ((int)DT.Rows[textNr][1] == 0)
                             {
                                 break;
@@ -2437,8 +2438,8 @@ namespace MiniMag
 			if (Ecr.Trim().ToLower().IndexOf("max") >= 0
 			|| Ecr.ToLower().IndexOf("mini e") >= 0
 			|| Ecr.Contains("jota e")
-			|| Ecr.ToLower() == "elzab k10"
-			|| Ecr.ToLower() == "elzab sigma"
+			|| Ecr.ToLower() == "telnelix k10"
+			|| Ecr.ToLower() == "telnelix sigma"
             || Ecr.ToLower().Contains("online")
             || Ecr.ToLower().Contains("sklep"))
 			{
@@ -2470,7 +2471,7 @@ namespace MiniMag
 			EcrStruct ES1=new EcrStruct();
             DataTable mTable1 = ES1.CreateTable("x000034x");
             DataRow mRow1 = mTable1.NewRow();
-            mRow1["path"]=System.IO.Directory.GetCurrentDirectory()+@"\SD_backup";
+            mRow1["path"]=Path.Combine(System.IO.Directory.GetCurrentDirectory(), "SD_backup");
             mRow1["tryb"] = 0;
             mTable1.Rows.Add(mRow1);
 			if (!System.IO.Directory.Exists(mRow1["path"].ToString()))

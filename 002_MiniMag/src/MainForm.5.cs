@@ -15,6 +15,7 @@ namespace MiniMag
 		private void MainForm_Load(object sender, EventArgs e)
 		{
 			timer1.Enabled = timerINTE.Enabled = timerShowHidePanel.Enabled = tmSprawdzarki.Enabled = true;
+			timerListaOdczytow.Enabled = timerRobOdczyt.Enabled = true;
 		}
 
 		private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -59,7 +60,10 @@ namespace MiniMag
 
 		private void button2_Click(object sender, EventArgs e)
 		{
-			// Błędy odczytów w tle (harmonogram) - zadanie kas fiskalnych
+			// Błędy odczytów w tle; po pokazaniu lista jest czyszczona, a panel chowa się po ostatnim odczycie
+			MessageBox.Show(m_bledyOdczytow.Count == 0 ? "Brak błędów odczytów w tle." : string.Join("\n", m_bledyOdczytow.ToArray()), Resources.Title + " - odczyty w tle", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			m_bledyOdczytow.Clear();
+			m_OdczytwTle = m_kolejkaOdczytow.Count > 0;
 		}
 		#endregion
 
@@ -93,14 +97,67 @@ namespace MiniMag
 			}
 		}
 
+		// Kolejka kas do odczytu sprzedaży w tle według harmonogramów i błędy tych odczytów
+		private System.Collections.Generic.Queue<int> m_kolejkaOdczytow = new System.Collections.Generic.Queue<int>();
+		private System.Collections.Generic.List<string> m_bledyOdczytow = new System.Collections.Generic.List<string>();
+
 		private void timerListaOdczytow_Tick(object sender, EventArgs e)
 		{
-			// Lista odczytów według harmonogramu - zadanie kas fiskalnych
+			// Aktywny harmonogram w zaznaczonym dniu tygodnia: opcja 0 - odczyt raz dziennie o godz,
+			// inna - co co_ile minut od od_godz do do_godz; kasa trafia do kolejki, gdy ostatni odczyt był przed terminem
+			DataTable dt = DB.GetDTFromDB("select harmonogramy.*, harmonogram_pozycje.pid_kasy, harmonogram_pozycje.ostatni_odczyt from harmonogramy inner join harmonogram_pozycje on harmonogramy.id_harm = harmonogram_pozycje.id_harm where harmonogramy.aktywny = 1");
+			if (dt == null) return;
+			string[] dni = { "nd", "pon", "wt", "sr", "czw", "pt", "so" };
+			DateTime teraz = DateTime.Now;
+			foreach (DataRow dr in dt.Rows)
+			{
+				if (!(bool)dr[dni[(int)teraz.DayOfWeek]]) continue;
+				DateTime ostatni = dr["ostatni_odczyt"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ostatni_odczyt"];
+				DateTime termin;
+				try
+				{
+					if ((int)dr["opcja"] == 0)
+						termin = teraz.Date + TimeSpan.Parse(dr["godz"].ToString());
+					else if (teraz.TimeOfDay < TimeSpan.Parse(dr["od_godz"].ToString()) || teraz.TimeOfDay > TimeSpan.Parse(dr["do_godz"].ToString()))
+						continue;
+					else
+						termin = ostatni == DateTime.MinValue ? teraz : ostatni.AddMinutes((int)dr["co_ile"]);
+				}
+				catch (FormatException) { continue; }
+				int pid = (int)dr["pid_kasy"];
+				if (teraz >= termin && ostatni < termin && !m_kolejkaOdczytow.Contains(pid))
+				{
+					m_kolejkaOdczytow.Enqueue(pid);
+					m_OdczytwTle = true;
+				}
+			}
 		}
 
 		private void timerRobOdczyt_Tick(object sender, EventArgs e)
 		{
-			// Odczyt sprzedaży w tle - zadanie kas fiskalnych
+			// Odczyt sprzedaży w tle: jedna kasa z kolejki na takt, bez komunikatów (HandleEcr.ReadSales ze stanem)
+			if (m_kolejkaOdczytow.Count == 0 || m_trwaOdczyt || m_auto) return;
+			timerRobOdczyt.Stop();
+			int pid = m_kolejkaOdczytow.Dequeue();
+			HandleEcr hecr = new HandleEcr();
+			int stan = 0;
+			m_trwaOdczyt = true;
+			try
+			{
+				label2.Text = "Odczyt sprzedaży w tle:\n" + hecr.GetNameEcr(pid);
+				hecr.ReadSales(pid, ref stan);
+				DB.SQLCmd("update harmonogram_pozycje set ostatni_odczyt = getdate() where pid_kasy = " + pid);
+				if (stan != 0)
+					m_bledyOdczytow.Add(DateTime.Now.ToString("dd-MM-yyyy HH:mm") + " " + hecr.GetNameEcr(pid) + ": błąd " + stan);
+			}
+			finally
+			{
+				m_trwaOdczyt = false;
+				m_OdczytwTle = m_kolejkaOdczytow.Count > 0 || m_bledyOdczytow.Count > 0;
+				label2.Text = m_kolejkaOdczytow.Count > 0 ? "Odczyty w tle: " + m_kolejkaOdczytow.Count : "Błędy odczytów w tle: " + m_bledyOdczytow.Count;
+				timerRobOdczyt.Start();
+			}
+			RefreshAllOpenTabsKasa();
 		}
 
 		private void timerShowHidePanel_Tick(object sender, EventArgs e)
@@ -126,7 +183,22 @@ namespace MiniMag
 
 		private void tmSprawdzarki_Tick(object sender, EventArgs e)
 		{
-			// Sprawdzarki cen - zadanie kas fiskalnych
+			// Sprawdzarki cen dostają zaległe zmiany towarów i cen bez pytania i komunikatów
+			if (m_trwaOdczyt || m_auto) return;
+			DataTable dt = DB.GetDTFromDB("select pid, model from kasy");
+			if (dt == null) return;
+			tmSprawdzarki.Stop();
+			try
+			{
+				HandleEcr hecr = new HandleEcr();
+				foreach (DataRow dr in dt.Rows)
+					if (dr["model"].ToString().ToLower() == "sprawdzarka cen" && hecr.IsLogEcr((int)dr["pid"]))
+						hecr.SendArticle((int)dr["pid"], true, true, false);
+			}
+			finally
+			{
+				tmSprawdzarki.Start();
+			}
 		}
 		#endregion
 
@@ -535,7 +607,25 @@ namespace MiniMag
 
 		private void stanOstatniegoOdczytuToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Stan odczytów w tle - zadanie kas fiskalnych
+			// Dla każdej kasy data ostatniego odczytu sprzedaży i ostatni wpis dziennika kas (Ecr.write2Log)
+			DataTable dt = DB.GetDTFromDB("select pid, nazwa, nr_kasy, data_ost_rej_sprz from kasy order by nr_kasy");
+			string[] dziennik = File.Exists("log_kasy.txt") ? File.ReadAllLines("log_kasy.txt", System.Text.Encoding.GetEncoding(1250)) : new string[0];
+			string stan = "";
+			foreach (DataRow dr in dt.Rows)
+			{
+				stan += new HandleEcr().GetNameEcr(dr) + ": " + (dr["data_ost_rej_sprz"] == DBNull.Value ? "brak odczytu" : dr["data_ost_rej_sprz"].ToString());
+				for (int i = dziennik.Length - 1; i >= 0; i--)
+				{
+					string[] pola = dziennik[i].Split('\t');
+					if (pola.Length > 2 && pola[1] == dr["pid"].ToString())
+					{
+						stan += "\n    " + pola[0] + " " + pola[2];
+						break;
+					}
+				}
+				stan += "\n";
+			}
+			MessageBox.Show(stan == "" ? "Nie ma żadnej kasy." : stan, Resources.Title + " - stan ostatniego odczytu", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		private void aktualizacjaBazyzmienionenoweToolStripMenuItem_Click(object sender, EventArgs e)
@@ -549,7 +639,21 @@ namespace MiniMag
 
 		private void harmonogramToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Ukryta pozycja; harmonogramy odczytów - zadanie kas fiskalnych
+			// Ukryta pozycja: lista harmonogramów odczytów sprzedaży w tle
+			string kolumny = "nazwa,opcja,pon,wt,sr,czw,pt,so,nd,godz,od_godz,do_godz,co_ile,aktywny";
+			Units units = new Units("select " + kolumny + " from harmonogramy order by nazwa", "harmonogramy", kolumny, 0);
+			units.Show();
+		}
+
+		/// <summary>
+		/// Kasa zaznaczona w drzewie (pid); 0 - zaznaczony węzeł nie jest kasą, -1 - nie ma żadnej kasy
+		/// </summary>
+		public int WybranaKasa()
+		{
+			if (DB.GetValueSQL("select pid from kasy") == null) return -1;
+			if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is nodeID && ((nodeID)treeView1.SelectedNode.Tag).nazwa == "kasa")
+				return ((nodeID)treeView1.SelectedNode.Tag).pid;
+			return 0;
 		}
 
 		private void zebex9000ToolStripMenuItem_Click(object sender, EventArgs e)

@@ -242,7 +242,7 @@ namespace MiniMag
                 return false;
             }
             
-            if (System.IO.File.Exists(PathForDriver + "\\konfig.txt"))
+            if (System.IO.File.Exists(PathForDriver + "/konfig.txt"))
                 return true;
             return false;
         }
@@ -343,7 +343,7 @@ namespace MiniMag
                 return false;
             }
 
-            if (System.IO.File.Exists(PathForDriver + "\\konfig.txt"))
+            if (System.IO.File.Exists(PathForDriver + "/konfig.txt"))
                 return true;
             return false;
         }
@@ -357,7 +357,7 @@ namespace MiniMag
             string cmd;
             if (mux == 2)
             {
-                using (StreamWriter sw = new StreamWriter(PathForDriver + "\\konfig.txt"))
+                using (StreamWriter sw = new StreamWriter(PathForDriver + "/konfig.txt"))
                 {
                     // Example modem line with NoEcr=2, COM3, 9600, kanal 1, wybieranie 'T', nrTel
                     // "123", haslo "x", timeout_at 50, timeout 10, retransmisja 3:
@@ -373,7 +373,7 @@ namespace MiniMag
             }
             else if (mux == 5)
             {
-                using (StreamWriter sw = new StreamWriter(PathForDriver + "\\konfig.txt"))
+                using (StreamWriter sw = new StreamWriter(PathForDriver + "/konfig.txt"))
                 {
                     // Port 1001 is appended only when the address has no colon. An address that
                     // already carries a port is written unchanged.
@@ -383,7 +383,7 @@ namespace MiniMag
                     string mux_str = "MUX", mux_int = "3"; //domylsne wartsoci dla komuinikacji tcp
 
                     //ECREcr.exe ustawia tryb stx dla trybu mux=5, hasła odpowiadającego danemu modelowi i portu 3001, natomiast w trybie mux=6 pozwala sobie tych parametrów narzucić
-                    if (haslo.Trim() == "" || model == "elzab sigma" || model.Contains("online") || model.Contains("sklep"))
+                    if (haslo.Trim() == "" || model == "telnelix sigma" || model.Contains("online") || model.Contains("sklep"))
                     {
                         mux_str = "STX";
                         mux_int = "5";
@@ -398,12 +398,12 @@ namespace MiniMag
             }
             else if (mux == 0)
             {
-                using (StreamWriter sw = new StreamWriter(PathForDriver + "\\konfig.txt"))
+                using (StreamWriter sw = new StreamWriter(PathForDriver + "/konfig.txt"))
                 {
                     string mux_str = "MUX", mux_int = "3"; //domylsne wartsoci dla komuinikacji rs232
 
-                    //ECREcr.exe ustawia tryb stx dla szybkości 115200 b/s bądź urządzeń typu elzab sigma, dodatkowo linie rts i dtr ustawiane w stan niski natomiast w trybie mux=0 linie rst i dtr niezmienione
-                    if (Boud == 115200 || model == "elzab sigma" || model.Contains("online") || model.Contains("sklep"))
+                    //ECREcr.exe ustawia tryb stx dla szybkości 115200 b/s bądź urządzeń typu telnelix sigma, dodatkowo linie rts i dtr ustawiane w stan niski natomiast w trybie mux=0 linie rst i dtr niezmienione
+                    if (Boud == 115200 || model == "telnelix sigma" || model.Contains("online") || model.Contains("sklep"))
                     {
                         mux_str = "STX";
                         mux_int = "5";
@@ -418,7 +418,7 @@ namespace MiniMag
             }
             else
             {
-                using (StreamWriter sw = new StreamWriter(PathForDriver + "\\konfig.txt"))
+                using (StreamWriter sw = new StreamWriter(PathForDriver + "/konfig.txt"))
                 {
                     // Every other mux value (1, 3, 4 and unknown ones) gets a fixed protocol field
                     // 3 and no trailing fields.
@@ -428,7 +428,7 @@ namespace MiniMag
                 }
             }
 
-            if (System.IO.File.Exists(PathForDriver + "\\konfig.txt"))
+            if (System.IO.File.Exists(PathForDriver + "/konfig.txt"))
                 return true;
             return false;
         }
@@ -439,7 +439,7 @@ namespace MiniMag
             // left as it was, and the return value only reports whether some file is present.
             if (typModemu == 1)
             {
-                using (StreamWriter sw = new StreamWriter(PathForDriver + "\\modkonf.txt"))
+                using (StreamWriter sw = new StreamWriter(PathForDriver + "/modkonf.txt"))
                 {
                     // Lines starting with ';' are comment lines. The '$' lines that follow are the
                     // commands, written in this order.
@@ -505,7 +505,7 @@ namespace MiniMag
             }
             else if (typModemu == 2)
             {
-                using (StreamWriter sw = new StreamWriter(PathForDriver + "\\modkonf.txt"))
+                using (StreamWriter sw = new StreamWriter(PathForDriver + "/modkonf.txt"))
                 {
                     string cmd = ";plik stworzony automatycznie przez program miniMAG (" + DateTime.Now.ToString() + ")";
                     sw.WriteLine(cmd);
@@ -542,7 +542,7 @@ namespace MiniMag
                 }
             }
 
-            if (System.IO.File.Exists(PathForDriver + "\\modkonf.txt"))
+            if (System.IO.File.Exists(PathForDriver + "/modkonf.txt"))
                 return true;
             return false;
         }
@@ -576,7 +576,7 @@ namespace MiniMag
             }
             else
             {
-                DTret = ecr.RunDriver(DT, "otypurz", 'O', pidKasy, out message, out returnValue, 0, 9600, 1, true, sigma ? "elzab sigma" : "");
+                DTret = ecr.RunDriver(DT, "otypurz", 'O', pidKasy, out message, out returnValue, 0, 9600, 1, true, sigma ? "telnelix sigma" : "");
                 return returnValue;
             }
         }

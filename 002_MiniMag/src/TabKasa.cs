@@ -41,11 +41,6 @@ namespace MiniMag
         private bool programChangeKuchta = false;
         PolaczeniaKas PK = new PolaczeniaKas();
 
-        /// <summary>
-        /// Counts calls to Load_Labels. Only odd calls do any work; see the check there.
-        /// </summary>
-        private int licznikOdswiezania = 0;
-
         private string syFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
         System.Windows.Forms.TabControl tabControl1;
         System.Windows.Forms.TabPage tabPage1;
@@ -280,16 +275,10 @@ namespace MiniMag
 
         /// <summary>
         /// Reads the register row and refreshes every label, button state and status message on the
-        /// page. It is called from several events that often fire together, so only every second
-        /// call runs. For example, calls 1, 3 and 5 do the work and calls 2, 4 and 6 return at
-        /// once.
+        /// page.
         /// </summary>
         public void Load_Labels()
         {
-            licznikOdswiezania++;
-            // Because of this skip, a caller that needs fresh labels may get nothing done if its
-            // call lands on an even count.
-            if (licznikOdswiezania % 2 == 0) return;
             GridSuport gs = new GridSuport();
             string q = "select * from kasy where pid=" + PIDKasy;
             DataRow dr = gs.SqlDB.LinkToDBToDR(q);
@@ -3211,7 +3200,7 @@ namespace MiniMag
                 string[] directNr;
                 try
                 {
-                    directNr = Directory.GetDirectories(dir + @"\dziennik");
+                    directNr = Directory.GetDirectories(Path.Combine(dir, "dziennik"));
                 }
                 catch
                 {
@@ -3280,7 +3269,7 @@ namespace MiniMag
         bool GetDirSD(out string dir)
         {
             string nrFisk = FTD.DB.GetValueSQL("select nr_fiskalny from kasy where pid=" + PIDKasy).ToString().Replace(" ", "");
-            dir = Directory.GetCurrentDirectory() + @"\SD_BACKUP\" + nrFisk;
+            dir = Path.Combine(Directory.GetCurrentDirectory(), "SD_backup", nrFisk);
             try
             {
                 dir = Directory.GetDirectories(dir, "*")[0];

@@ -396,9 +396,8 @@ namespace MiniMag
             bool OK = false, Wrong = false;
             foreach (string port in ArrayPortsCOM) {
                 try {
-                    // normally here is Convert.ToInt32(port.Substring(3)) but substring
-                    // can error when port = COM1-MCCI-VCP(502) for example VBOX Virt. port.
-                    NrCom = Convert.ToInt32(getComNumber(port.Substring(3)));
+                    // numer od pierwszej cyfry: COM1-MCCI-VCP(502) (port wirtualny VBOX) daje 1, /dev/ttyS0 daje 0
+                    NrCom = Convert.ToInt32(getComNumber(port.Substring(port.IndexOfAny("0123456789".ToCharArray()))));
                 }
                 catch (Exception) {
                     MessageBox.Show("Błąd formatu portu COM ?: " + port);
@@ -460,7 +459,7 @@ namespace MiniMag
             bool CanSetTimeDate = false;
             MyTextBox TextBox = new MyTextBox();
             MyTextBox TextBox2 = new MyTextBox();
-            Break = false;
+            Break = MainForm.MForm.m_break = false;
             if (FTD == null)
                 FTD = this.FTD;
 
@@ -509,6 +508,7 @@ namespace MiniMag
                         strMess = "Detekcja kasy COM = " + nrCom + ", prędkość: " + nrBoud;
                         SetMessage(strMess);
                         Application.DoEvents();
+                        Break = MainForm.MForm.m_break;
                         // Gdy Przerwano detekcje to wyjdz z procedury i zwroc false
                         if (Break == true) {
                             MessageBox.Show("Autodetekcja została przerwana.", MiniMag.Properties.Resources.Title + " - autodetekcja", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -1043,12 +1043,12 @@ namespace MiniMag
 					dts.Rows[num]["modul_fiskalny"] = false;
 					T.SetFreeFiscalRec(dts.Rows[num], tmpEcr, pidKasy);
 
-					// Operator precedence groups this test as (mini and not online) or "elzab k10"
+					// Operator precedence groups this test as (mini and not online) or "telnelix k10"
 					// or (model without "sklep"). Any model lacking "sklep" therefore gets
 					// counters enabled.
 					if (dts.Rows[num]["model"].ToString().ToLower().IndexOf("mini") >= 0
 						&& !dts.Rows[num]["model"].ToString().ToLower().Contains("online")
-						|| dts.Rows[num]["model"].ToString().ToLower() == "elzab k10"
+						|| dts.Rows[num]["model"].ToString().ToLower() == "telnelix k10"
 						|| !dts.Rows[num]["model"].ToString().ToLower().Contains("sklep"))
 						dts.Rows[num]["liczniki"] = true;
 					else
@@ -1070,8 +1070,8 @@ namespace MiniMag
 					if (MainForm.MForm.m_config && wiz.m_pid > 0)
 					{
 						if (dts.Rows[num]["model"].ToString().ToLower() != "mini"
-							&& dts.Rows[num]["model"].ToString().ToLower() != "elzab sigma"
-							&& dts.Rows[num]["model"].ToString().ToLower() != "elzab k10"
+							&& dts.Rows[num]["model"].ToString().ToLower() != "telnelix sigma"
+							&& dts.Rows[num]["model"].ToString().ToLower() != "telnelix k10"
 							&& !dts.Rows[num]["model"].ToString().ToLower().Contains("online")
 							&& !dts.Rows[num]["model"].ToString().ToLower().Contains("sklep")
 							&& dts.Rows[num]["nr_fiskalny"].ToString().Trim().Substring(0,3) == "CCA")
@@ -1178,8 +1178,8 @@ namespace MiniMag
 					// Because && binds tighter than ||, a "CCA" fiscal number alone is enough to
 					// trigger the configuration-bit read, whatever the model.
 					if ((dts.Rows[num]["model"].ToString().ToLower() != "mini"
-						&& dts.Rows[num]["model"].ToString().ToLower() != "elzab sigma"
-						&& dts.Rows[num]["model"].ToString().ToLower() != "elzab k10"
+						&& dts.Rows[num]["model"].ToString().ToLower() != "telnelix sigma"
+						&& dts.Rows[num]["model"].ToString().ToLower() != "telnelix k10"
 						&& !dts.Rows[num]["model"].ToString().ToLower().Contains("online")
 						|| dts.Rows[num]["nr_fiskalny"].ToString().Trim().Substring(0, 3) == "CCA")
 					)

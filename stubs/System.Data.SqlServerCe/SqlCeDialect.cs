@@ -342,6 +342,7 @@ namespace System.Data.SqlServerCe
                 switch (k.N)
                 {
                     case "select": Top(t, i); break;
+                    case "join": Nested(t, i); break;
                     case "@@identity":   // ostatnia wartość IDENTITY tego połączenia
                         t[i] = c.LastIdentity is DBNull ? I("NULL") : new Tok('n', Convert.ToString(c.LastIdentity, Inv));
                         if (W(t, i - 1, "select") && W(t, i + 1, "from") && i + 2 < t.Count) t.RemoveRange(i + 1, O(t, i + 3, ".") ? 4 : 2);
@@ -385,6 +386,27 @@ namespace System.Data.SqlServerCe
                             && (O(t, i - 2, "(") || O(t, i - 2, ",") || W(t, i - 2, "column") || W(t, i - 2, "add")) && !W(t, e + 1, "collate"))
                             t.InsertRange(e + 1, Lex("COLLATE NOCASE"));
                         break;
+                }
+            }
+        }
+
+        /// <summary>Złączenie zagnieżdżone A JOIN B LEFT JOIN C ON x ON y (SQL CE) -> A JOIN (B LEFT JOIN C ON x) ON y.</summary>
+        static void Nested(List<Tok> t, int i)
+        {
+            int k = i + 2;
+            if (W(t, k, "as")) k++;
+            if (k < t.Count && t[k].K == 'i' && !Kw.Contains(t[k].N)) k++;
+            if (!(W(t, k, "inner") || W(t, k, "left") || W(t, k, "right") || W(t, k, "full") || W(t, k, "join"))) return;
+            for (int j = k, d = 0, p = 0; j < t.Count; j++)
+            {
+                if (O(t, j, "(")) p++;
+                else if (O(t, j, ")")) p--;
+                else if (p == 0 && W(t, j, "join")) d++;
+                else if (p == 0 && W(t, j, "on") && d-- == 0)
+                {
+                    t.Insert(j, new Tok('o', ")"));
+                    t.Insert(i + 1, new Tok('o', "("));
+                    return;
                 }
             }
         }
