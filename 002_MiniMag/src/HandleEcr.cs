@@ -78,14 +78,6 @@ namespace MiniMag
 			if (Emecr1 == "sprawdzarka cen") Emecr1 = "eta";
 
 			T.InitMessage(8);
-			T.SetMessage("Odczyt słowników z kasy: " + GetNameEcr(PIDKasy) + " ...");
-			// The VAT dictionary is read first so that product VAT ids can be remapped to pid_vat
-			// in CreateVAT. Units and groups follow.
-			if (Unit("opodatek", PIDKasy, true, false, null)==false) return;
-			if (Unit("ojednost", PIDKasy, true, false, null)==false) return;
-			if (Unit("ogrupa", PIDKasy, true, false, null)==false) return;
-			Thread.Sleep(1000);
-			
 			T.SetMessage("Odczyt towarów z kasy: " + GetNameEcr(PIDKasy) + " ...");
 
             string err;
@@ -118,6 +110,13 @@ namespace MiniMag
                 T.EndMessage();
                 return;
 			}
+			T.SetMessage("Odczyt słowników z kasy: " + GetNameEcr(PIDKasy) + " ...");
+			// The dictionaries are read after the products, so that CreateVAT and the unit and
+			// group copies can link the products' ids to the new pid_vat, pid_jm and pid_grupy.
+			if (Unit("opodatek", PIDKasy, true, false, null)==false) return;
+			if (Unit("ojednost", PIDKasy, true, false, null)==false) return;
+			if (Unit("ogrupa", PIDKasy, true, false, null)==false) return;
+			Thread.Sleep(1000);
 			if (MultiBarcode(HandleEcr.MultiBarcodeOper.ReadAll, PIDKasy, 0, E, null)==false)
 				return;
 			if (Emecr1 != "eta")

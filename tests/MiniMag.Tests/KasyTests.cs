@@ -98,5 +98,71 @@ namespace MiniMag.Tests
                 mf.Dispose();
             }
         }
+
+        // kasa 1 w bazie (K10 na COM1 9600, baza towarowa 1) i jej stawki VAT na kasie zastępczej
+        static readonly string[] KasaWBazie = {
+            "insert into bazy (id, nazwa) values(1, 'Baza główna')",
+            "insert into vat (id, vat, symbol, pid_bazy) values(1, 23, 'A', 1)",
+            "insert into vat (id, vat, symbol, pid_bazy) values(2, 8, 'B', 1)",
+            "insert into vat (id, vat, symbol, pid_bazy) values(7, 0, 'ZW', 1)",
+            "insert into kasy (nazwa, model, opis, nr_fiskalny, nr_kasy, gen, ver, max_towarow, max_grupy, max_litery, max_poz_wielokod, max_cyfr_wielokod, prima, czy_ean, liczniki, pid_sklepu, pid_bazy, nr_com, boud, aktywna, inicjalizacja) "
+                + "values('Kasa 1', 'telnelix k10', 'K10', 'ABC12345678', 1, 'II', 1, 5000, 99, 40, 100, 18, 0, 1, 0, 1, 1, 1, 9600, 1, 0)" };
+        const string TypK10 = "ABC12345678\t1\ttelnelix k10\tII\t1\t0\t5000";
+
+        // pozycja menu kontekstowego kasy zaznaczonej w drzewie
+        static void MenuKasy(MainForm mf, int pid, string pozycja)
+        {
+            TreeView drzewo = (TreeView)mf.Controls.Find("treeView1", true)[0];
+            Stack<TreeNodeCollection> doPrzejscia = new Stack<TreeNodeCollection>();
+            doPrzejscia.Push(drzewo.Nodes);
+            while (doPrzejscia.Count > 0)
+                foreach (TreeNode w in doPrzejscia.Pop())
+                {
+                    if (w.Tag is MainForm.nodeID && ((MainForm.nodeID)w.Tag).nazwa == "kasa" && ((MainForm.nodeID)w.Tag).pid == pid) drzewo.SelectedNode = w;
+                    doPrzejscia.Push(w.Nodes);
+                }
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainForm).GetField("contextMenuKasa", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mf);
+            StartTests.Pozycja(menu.Items, pozycja).PerformClick();
+        }
+
+        static string Wiersze(string sql)
+        {
+            List<string> w = new List<string>();
+            foreach (System.Data.DataRow r in MainForm.DB.GetDTFromDB(sql).Rows) w.Add(string.Join("|", r.ItemArray));
+            return string.Join("\n", w);
+        }
+
+        [Fact]
+        public void TowaryWyslaneNaKaseWracajaZOdczytemBazy()
+        {
+            List<string> komunikaty = new List<string>();
+            string[] dane = Dane(KasaWBazie);
+            Array.Resize(ref dane, dane.Length + 5);
+            dane[dane.Length - 5] = "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, bl, ean, cena, op, wyl_zrn, wpr_ceny, lista_podr, licz_starz, STOP, pid_bazy, skasowany) values(1, 'Chleb żytni', 2, 1, 0, 1, 0, '5901234123457', 4.49, 0, 0, 0, 0, 0, 0, 1, 0)";
+            dane[dane.Length - 4] = "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, bl, ean, cena, op, wyl_zrn, wpr_ceny, lista_podr, licz_starz, STOP, pid_bazy, skasowany) values(2, 'Mleko', 1, 1, 0, 1, 0, '', 2.99, 0, 0, 0, 0, 0, 0, 1, 0)";
+            dane[dane.Length - 3] = "insert into wielokody (plu, ean, pid_towaru, pid_bazy) values(1, '2000000000015', 1, 1)";
+            dane[dane.Length - 2] = "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(1, 1, 1, 'N')";
+            dane[dane.Length - 1] = "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(2, 1, 2, 'N')";
+            using (Baza b = new Baza(dane))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                File.WriteAllText(Path.Combine(Kasa(b, "k10", "COM1:9600:", TypK10), "podatek.txt"), "23.00\t8.00\t5.00\tREZERWA\tREZERWA\tREZERWA\tZWOLNIONA");
+                using (Odpowiedzi(komunikaty))
+                {
+                    MenuKasy(mf, 1, "saąToolStripMenuItem");
+                    Assert.Equal("", Wiersze("select * from aktualizacje"));
+                    MainForm.DB.SQLCmd("update produkty set cena = 0, id_vat = 7, ean = ''");
+                    MainForm.DB.SQLCmd("delete from wielokody");
+                    MenuKasy(mf, 1, "udczytajBazęTowarowąToolStripMenuItem");
+                }
+                Assert.Equal(new[] { "Aktualizacja na kasie: Kasa 1 [1] zakończona. Zmodyfikowano towarów - 2",
+                    "Wczytywanie towarów z kasy: Kasa 1 [1] zakończone pomyślnie.\nWczytano towarów: 2" }, komunikaty);
+                Assert.Equal("1|Chleb żytni|4,49|2|5901234123457|8%\n2|Mleko|2,99|1||23%",
+                    Wiersze("select produkty.plu, nazwa, cena, id_vat, ean, symbol from produkty left join vat on produkty.pid_vat = vat.pid where produkty.pid_bazy = 1 order by plu"));
+                Assert.Equal("1|2000000000015", Wiersze("select plu, ean from wielokody"));
+                mf.Dispose();
+            }
+        }
     }
 }
