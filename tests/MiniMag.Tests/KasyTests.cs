@@ -16,14 +16,14 @@ namespace MiniMag.Tests
             "..", "..", "..", "..", "..", "stubs", "SterownikKasy", "sterownik.py"));
 
         // sklep, port COM1 9600 w preferencjach, program sterownika
-        static string[] Dane(params string[] wiersze)
+        static string[] Dane(params string[][] czesci)
         {
             List<string> d = new List<string> {
                 "insert into sklepy (id, nazwa) values(1, 'Sklep Centrum')",
                 "insert into parametry (nazwa, wartosc) values('com1', 'COM1')",
                 "insert into parametry (nazwa, wartosc) values('speed1', '9600')",
                 "insert into parametry (nazwa, wartosc) values('sterownik', '" + Sterownik + "')" };
-            d.AddRange(wiersze);
+            foreach (string[] c in czesci) d.AddRange(c);
             return d.ToArray();
         }
 
@@ -107,6 +107,9 @@ namespace MiniMag.Tests
             "insert into vat (id, vat, symbol, pid_bazy) values(7, 0, 'ZW', 1)",
             "insert into kasy (nazwa, model, opis, nr_fiskalny, nr_kasy, gen, ver, max_towarow, max_grupy, max_litery, max_poz_wielokod, max_cyfr_wielokod, prima, czy_ean, liczniki, pid_sklepu, pid_bazy, nr_com, boud, aktywna, inicjalizacja) "
                 + "values('Kasa 1', 'telnelix k10', 'K10', 'ABC12345678', 1, 'II', 1, 5000, 99, 40, 100, 18, 0, 1, 0, 1, 1, 1, 9600, 1, 0)" };
+        static readonly string[] Towary = {
+            "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, bl, ean, cena, op, wyl_zrn, wpr_ceny, lista_podr, licz_starz, STOP, pid_bazy, skasowany) values(1, 'Chleb żytni', 2, 1, 0, 1, 0, '5901234123457', 4.49, 0, 0, 0, 0, 0, 0, 1, 0)",
+            "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, bl, ean, cena, op, wyl_zrn, wpr_ceny, lista_podr, licz_starz, STOP, pid_bazy, skasowany) values(2, 'Mleko', 1, 1, 0, 1, 0, '', 2.99, 0, 0, 0, 0, 0, 0, 1, 0)" };
         const string TypK10 = "ABC12345678\t1\ttelnelix k10\tII\t1\t0\t5000";
 
         // pozycja menu kontekstowego kasy zaznaczonej w drzewie
@@ -136,13 +139,10 @@ namespace MiniMag.Tests
         public void TowaryWyslaneNaKaseWracajaZOdczytemBazy()
         {
             List<string> komunikaty = new List<string>();
-            string[] dane = Dane(KasaWBazie);
-            Array.Resize(ref dane, dane.Length + 5);
-            dane[dane.Length - 5] = "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, bl, ean, cena, op, wyl_zrn, wpr_ceny, lista_podr, licz_starz, STOP, pid_bazy, skasowany) values(1, 'Chleb żytni', 2, 1, 0, 1, 0, '5901234123457', 4.49, 0, 0, 0, 0, 0, 0, 1, 0)";
-            dane[dane.Length - 4] = "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, bl, ean, cena, op, wyl_zrn, wpr_ceny, lista_podr, licz_starz, STOP, pid_bazy, skasowany) values(2, 'Mleko', 1, 1, 0, 1, 0, '', 2.99, 0, 0, 0, 0, 0, 0, 1, 0)";
-            dane[dane.Length - 3] = "insert into wielokody (plu, ean, pid_towaru, pid_bazy) values(1, '2000000000015', 1, 1)";
-            dane[dane.Length - 2] = "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(1, 1, 1, 'N')";
-            dane[dane.Length - 1] = "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(2, 1, 2, 'N')";
+            string[] dane = Dane(KasaWBazie, Towary, new[] {
+                "insert into wielokody (plu, ean, pid_towaru, pid_bazy) values(1, '2000000000015', 1, 1)",
+                "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(1, 1, 1, 'N')",
+                "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(2, 1, 2, 'N')" });
             using (Baza b = new Baza(dane))
             using (new Zamykacz(f => f is Licencja))
             {
@@ -161,6 +161,84 @@ namespace MiniMag.Tests
                 Assert.Equal("1|Chleb żytni|4,49|2|5901234123457|8%\n2|Mleko|2,99|1||23%",
                     Wiersze("select produkty.plu, nazwa, cena, id_vat, ean, symbol from produkty left join vat on produkty.pid_vat = vat.pid where produkty.pid_bazy = 1 order by plu"));
                 Assert.Equal("1|2000000000015", Wiersze("select plu, ean from wielokody"));
+                mf.Dispose();
+            }
+        }
+
+        // sprzedaż na kasie zastępczej: raport 5, paragon 12, dwie pozycje z dzisiaj
+        static void Sprzedaz(string kasa)
+        {
+            string data = DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss");
+            File.WriteAllText(Path.Combine(kasa, "sprzedaz.txt"), "5\t12\t1\t0\t1\t2\t8.98\t" + data + "\n5\t12\t2\t0\t2\t1\t2.99\t" + data + "\n");
+        }
+
+        [Fact]
+        public void OdczytSprzedazyZapisujeJaIZdejmujeZeStanu()
+        {
+            List<string> komunikaty = new List<string>();
+            using (Baza b = new Baza(Dane(KasaWBazie, Towary, new[] {
+                "insert into magazyn (nazwa, pid_sklepu, pid_bazy, data_aktywnosci) values('Sklep', 1, 1, '2020-01-01')",
+                "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 1, 10)" })))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                // serwer terminali jak w konstruktorze okna za sprawdzeniem licencji (zmiany stanów idą do niego)
+                using (new Zamykacz(f => !(f is MainForm)))
+                    MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
+                Sprzedaz(Kasa(b, "k10", "COM1:9600:", TypK10));
+                using (Odpowiedzi(komunikaty))
+                    MenuKasy(mf, 1, "odczytSprzedażyToolStripMenuItem");
+                MainForm.SerTerm.StopServer();
+                MainForm.SerTerm = null;
+                Assert.Contains("Odczyt sprzedaży z kasy: Kasa 1 [1] zakończony pomyślnie. Odczytano pozycji paragonowych - 2", komunikaty);
+                Assert.Equal("5|12|1|False|1|2|8,98|1|1\n5|12|2|False|2|1|2,99|1|2",
+                    Wiersze("select nr_raportu, nr_paragonu, lp, zwrot, plu, ilosc, wartosc, pid_kasy, pid_towaru from sprzedaz order by lp"));
+                Assert.Equal(8m, MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where pid_towaru = 1"));
+                Assert.Equal("", File.ReadAllText(Path.Combine(b.Katalog, "kasy", "k10", "sprzedaz.txt")));
+                Assert.NotNull(MainForm.DB.GetValueSQL("select data_ost_rej_sprz from kasy where pid = 1"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void KasaOInnymNumerzeUnikatowymJestOdrzucana()
+        {
+            List<string> komunikaty = new List<string>();
+            using (Baza b = new Baza(Dane(KasaWBazie, Towary)))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                string kasa = Kasa(b, "k10", "COM1:9600:", TypK10.Replace("ABC12345678", "ABC99999999"));
+                Sprzedaz(kasa);
+                using (Odpowiedzi(komunikaty))
+                    MenuKasy(mf, 1, "odczytSprzedażyToolStripMenuItem");
+                Assert.Equal(new[] { "Błąd na kasie: Kasa 1 [1]. \nNiezgodność numeru unikatowego kasy. Wykonaj autodetekcję." }, komunikaty);
+                Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from sprzedaz"));
+                Assert.Equal(2, File.ReadAllLines(Path.Combine(kasa, "sprzedaz.txt")).Length);
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SlownikiJednostekIGrupWysylaneNaKase()
+        {
+            using (Baza b = new Baza(Dane(KasaWBazie, new[] {
+                "insert into jm (id, jm, mp, przelicznik, pid_bazy) values(1, 'szt', 0, 1, 1)",
+                "insert into jm (id, jm, mp, przelicznik, pid_bazy) values(2, 'kg', 3, 0.5, 1)",
+                "insert into grupy (id, grupa, pid_bazy) values(1, 'Pieczywo', 1)",
+                "insert into grupy (id, grupa, pid_bazy) values(3, 'Nabiał', 1)" })))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                string kasa = Kasa(b, "k10", "COM1:9600:", TypK10);
+                File.WriteAllText(Path.Combine(kasa, "grupa.txt"), "9\tStara\n");
+                TreeNode wezel = null;
+                foreach (TreeNode w in ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[0].Nodes[0].Nodes)
+                    if (w.Text.StartsWith("Kasa 1")) wezel = w;
+                TabKasa zakladka = Zakladka<TabKasa>(mf, wezel);
+                typeof(TabKasa).GetMethod("buttonSlowniki_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(zakladka, new object[] { null, EventArgs.Empty });
+                Assert.Equal(new[] { "1\tszt\t0\t1", "2\tkg\t3\t0.5" }, File.ReadAllLines(Path.Combine(kasa, "jednost.txt")));
+                Assert.Equal(new[] { "1\tPieczywo", "3\tNabiał" }, File.ReadAllLines(Path.Combine(kasa, "grupa.txt"), System.Text.Encoding.GetEncoding(852)));
                 mf.Dispose();
             }
         }
