@@ -176,6 +176,11 @@ namespace MiniMag
                 new Def("ver", "Wersja", 'I', 0, 0, 0, 0),
                 new Def("id_kasy", "Id kasy", 'I', 0, 0, 0, 0),
                 new Def("max_towarow", "Max PLU", 'I', 0, 0, 0, 0) } },
+            // zmiany czekające na wysłanie do kasy (zakładka kasy)
+            { "aktualizacje", new Def[] {
+                new Def("czas", "Czas zmiany", 'T', 0, 0, 0, 120),
+                new Def("attr", "Zmiana", 'S', 0, 1, 0, 50) } },
+            { "komunikaty", new Def[] { new Def("tekst", "Opis zmiany", 'S', 0, 100, 0, 150) } },
             { "ktowar", new Def[] { new Def("plu", "PLU", 'I', 1, 500000, 1, 0) } },
             { "owiaz", new Def[] {
                 new Def("plu1", "PLU", 'I', 1, 500000, 1, 0),
