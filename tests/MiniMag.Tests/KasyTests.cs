@@ -128,6 +128,12 @@ namespace MiniMag.Tests
             StartTests.Pozycja(menu.Items, pozycja).PerformClick();
         }
 
+        // prywatna obsługa zdarzenia (zegar, przycisk okna niepokazanego w teście)
+        static object Wywolaj(object o, string metoda)
+        {
+            return o.GetType().GetMethod(metoda, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+        }
+
         static string Wiersze(string sql)
         {
             List<string> w = new List<string>();
@@ -236,9 +242,120 @@ namespace MiniMag.Tests
                 foreach (TreeNode w in ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[0].Nodes[0].Nodes)
                     if (w.Text.StartsWith("Kasa 1")) wezel = w;
                 TabKasa zakladka = Zakladka<TabKasa>(mf, wezel);
-                typeof(TabKasa).GetMethod("buttonSlowniki_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(zakladka, new object[] { null, EventArgs.Empty });
+                Wywolaj(zakladka, "buttonSlowniki_Click");
                 Assert.Equal(new[] { "1\tszt\t0\t1", "2\tkg\t3\t0.5" }, File.ReadAllLines(Path.Combine(kasa, "jednost.txt")));
                 Assert.Equal(new[] { "1\tPieczywo", "3\tNabiał" }, File.ReadAllLines(Path.Combine(kasa, "grupa.txt"), System.Text.Encoding.GetEncoding(852)));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void PrzerwijAutodetekcjeKonczyPetlePortow()
+        {
+            List<string> komunikaty = new List<string>();
+            using (Baza b = new Baza(Dane(new[] { "insert into parametry (nazwa, wartosc) values('com2', 'COM2')",
+                "update parametry set wartosc = '/brak/ECREcr.exe' where nazwa = 'sterownik'" })))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                TabAutoDetct zakladka = Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]);
+                // pierwszy komunikat pętli (brak programu sterownika): użytkownik wybiera Przerwij autodetekcję
+                using (new Zamykacz(f =>
+                {
+                    if (f is MainForm) return false;
+                    komunikaty.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f));
+                    StartTests.Pozycja(mf.MainMenuStrip.Items, "toolStripMenuItem1").PerformClick();
+                    return true;
+                }))
+                    zakladka.button1_Click(null, null);
+                Assert.Equal(new[] { "Brak programu sterownika kasy: /brak/ECREcr.exe", "Autodetekcja została przerwana." }, komunikaty);
+                Assert.True(mf.m_break);
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void OdczytWTleWedlugHarmonogramuIBledyOdczytow()
+        {
+            List<string> komunikaty = new List<string>();
+            using (Baza b = new Baza(Dane(KasaWBazie, Towary, new[] {
+                "insert into harmonogramy (nazwa, opcja, pon, wt, sr, czw, pt, so, nd, od_godz, do_godz, co_ile) values('Co godzinę', 1, 1, 1, 1, 1, 1, 1, 1, '00:00', '23:59:59', 60)",
+                "insert into harmonogram_pozycje (id_harm, pid_kasy) values(1, 1)" })))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                string kasa = Kasa(b, "k10", "COM1:9600:", TypK10);
+                Sprzedaz(kasa);
+                Wywolaj(mf, "timerListaOdczytow_Tick");
+                Assert.True(mf.m_OdczytwTle);
+                Wywolaj(mf, "timerRobOdczyt_Tick");
+                Assert.Equal(2, (int)MainForm.DB.GetValueSQL("select count(*) from sprzedaz where pid_kasy = 1"));
+                Assert.False(mf.m_OdczytwTle);
+                // drugi odczyt z harmonogramu: kasa nie odpowiada, błąd czeka na Pokaż błędy
+                Wywolaj(mf, "timerListaOdczytow_Tick");
+                Assert.False(mf.m_OdczytwTle);
+                MainForm.DB.SQLCmd("update harmonogram_pozycje set ostatni_odczyt = null");
+                File.Delete(Path.Combine(kasa, "polaczenie.txt"));
+                Wywolaj(mf, "timerListaOdczytow_Tick");
+                Wywolaj(mf, "timerRobOdczyt_Tick");
+                Assert.True(mf.m_OdczytwTle);
+                using (Odpowiedzi(komunikaty))
+                {
+                    Wywolaj(mf, "button2_Click");
+                    StartTests.Pozycja(mf.MainMenuStrip.Items, "stanOstatniegoOdczytuToolStripMenuItem").PerformClick();
+                }
+                Assert.EndsWith(" Kasa 1 [1]: błąd 500", komunikaty[0]);
+                Assert.StartsWith("Kasa 1 [1]: " + DateTime.Today.ToShortDateString(), komunikaty[1]);
+                Assert.EndsWith("Odczyt sprzedaży zakończony niepowodzeniem.\n", komunikaty[1]);
+                Assert.False(mf.m_OdczytwTle);
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void InicjalizacjaKasyBazaTowarowa()
+        {
+            List<string> komunikaty = new List<string>();
+            using (Baza b = new Baza(Dane(KasaWBazie, Towary, new[] {
+                "insert into wielokody (plu, ean, pid_towaru, pid_bazy) values(1, '2000000000015', 1, 1)",
+                "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(2, 1, 2, 'M')" })))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                string kasa = Kasa(b, "k10", "COM1:9600:", TypK10);
+                File.WriteAllText(Path.Combine(kasa, "podatek.txt"), "23.00\t8.00\t5.00\tREZERWA\tREZERWA\tREZERWA\tZWOLNIONA");
+                File.WriteAllText(Path.Combine(kasa, "towar.txt"), "99\tStary towar\t1\t1\t0\t1\t0\t\t1.00\t0\t0\t0\t0\t0\t0\t0\n");
+                using (Odpowiedzi(komunikaty, "Czy chcesz kontynuować?"))
+                {
+                    // przycisk zakładki kasy bez licencji odmawia; inicjalizacja przez HandleEcr jak z przycisku
+                    Wywolaj(new TabKasa(1), "buttonPLU_Click");
+                    new HandleEcr().InitializeArticle(1, 1);
+                }
+                Assert.Equal(mf.lic_expire, komunikaty[0]);
+                Assert.Equal("Wysłanie towarów na kasę: Kasa 1 [1] zakończone poprawnie. Wysłano towarów - 2", komunikaty[komunikaty.Count - 1]);
+                string[] towary = File.ReadAllLines(Path.Combine(kasa, "towar.txt"));
+                Assert.Equal(2, towary.Length);
+                Assert.StartsWith("1\tChleb", towary[0]);
+                Assert.Equal(new[] { "1\t2000000000015\t" }, File.ReadAllLines(Path.Combine(kasa, "dbarkod.txt")));
+                Assert.Equal(false, MainForm.DB.GetValueSQL("select inicjalizacja from kasy where pid = 1"));
+                Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from aktualizacje"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SprawdzarkaCenDostajeZmianyCenZZegara()
+        {
+            string[] sprawdzarka = { "update kasy set model = 'sprawdzarka cen', liczniki = 0",
+                "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(1, 1, 1, 'M')" };
+            using (Baza b = new Baza(Dane(KasaWBazie, Towary, sprawdzarka)))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                string kasa = Kasa(b, "eta", "COM1:9600:", TypK10.Replace("telnelix k10", "sprawdzarka cen"));
+                Wywolaj(mf, "tmSprawdzarki_Tick");
+                Assert.StartsWith("1\tChleb żytni\t2\t", File.ReadAllText(Path.Combine(kasa, "towar.txt"), System.Text.Encoding.GetEncoding(852)));
+                Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from aktualizacje"));
                 mf.Dispose();
             }
         }
