@@ -88,9 +88,8 @@ namespace MiniMag
             FTD.DB.SQLCmd("delete from sprzedaz where pid_kasy=" + pid);
             FTD.DB.SQLCmd("delete from polaczenia_kas where pid_kasy=" + pid);
             FTD.DB.SQLCmd("delete from harmonogram_pozycje where pid_kasy=" + pid);
-            // Reads pid_sklepu from whatever row became current after the delete, so on an empty
-            // grid the cast throws.
-            FTD.SqlDB.LinkToDB((int)FTD.GetCurrentPID("pid_sklepu", true), "sklepy", nazwa);
+            // Reads pid_sklepu from whatever row became current after the delete; 0 on an empty grid.
+            FTD.SqlDB.LinkToDB((int)FTD.GetCurrentPID("pid_sklepu", false), "sklepy", nazwa);
 
             MainForm.MForm.RefreshTreeView();
             MainForm.MForm.RemoveTab("kasa", pid);

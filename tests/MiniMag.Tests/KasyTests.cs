@@ -359,5 +359,52 @@ namespace MiniMag.Tests
                 mf.Dispose();
             }
         }
+
+        [Fact]
+        public void PolaczenieZdefiniowaneModemoweOdczytIRozlaczenie()
+        {
+            List<string> komunikaty = new List<string>();
+            using (Baza b = new Baza(Dane(KasaWBazie, Towary, new[] {
+                "insert into polaczenia_kas (pid_kasy, auto_detect, port, szybkosc, muxt, kanal, timeout, timeout_at, wybieranie, nr_tel, haslo, retransmisja, ip, typ_modem, pin_gsm) "
+                    + "values(1, 0, 2, 19200, 2, 1, 10, 50, 'T', '555', 'x', 3, '', 1, 0)",
+                "insert into parametry (nazwa, wartosc) values('modem', '555')" })))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                Sprzedaz(Kasa(b, "k10", "COM2:19200:MUX2:1", TypK10));
+                using (Odpowiedzi(komunikaty))
+                {
+                    MenuKasy(mf, 1, "odczytSprzedażyToolStripMenuItem");
+                    Wywolaj(mf, "button1_Click");
+                }
+                Assert.Equal("Odczyt sprzedaży z kasy: Kasa 1 [1] zakończony pomyślnie. Odczytano pozycji paragonowych - 2", komunikaty[0]);
+                Assert.Equal("-1", MainForm.DB.GetValueSQL("select wartosc from parametry where nazwa = 'modem'"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void KopiaKartySDIUsuniecieKasy()
+        {
+            using (Baza b = new Baza(Dane(KasaWBazie, new[] { "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(2, 1, 2, 'M')" })))
+            using (new Zamykacz(f => !(f is MainForm)))
+            {
+                MainForm mf = new MainForm();
+                string dziennik = Path.Combine(Kasa(b, "k10", "COM1:9600:", TypK10), "SD", "karta", "dziennik", "0001");
+                Directory.CreateDirectory(dziennik);
+                File.WriteAllText(Path.Combine(dziennik, "r_2024-01-02.xml"), "<r/>");
+                // wątek przycisku Odczyt kopii i katalog, który czyta Podgląd kopii
+                TabKasa zakladka = new TabKasa(1);
+                typeof(TabKasa).GetMethod("SDBackup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(zakladka, null);
+                object[] katalog = { null };
+                Assert.True((bool)typeof(TabKasa).GetMethod("GetDirSD", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(zakladka, katalog));
+                Assert.Equal(Path.Combine(b.Katalog, "SD_backup", "ABC12345678", "karta"), katalog[0]);
+                // Usuń w zakładce kas: kasa i jej zaległe aktualizacje
+                Wywolaj(Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]), "button2_Click");
+                Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from kasy"));
+                Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from aktualizacje"));
+                mf.Dispose();
+            }
+        }
     }
 }
