@@ -27,9 +27,9 @@ ZAPIS = {"zbptowar": ("towar", 0), "zjednost": ("jednost", 0), "zgrupa": ("grupa
 # sterownik kasujący: tablica, pole porównywane z polem 0 rekordów (None - cała tablica)
 KASUJ = {"ktowmax": ("towar", None), "ktowar": ("towar", 0), "kgrupa": ("grupa", None),
          "kwiaz": ("wiaz", 0), "kdbarmax": ("dbarkod", None), "ktbarkod": ("dbarkod", 0)}
-# tablice, które kasa ma od nowości (status: 40 pól "nie zajęta", bajty: bity konfiguracji włączone)
+# tablice, które kasa ma od nowości (status: 40 pól "nie zajęta", bajty: bity konfiguracji włączone, jedna forma płatności)
 DOMYSLNE = {"status": [[str(i), "0"] for i in range(40)], "bajty": [[str(i), "1"] for i in range(100)],
-            "nrparag": [["0"]], "nrrekor": [["0"]], "daneuz": [[""]]}
+            "nrparag": [["0"]], "nrrekor": [["0"]], "daneuz": [[""]], "plat": [["1", "KARTA"]]}
 
 
 def koniec(nr, opis):
