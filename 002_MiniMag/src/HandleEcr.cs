@@ -2029,7 +2029,7 @@ namespace MiniMag
 
                     // Status 0: poll "ostatus" until the print-busy flag clears. The delay grows
                     // with each pass: 2 s before the first pass, then 7 s, 12 s after pass 2 and
-                    // 17 s after pass 4. An "telnelix k10" waits another 3 s each pass.
+                    // 17 s after pass 4. A "telnelix k10" waits another 3 s each pass.
                     if ((int)DT.Rows[0][0] == 0)
                     {
                         MainForm.MForm.BreakFiskalRaport = false;
@@ -2062,7 +2062,7 @@ namespace MiniMag
                                 break;
                             }
 							// The busy flag is in column 1 of row 16 of the status table, or row
-							// 33 on an "telnelix k10". The loop ends when that value is 0.
+							// 33 on a "telnelix k10". The loop ends when that value is 0.
 							int textNr = 16;
 							if (EcrDR["model"].ToString().ToLower() == "telnelix k10") textNr = 33;
                             if ((int)DT.Rows[textNr][1] == 0)

@@ -46,6 +46,8 @@ namespace MiniMag.Tests
                 if (f is MainForm || !widziane.Add(f)) return false;
                 if (f is Wizard)
                 {
+                    // numer kasy zmieniony w kreatorze (idzie najpierw do kasy)
+                    foreach (Control c in f.Controls) if (c is NumericUpDown) ((NumericUpDown)c).Value = 4;
                     ((Button)((Wizard)f).AcceptButton).PerformClick();
                     return false;
                 }
@@ -89,7 +91,8 @@ namespace MiniMag.Tests
                 }
                 System.Data.DataRow kasa = MainForm.DB.GetDTFromDB("select * from kasy").Rows[0];
                 Assert.Equal("ABC12345678", kasa["nr_fiskalny"]);
-                Assert.Equal(3, kasa["nr_kasy"]);
+                Assert.Equal(4, kasa["nr_kasy"]);
+                Assert.StartsWith("ABC12345678\t4\t", File.ReadAllText(Path.Combine(b.Katalog, "kasy", "k10", "typ.txt")));
                 Assert.Equal(1, kasa["nr_com"]);
                 Assert.Equal(9600, kasa["boud"]);
                 Assert.Equal(true, kasa["aktywna"]);
