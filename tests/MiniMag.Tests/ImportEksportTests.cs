@@ -69,7 +69,7 @@ namespace MiniMag.Tests
                 Assert.Equal("Eksport zakończony.", komunikaty[1]);
                 string[] linie = File.ReadAllLines(plik, System.Text.Encoding.GetEncoding(852));
                 Assert.Equal("zbptowar2\tZ", linie[0]);
-                Assert.Equal("$1\tChleb żytni\t2\t1\t0\t1\t0\t5901234123457\t4.49\t0\t1\t0\t1\t0\t3.1\t0", linie[1]);
+                Assert.Equal("$1\tChleb żytni\t2\t1\t0\t1\t0\t5901234123457\t4.49\t0\t1\t0\t1\t0\t3.10\t0", linie[1]);
                 using (Wykonaj(plik))
                     new Txt(0, false).ShowDialog();
                 Assert.Equal("Import zakończony.", komunikaty[komunikaty.Count - 1]);

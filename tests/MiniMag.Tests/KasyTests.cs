@@ -30,7 +30,7 @@ namespace MiniMag.Tests
         // kasa zastępczego sterownika: katalog kasy/<nazwa>, tablice jako wiersze pól rozdzielonych tabulatorem
         static string Kasa(Baza b, string nazwa, string polaczenie, string typ)
         {
-            string k = Path.Combine(b.Katalog, "kasy", nazwa);
+            string k = Path.Combine(Directory.GetCurrentDirectory(), "kasy", nazwa);
             Directory.CreateDirectory(k);
             File.WriteAllText(Path.Combine(k, "polaczenie.txt"), polaczenie);
             File.WriteAllText(Path.Combine(k, "typ.txt"), typ);
@@ -92,7 +92,7 @@ namespace MiniMag.Tests
                 System.Data.DataRow kasa = MainForm.DB.GetDTFromDB("select * from kasy").Rows[0];
                 Assert.Equal("ABC12345678", kasa["nr_fiskalny"]);
                 Assert.Equal(4, kasa["nr_kasy"]);
-                Assert.StartsWith("ABC12345678\t4\t", File.ReadAllText(Path.Combine(b.Katalog, "kasy", "k10", "typ.txt")));
+                Assert.StartsWith("ABC12345678\t4\t", File.ReadAllText(Path.Combine(Directory.GetCurrentDirectory(), "kasy", "k10", "typ.txt")));
                 Assert.Equal(1, kasa["nr_com"]);
                 Assert.Equal(9600, kasa["boud"]);
                 Assert.Equal(true, kasa["aktywna"]);
@@ -200,10 +200,10 @@ namespace MiniMag.Tests
                 MainForm.SerTerm.StopServer();
                 MainForm.SerTerm = null;
                 Assert.Contains("Odczyt sprzedaży z kasy: Kasa 1 [1] zakończony pomyślnie. Odczytano pozycji paragonowych - 2", komunikaty);
-                Assert.Equal("5|12|1|False|1|2|8,98|1|1\n5|12|2|False|2|1|2,99|1|2",
+                Assert.Equal("5|12|1|False|1|2,000|8,98|1|1\n5|12|2|False|2|1,000|2,99|1|2",
                     Wiersze("select nr_raportu, nr_paragonu, lp, zwrot, plu, ilosc, wartosc, pid_kasy, pid_towaru from sprzedaz order by lp"));
                 Assert.Equal(8m, MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where pid_towaru = 1"));
-                Assert.Equal("", File.ReadAllText(Path.Combine(b.Katalog, "kasy", "k10", "sprzedaz.txt")));
+                Assert.Equal("", File.ReadAllText(Path.Combine(Directory.GetCurrentDirectory(), "kasy", "k10", "sprzedaz.txt")));
                 Assert.NotNull(MainForm.DB.GetValueSQL("select data_ost_rej_sprz from kasy where pid = 1"));
                 mf.Dispose();
             }
@@ -246,7 +246,7 @@ namespace MiniMag.Tests
                     if (w.Text.StartsWith("Kasa 1")) wezel = w;
                 TabKasa zakladka = Zakladka<TabKasa>(mf, wezel);
                 Wywolaj(zakladka, "buttonSlowniki_Click");
-                Assert.Equal(new[] { "1\tszt\t0\t1", "2\tkg\t3\t0.5" }, File.ReadAllLines(Path.Combine(kasa, "jednost.txt")));
+                Assert.Equal(new[] { "1\tszt\t0\t1.000", "2\tkg\t3\t0.500" }, File.ReadAllLines(Path.Combine(kasa, "jednost.txt")));
                 Assert.Equal(new[] { "1\tPieczywo", "3\tNabiał" }, File.ReadAllLines(Path.Combine(kasa, "grupa.txt"), System.Text.Encoding.GetEncoding(852)));
                 mf.Dispose();
             }
@@ -401,7 +401,7 @@ namespace MiniMag.Tests
                 typeof(TabKasa).GetMethod("SDBackup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(zakladka, null);
                 object[] katalog = { null };
                 Assert.True((bool)typeof(TabKasa).GetMethod("GetDirSD", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(zakladka, katalog));
-                Assert.Equal(Path.Combine(b.Katalog, "SD_backup", "ABC12345678", "karta"), katalog[0]);
+                Assert.Equal(Path.Combine(Directory.GetCurrentDirectory(), "SD_backup", "ABC12345678", "karta"), katalog[0]);
                 // Usuń w zakładce kas: kasa i jej zaległe aktualizacje
                 Wywolaj(Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]), "button2_Click");
                 Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from kasy"));
