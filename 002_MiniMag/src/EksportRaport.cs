@@ -36,7 +36,11 @@ namespace MiniMag
 
             // Checks the COM registration first so that a missing Excel installation shows a
             // message instead of throwing.
-            Type excelType = Type.GetTypeFromProgID("Excel.Application");
+            // Where the platform has no COM registry to ask (Mono), the export goes on to the
+            // Excel type the program is built against.
+            Type excelType;
+            try { excelType = Type.GetTypeFromProgID("Excel.Application"); }
+            catch (NotImplementedException) { excelType = typeof(Excel.ApplicationClass); }
             if (excelType == null)
             {
                 MessageBox.Show("Brak zainstalowanego programu MS Excel. Eksport niemożliwy.", Properties.Resources.Title);
