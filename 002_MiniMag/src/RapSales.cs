@@ -132,7 +132,7 @@ namespace MiniMag
             R2xsprzedazxdata.Value = DateTime.Today;
         }
 
-        private void RapSales_Load(object sender, EventArgs e)
+        internal void RapSales_Load(object sender, EventArgs e)
         {
             // Combos are filled only on the first pass; later calls (button, date close-up, combo
             // change) reuse this method just to rebuild the query and report, so combos are not
@@ -336,43 +336,48 @@ namespace MiniMag
                 MessageBox.Show("Przynajmniej 2-pozycje potrzebne są do wykresu!", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            Chart wykres;
+            Chart wykres = Wykres();
+            if (wykres != null) wykres.Draw();
+        }
+
+        /// <summary>
+        /// The chart of the report's data, null for reports without one; the chart button and the
+        /// TabChart tab both draw it.
+        /// </summary>
+        internal Chart Wykres()
+        {
+            Chart wykres = null;
             if (NoRap == 1)
             {
                 wykres = new Chart("Utarg dzienny za miesiąc: ", "Wartość [zł]", FTD.DT, "dzien", "utarg", "miesiac");
                 wykres.Text = "Utarg dzienny";
-                wykres.Draw();
             }
             if (NoRap == 2)
             {
                 wykres = new Chart("Utarg miesięczny za rok: ", "Wartość [zł]", FTD.DT, "miesiac", "utarg", "rok");
                 wykres.Text = "Utarg miesięczny";
-                wykres.Draw();
             }
             if (NoRap == 5)
             {
                 wykres = new Chart("Średni koszyk dzienny za miesiąc: ", "Wartość [zł]", FTD.DT, "dzien", "d_koszyk", "miesiac");
                 wykres.Text = "Średni koszyk";
-                wykres.Draw();
             }
             if (NoRap == 6)
             {
                 wykres = new Chart("Średni koszyk miesięczny za rok: ", "Wartość [zł]", FTD.DT, "miesiac", "m_koszyk", "rok");
                 wykres.Text = "Koszyk miesięczny";
-                wykres.Draw();
             }
             if (NoRap == 7)
             {
                 wykres = new Chart("Dzienna ilość kupujących za miesiąc: ", "[1]", FTD.DT, "dzien", "ilosc_kup", "miesiac");
                 wykres.Text = "Dzienna ilość kupujących";
-                wykres.Draw();
             }
             if (NoRap == 8)
             {
                 wykres = new Chart("Miesięczna ilość kupujących za rok: ", "[1]", FTD.DT, "miesiac", "ilosc_kup", "rok");
                 wykres.Text = "Miesięczna ilość kupujących";
-                wykres.Draw();
             }
+            return wykres;
         }
 
         /// <summary>
@@ -592,12 +597,12 @@ namespace MiniMag
 
         }
 
-        private void butDruk_Click(object sender, EventArgs e)
+        internal void butDruk_Click(object sender, EventArgs e)
         {
             crystalReportViewer1.PrintReport();
         }
 
-        private void butEx_Click(object sender, EventArgs e)
+        internal void butEx_Click(object sender, EventArgs e)
         {
             crystalReportViewer1.ExportReport();
         }

@@ -5,7 +5,7 @@ namespace MiniMag
 {
     /// <summary>
     /// Zakładka danych raportu sprzedaży (TabRC). Mieści formularz RapSales, swojego bliźniaka,
-    /// jako kontrolkę i korzysta z jego filtrów, siatki, wydruku i eksportu.
+    /// jako kontrolkę i korzysta z jego filtrów, siatki, wydruku, eksportu i wykresu.
     /// </summary>
     public class TabRap : TabPage
     {
@@ -23,22 +23,24 @@ namespace MiniMag
         }
 
         // RapSales z nieznanym rodzajem filtra pomija InitializeComponent, więc wtedy raport jest bez filtra.
+        // Raport liczy zakładka (RapSales_Load), nie zdarzenie Load formularza, które w zakładce przychodzi dopiero z pokazaniem.
         private void Wstaw(int pid, string where)
         {
             rs = (where == "sklep" || where == "kasa" || where == "baza" || where == "grupa") ? new RapSales(rap, pid, where) : new RapSales(rap);
+            rs.Load -= rs.RapSales_Load;
             rs.TopLevel = false;
             rs.FormBorderStyle = FormBorderStyle.None;
             rs.Dock = DockStyle.Fill;
             Controls.Add(rs);
+            rs.Show();
         }
 
         /// <summary>
-        /// Pierwsze wywołanie pokazuje raport (jego Load wypełnia filtry i dane), kolejne go odświeżają.
+        /// Pierwsze wywołanie wypełnia filtry i dane raportu, kolejne go odświeżają.
         /// </summary>
         public void RapSales_Load(object sender, EventArgs e)
         {
-            if (!rs.Visible) rs.Show();
-            else Klik("button3");
+            rs.RapSales_Load(sender, e);
         }
 
         public void FilterChange(int pid, string where)
@@ -46,23 +48,22 @@ namespace MiniMag
             Controls.Remove(rs);
             rs.Dispose();
             Wstaw(pid, where);
-            rs.Show();
+            rs.RapSales_Load(null, null);
         }
 
         public void Print()
         {
-            Klik("butDruk");
+            rs.butDruk_Click(null, null);
         }
 
         public void Export()
         {
-            Klik("butEx");
+            rs.butEx_Click(null, null);
         }
 
-        private void Klik(string przycisk)
+        public Chart Wykres()
         {
-            Control[] c = rs.Controls.Find(przycisk, true);
-            if (c.Length > 0) ((Button)c[0]).PerformClick();
+            return rs.Wykres();
         }
     }
 }

@@ -51,9 +51,10 @@ namespace MiniMag
 					Where+=" where sprzedaz.pid_kasy=kasy.pid and ";
 					WhereBlok=true;
 				}
-				// A group, base or VAT filter with a value also needs the join to products. The
-				// VAT control adds only the join and no condition of its own.
-				if(!Produkty && (Value != "") && (Field.IndexOf("pid_grupy")!=-1 || Field.IndexOf("pid_bazy")!=-1 || Field.IndexOf("is_vat") != -1))
+				// A form with a group, base or VAT control also needs the join to products, set or
+				// not: its queries read from sprzedaz,kasy,produkty. The VAT control adds only the
+				// join and no condition of its own.
+				if(!Produkty && (Field.IndexOf("pid_grupy")!=-1 || Field.IndexOf("pid_bazy")!=-1 || Field.IndexOf("is_vat") != -1))
 				{
 					Where+="sprzedaz.pid_kasy=kasy.pid and sprzedaz.pid_towaru=produkty.pid and ";
 					Produkty=true;
@@ -147,7 +148,7 @@ namespace MiniMag
 					if(Head=="R1x")
 						Where=Where+Table+"."+Field+" >= '"+TekstSql(Value)+"' and ";
 					if(Head=="R2x")
-						Where=Where+Table+"."+Field+" <= '"+TekstSql(Value.Substring(0,11))+"23:59:59' and ";
+						Where=Where+Table+"."+Field+" <= '"+Convert.ToDateTime(Value).ToString("yyyy-MM-dd ")+"23:59:59' and ";
 				}
 				
 			}

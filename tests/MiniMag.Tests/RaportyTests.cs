@@ -1,0 +1,168 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MiniMag.Tests
+{
+    /// <summary>
+    /// Raporty sprzedaży z menu Raporty i drzewa (TabRC, TabRap, TabChart) na sprzedaży wstawionej do bazy
+    /// </summary>
+    [Collection("MainForm")]
+    public class RaportyTests
+    {
+        static readonly string dzis = DateTime.Today.ToString("yyyy-MM-dd");
+
+        // dwa sklepy z kasą i własną bazą; trzy towary (Masło bez sprzedaży), trzy paragony dzisiaj:
+        // Kasa 1: 11 zł i 4 zł, Kasa 2: 12 zł i zwrot 3 zł
+        internal static string[] Sprzedaz()
+        {
+            return new[] {
+                "insert into sklepy (id, nazwa) values(1, 'Sklep Centrum')",
+                "insert into sklepy (id, nazwa) values(2, 'Sklep Osiedle')",
+                "insert into bazy (id, nazwa) values(1, 'Baza główna')",
+                "insert into bazy (id, nazwa) values(2, 'Baza osiedle')",
+                "insert into grupy (id, grupa, pid_bazy) values(1, 'Pieczywo', 1)",
+                "insert into grupy (id, grupa, pid_bazy) values(2, 'Nabiał', 1)",
+                "insert into kasy (nazwa, pid_sklepu, pid_bazy, aktywna, inicjalizacja) values('Kasa 1', 1, 1, 1, 0)",
+                "insert into kasy (nazwa, pid_sklepu, pid_bazy, aktywna, inicjalizacja) values('Kasa 2', 2, 2, 1, 0)",
+                "insert into produkty (plu, nazwa, ean, cena, cena_zak, pid_grupy, pid_bazy, skasowany) values(1, 'Chleb', '5900000000011', 4, 3, 1, 1, 0)",
+                "insert into produkty (plu, nazwa, ean, cena, cena_zak, pid_grupy, pid_bazy, skasowany) values(2, 'Mleko', '5900000000028', 3, 2, 2, 1, 0)",
+                "insert into produkty (plu, nazwa, ean, cena, cena_zak, pid_grupy, pid_bazy, skasowany) values(3, 'Masło', '5900000000035', 7, 5, 2, 1, 0)",
+                Wiersz(1, 1, 1, 1, 2, 8, "08:00", 0), Wiersz(1, 1, 2, 2, 1, 3, "08:00", 0),
+                Wiersz(1, 2, 1, 1, 1, 4, "09:00", 0),
+                Wiersz(2, 1, 1, 2, 4, 12, "10:00", 0), Wiersz(2, 2, 1, 2, 1, 3, "11:00", 1) };
+        }
+
+        static string Wiersz(int kasa, int paragon, int lp, int towar, int ilosc, int wartosc, string godzina, int zwrot)
+        {
+            return "insert into sprzedaz (nr_raportu, nr_paragonu, lp, zwrot, plu, ilosc, wartosc, data, pid_kasy, pid_towaru) values(1, "
+                + paragon + ", " + lp + ", " + zwrot + ", " + towar + ", " + ilosc + ", " + (zwrot == 1 ? -wartosc : wartosc) + ", '"
+                + dzis + " " + godzina + ":00', " + kasa + ", " + towar + ")";
+        }
+
+        // komunikaty i okna zapisu; zakładki raportów to okna osadzone (TopLevel = false), ich nie zamyka
+        internal static Zamykacz Okna(string plik = null, int typ = 1)
+        {
+            return new Zamykacz(f =>
+            {
+                if (!f.TopLevel || f is MainForm) return false;
+                if (f.GetType().Name != "DialogForm") return true;
+                ComboBox nazwa = null, rodzaj = null;
+                foreach (Control c in f.Controls)
+                    if (c.GetType() == typeof(ComboBox))
+                        if (((ComboBox)c).Items.Count > 0) rodzaj = (ComboBox)c; else nazwa = (ComboBox)c;
+                rodzaj.SelectedIndex = typ - 1;
+                nazwa.Text = plik;
+                ((Button)f.AcceptButton).PerformClick();
+                return false;
+            });
+        }
+
+        static TabPage Menu(MainForm mf, string pozycja)
+        {
+            StartTests.Pozycja(mf.MainMenuStrip.Items, pozycja).PerformClick();
+            return ((TabControl)mf.Controls.Find("tabControl1", true)[0]).SelectedTab;
+        }
+
+        // węzeł drzewa po tekstach kolejnych przodków
+        internal static TreeNode Wezel(MainForm mf, params string[] teksty)
+        {
+            TreeNodeCollection wezly = ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes;
+            TreeNode w = null;
+            foreach (string t in teksty)
+                wezly = (w = Szukaj(wezly, t)).Nodes;
+            return w;
+        }
+
+        static TreeNode Szukaj(TreeNodeCollection wezly, string tekst)
+        {
+            foreach (TreeNode w in wezly)
+            {
+                TreeNode z = w.Text == tekst ? w : Szukaj(w.Nodes, tekst);
+                if (z != null) return z;
+            }
+            return null;
+        }
+
+        internal static ToolStripItem Kontekst(TreeNode w, string pozycja)
+        {
+            w.TreeView.SelectedNode = w;
+            return w.ContextMenuStrip.Items[pozycja];
+        }
+
+        internal static DataGridView Siatka(Control c)
+        {
+            return (DataGridView)c.Controls.Find("dataGridView1", true)[0];
+        }
+
+        static object Komorka(DataGridView dg, string kolumna, string nazwa, string towar)
+        {
+            foreach (DataGridViewRow r in dg.Rows)
+                if (Equals(r.Cells[nazwa].Value, towar)) return r.Cells[kolumna].Value;
+            return "brak";
+        }
+
+        [Theory]
+        [InlineData("utargDziennyToolStripMenuItem", "utarg", 24)]
+        [InlineData("utargMiesęcznyToolStripMenuItem", "utarg", 24)]
+        [InlineData("średniKoszykToolStripMenuItem", "d_koszyk", 6)]
+        [InlineData("średniKoszykMiesięcznyToolStripMenuItem", "m_koszyk", 6)]
+        [InlineData("dziennaIlośćKupujacychToolStripMenuItem", "ilosc_kup", 4)]
+        [InlineData("miesięcznaIlośćKupujacychToolStripMenuItem", "ilosc_kup", 4)]
+        public void RaportZMenuLiczySprzedazDnia(string pozycja, string kolumna, int wynik)
+        {
+            using (new Baza(Sprzedaz()))
+            using (Okna())
+            {
+                MainForm mf = new MainForm();
+                TabRC rc = (TabRC)Menu(mf, pozycja);
+                DataGridView dg = Siatka(rc);
+                Assert.Equal(1, dg.Rows.Count);
+                Assert.Equal(wynik, Convert.ToDecimal(dg.Rows[0].Cells[kolumna].Value));
+                Assert.Equal(DateTime.Today.Month, Convert.ToInt32(dg.Rows[0].Cells["miesiac"].Value));
+                Assert.Equal(wynik.ToString(), decimal.Parse(rc.Controls.Find("myTextBox2", true)[0].Text).ToString("0.##"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void BestselleryITowaryNiechodliwe()
+        {
+            using (new Baza(Sprzedaz()))
+            using (Okna())
+            {
+                MainForm mf = new MainForm();
+                DataGridView dg = Siatka(Menu(mf, "bestselleryToolStripMenuItem"));
+                Assert.Equal(2, dg.Rows.Count);
+                Assert.Equal(15m, Komorka(dg, "wartosc", "nazwa", "Mleko"));
+                Assert.Equal(12m, Komorka(dg, "wartosc", "nazwa", "Chleb"));
+                Assert.Equal(5m, Komorka(dg, "ilosc", "nazwa", "Mleko"));
+                dg = Siatka(Menu(mf, "towaryNiechodliweToolStripMenuItem"));
+                Assert.Equal(3, dg.Rows.Count);
+                Assert.Equal(DBNull.Value, Komorka(dg, "wartosc", "nazwa", "Masło"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DataKoncowaWKulturzeEnUsNieLamieZapytania()
+        {
+            using (new Baza(Sprzedaz()))
+            using (Zamykacz z = Okna())
+            {
+                MainForm mf = new MainForm();
+                TabRC rc = (TabRC)Menu(mf, "utargMiesęcznyToolStripMenuItem");
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                ((DateTimePicker)rc.Controls.Find("R2xsprzedazxdata", true)[0]).Value = new DateTime(DateTime.Today.Year + 1, 1, 5);
+                rc.tr.RapSales_Load(null, null);
+                Assert.Equal(24m, Convert.ToDecimal(Siatka(rc).Rows[0].Cells["utarg"].Value));
+                mf.Dispose();
+            }
+        }
+    }
+}
