@@ -17,10 +17,11 @@ namespace MiniMag
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
-            if (Visible && Parent != null) Rysuj();
+            TabControl zakladki = Parent as TabControl;
+            if (zakladki != null && zakladki.SelectedTab == this) Rysuj();
         }
 
-        public void Rysuj()
+        private void Rysuj()
         {
             while (Controls.Count > 0) Controls[0].Dispose();
             Chart wykres = ((TabRap)Parent.Controls[0]).Wykres();

@@ -69,13 +69,13 @@ namespace MiniMag.Tests
             return ((TabControl)mf.Controls.Find("tabControl1", true)[0]).SelectedTab;
         }
 
-        // węzeł drzewa po tekstach kolejnych przodków
-        internal static TreeNode Wezel(MainForm mf, params string[] teksty)
+        // węzeł drzewa: pierwszy tekst gdziekolwiek, następne wśród dzieci poprzedniego
+        internal static TreeNode Wezel(MainForm mf, string pierwszy, params string[] dalej)
         {
-            TreeNodeCollection wezly = ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes;
-            TreeNode w = null;
-            foreach (string t in teksty)
-                wezly = (w = Szukaj(wezly, t)).Nodes;
+            TreeNode w = Szukaj(((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes, pierwszy);
+            foreach (string t in dalej)
+                foreach (TreeNode d in w.Nodes)
+                    if (d.Text == t) { w = d; break; }
             return w;
         }
 
@@ -161,6 +161,33 @@ namespace MiniMag.Tests
                 ((DateTimePicker)rc.Controls.Find("R2xsprzedazxdata", true)[0]).Value = new DateTime(DateTime.Today.Year + 1, 1, 5);
                 rc.tr.RapSales_Load(null, null);
                 Assert.Equal(24m, Convert.ToDecimal(Siatka(rc).Rows[0].Cells["utarg"].Value));
+                mf.Dispose();
+            }
+        }
+        [Fact]
+        public void FiltrZDrzewaIEksportRaportuZMenuKontekstowego()
+        {
+            string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (new Baza(Sprzedaz()))
+            using (Okna(pdf))
+            {
+                MainForm mf = new MainForm();
+                Kontekst(Wezel(mf, "Kasa 2", "Raporty", "Utarg dzienny"), "pokażToolStripMenuItem").PerformClick();
+                TabRC rc = (TabRC)((TabControl)mf.Controls.Find("tabControl1", true)[0]).SelectedTab;
+                Assert.Equal(9m, Convert.ToDecimal(Siatka(rc).Rows[0].Cells["utarg"].Value));
+                TreeNode sklep = Wezel(mf, "Sklep Centrum", "Raporty", "Utarg dzienny");
+                Kontekst(sklep, "pokażToolStripMenuItem").PerformClick();
+                Assert.Same(rc, mf.FindAndRetTab((MainForm.nodeID)sklep.Tag));
+                Assert.Equal(15m, Convert.ToDecimal(Siatka(rc).Rows[0].Cells["utarg"].Value));
+                Kontekst(sklep, "eksportXlsToolStripMenuItem").PerformClick();
+                string tekst = File.ReadAllText(pdf);
+                File.Delete(pdf);
+                Assert.Contains("(rap_name=Utarg dzienny)", tekst);
+                Assert.Contains("(" + DateTime.Today.Day + "   " + DateTime.Today.Month + "   15   ", tekst);
+                TabControl zakladki = (TabControl)rc.tc.Parent;
+                Assert.NotEqual(IntPtr.Zero, zakladki.Handle); // jak w pokazanym oknie: wybór zakładki ją pokazuje
+                zakladki.SelectedTab = rc.tc;
+                Assert.Equal("Utarg dzienny", Assert.IsType<Chart>(Assert.Single(rc.tc.Controls)).Text);
                 mf.Dispose();
             }
         }
