@@ -102,10 +102,30 @@ namespace MiniMag
                 new Def("kod", "Kod pocztowy", 'S', 0, 6, 0, 60),
                 new Def("miasto", "Miasto", 'S', 0, 60, 0, 120),
                 new Def("adres", "Adres", 'S', 0, 60, 0, 180) } },
-            // aliasy kolumn liczonych (... AS k1) w listach sklepów i baz
+            // sprzedaż z kas: kolumny siatek Sprzedaży paragonowej (TabSales) i raportów (RapSales)
+            { "sprzedaz", new Def[] {
+                new Def("data", "Data sprzedaży", 'T', 0, 0, 0, 120),
+                new Def("nr_raportu", "Nr raportu", 'I', 0, 0, 0, 60),
+                new Def("nr_paragonu", "Nr paragonu", 'I', 0, 0, 0, 60),
+                new Def("lp", "Lp", 'I', 0, 0, 0, 40),
+                new Def("zwrot", "Zwrot", 'B', 0, 0, 0, 50),
+                new Def("plu", "PLU", 'I', 0, 0, 0, 50),
+                new Def("ilosc", "Ilość", 'F', 0, 0, 0, 70),
+                new Def("wartosc", "Utarg [zł]", 'D', 0, 0, 0, 80),
+                new Def("nip", "NIP", 'S', 0, 15, 0, 100) } },
+            // aliasy kolumn liczonych (... AS k1) w listach sklepów i baz, raportach i sprzedaży
             { "AS", new Def[] {
                 new Def("k1", "Kasy", 'I', 0, 0, 0, 50),
-                new Def("k2", "Towary", 'I', 0, 0, 0, 60) } },
+                new Def("k2", "Towary", 'I', 0, 0, 0, 60),
+                new Def("dzien", "Dzień", 'I', 0, 0, 0, 60),
+                new Def("miesiac", "Miesiąc", 'I', 0, 0, 0, 60),
+                new Def("rok", "Rok", 'I', 0, 0, 0, 60),
+                new Def("utarg", "Utarg [zł]", 'D', 0, 0, 0, 100),
+                new Def("d_koszyk", "Średni koszyk [zł]", 'D', 0, 0, 0, 120),
+                new Def("m_koszyk", "Średni koszyk [zł]", 'D', 0, 0, 0, 120),
+                new Def("ilosc_kup", "Ilość kupujących", 'I', 0, 0, 0, 110),
+                new Def("nazwa_plat", "Płatność", 'S', 0, 0, 0, 110),
+                new Def("cena_zak", "Cena zakupu", 'D', 0, 0, 0, 80) } },
             // tablice sterowników
             { "nrkasy", new Def[] {
                 new Def("nr_kasy", "Numer kasy", 'I', 1, 99, 1, 0) } },

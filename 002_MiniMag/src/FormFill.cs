@@ -44,6 +44,9 @@ namespace MiniMag
                 if (Where != null) SQLCommandFill = SQLCommandFill + " where " + Where;
                 if (Order != null) SQLCommandFill = SQLCommandFill + " order by " + Order;
             }
+            // The grid's columns are built here; under Mono a grid that generates its own columns
+            // adds them again beside these when the data is reloaded.
+            if (BuildGrid) FTD.DataGrid.AutoGenerateColumns = false;
             if (BuildGrid) FTD.DataGrid.Columns.Clear();
             // With FillFromDT the caller must have filled FTD.DT beforehand; no query runs.
             if (!FillFromDT) FTD.DT = FTD.DB.GetDTFromDB(SQLCommandFill);//naplnit datovy zdroj daty z DB

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -48,6 +49,8 @@ namespace MiniMag.Tests
         // komunikaty i okna zapisu; zakładki raportów to okna osadzone (TopLevel = false), ich nie zamyka
         internal static Zamykacz Okna(string plik = null, int typ = 1)
         {
+            // okno zapisu pod Mono zaczyna od Pulpitu, którego w pustym katalogu domowym testów nie ma
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             return new Zamykacz(f =>
             {
                 if (!f.TopLevel || f is MainForm) return false;
@@ -58,7 +61,7 @@ namespace MiniMag.Tests
                         if (((ComboBox)c).Items.Count > 0) rodzaj = (ComboBox)c; else nazwa = (ComboBox)c;
                 rodzaj.SelectedIndex = typ - 1;
                 nazwa.Text = plik;
-                ((Button)f.AcceptButton).PerformClick();
+                f.BeginInvoke((MethodInvoker)((Button)f.AcceptButton).PerformClick);
                 return false;
             });
         }
@@ -69,24 +72,18 @@ namespace MiniMag.Tests
             return ((TabControl)mf.Controls.Find("tabControl1", true)[0]).SelectedTab;
         }
 
-        // węzeł drzewa: pierwszy tekst gdziekolwiek, następne wśród dzieci poprzedniego
+        // węzeł drzewa: pierwszy tekst najbliżej korzenia, następne wśród dzieci poprzedniego
         internal static TreeNode Wezel(MainForm mf, string pierwszy, params string[] dalej)
         {
-            TreeNode w = Szukaj(((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes, pierwszy);
+            Queue<TreeNode> kolejka = new Queue<TreeNode>();
+            foreach (TreeNode k in ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes) kolejka.Enqueue(k);
+            TreeNode w = kolejka.Dequeue();
+            for (; w.Text != pierwszy; w = kolejka.Dequeue())
+                foreach (TreeNode d in w.Nodes) kolejka.Enqueue(d);
             foreach (string t in dalej)
                 foreach (TreeNode d in w.Nodes)
                     if (d.Text == t) { w = d; break; }
             return w;
-        }
-
-        static TreeNode Szukaj(TreeNodeCollection wezly, string tekst)
-        {
-            foreach (TreeNode w in wezly)
-            {
-                TreeNode z = w.Text == tekst ? w : Szukaj(w.Nodes, tekst);
-                if (z != null) return z;
-            }
-            return null;
         }
 
         internal static ToolStripItem Kontekst(TreeNode w, string pozycja)
@@ -95,9 +92,12 @@ namespace MiniMag.Tests
             return w.ContextMenuStrip.Items[pozycja];
         }
 
+        // siatka z uchwytem jak w pokazanym oknie: wiersze z BindingSource powstają pod Mono dopiero wtedy
         internal static DataGridView Siatka(Control c)
         {
-            return (DataGridView)c.Controls.Find("dataGridView1", true)[0];
+            DataGridView dg = (DataGridView)c.Controls.Find("dataGridView1", true)[0];
+            Assert.NotEqual(IntPtr.Zero, dg.Handle);
+            return dg;
         }
 
         static object Komorka(DataGridView dg, string kolumna, string nazwa, string towar)
@@ -188,6 +188,56 @@ namespace MiniMag.Tests
                 Assert.NotEqual(IntPtr.Zero, zakladki.Handle); // jak w pokazanym oknie: wybór zakładki ją pokazuje
                 zakladki.SelectedTab = rc.tc;
                 Assert.Equal("Utarg dzienny", Assert.IsType<Chart>(Assert.Single(rc.tc.Controls)).Text);
+                mf.Dispose();
+            }
+        }
+        // kliknięcie przycisku jak myszą (PerformClick działa tylko w pokazanym oknie)
+        static void Klik(Control przycisk)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(przycisk, new object[] { EventArgs.Empty });
+        }
+
+        static string Pole(Control c, string nazwa)
+        {
+            return c.Controls.Find(nazwa, true)[0].Text;
+        }
+
+        [Fact]
+        public void SprzedazParagonowaSumyIFiltrKas()
+        {
+            using (new Baza(Sprzedaz()))
+            using (Okna())
+            {
+                MainForm mf = new MainForm();
+                TabSales ts = (TabSales)Menu(mf, "przegladToolStripMenuItem");
+                Assert.Equal(5, Siatka(ts).Rows.Count);
+                Assert.Equal(new[] { "27", "8", "1", "-3" }, new[] { Pole(ts, "textBox3"), Pole(ts, "textBox4"), Pole(ts, "textBox5"), Pole(ts, "textBox6") });
+                PresentationControls.CheckBoxComboBox kasy = (PresentationControls.CheckBoxComboBox)ts.Controls.Find("checkComboKasy", true)[0];
+                ((PresentationControls.ListSelectionWrapper<System.Data.DataRow>)kasy.DataSource)[1].Selected = false;
+                Klik(ts.Controls.Find("buttonFiltrSklep", true)[0]);
+                Assert.Equal(3, Siatka(ts).Rows.Count);
+                Assert.Equal("15", Pole(ts, "textBox3"));
+                mf.Dispose();
+            }
+        }
+
+        [Theory]
+        [InlineData(2)]
+        [InlineData(3)]
+        public void SprzedazParagonowaEksportTxtIXls(int typ)
+        {
+            string plik = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + (typ == 2 ? ".txt" : ".xls"));
+            using (new Baza(Sprzedaz()))
+            using (Okna(plik, typ))
+            {
+                MainForm mf = new MainForm();
+                TabSales ts = (TabSales)Menu(mf, "przegladToolStripMenuItem");
+                Kontekst(Wezel(mf, "Raporty", "Sprzedaż"), "eksportXlsToolStripMenuItem").PerformClick();
+                string[] linie = File.ReadAllLines(plik, Encoding.GetEncoding(1250));
+                File.Delete(plik);
+                Assert.Equal(6, linie.Length);
+                Assert.Equal("Data sprzedaży\tNr\tNr\tNr raportu\tNr paragonu\tLp\tPLU\tGrupa\tKod EAN\tNazwa\tCena zakupu\tStawka\tNIP\tIlość\tUtarg [zł]", linie[0]);
+                Assert.EndsWith("\t1\t1\t1\t2\tNabiał\t5900000000028\tMleko\t2\t\t\t4\t12", linie[4]);
                 mf.Dispose();
             }
         }
