@@ -39,11 +39,11 @@ namespace MiniMag.Tests
                 Wiersz(2, 1, 1, 2, 4, 12, "10:00", 0), Wiersz(2, 2, 1, 2, 1, 3, "11:00", 1) };
         }
 
-        static string Wiersz(int kasa, int paragon, int lp, int towar, int ilosc, int wartosc, string godzina, int zwrot)
+        static string Wiersz(int kasa, int paragon, int lp, int towar, int ilosc, int wartosc, string godzina, int zwrot, string dzien = null)
         {
             return "insert into sprzedaz (nr_raportu, nr_paragonu, lp, zwrot, plu, ilosc, wartosc, data, pid_kasy, pid_towaru) values(1, "
                 + paragon + ", " + lp + ", " + zwrot + ", " + towar + ", " + ilosc + ", " + (zwrot == 1 ? -wartosc : wartosc) + ", '"
-                + dzis + " " + godzina + ":00', " + kasa + ", " + towar + ")";
+                + (dzien ?? dzis) + " " + godzina + ":00', " + kasa + ", " + towar + ")";
         }
 
         // komunikaty i okna zapisu; zakładki raportów to okna osadzone (TopLevel = false), ich nie zamyka
@@ -238,6 +238,51 @@ namespace MiniMag.Tests
                 Assert.Equal(6, linie.Length);
                 Assert.Equal("Data sprzedaży\tNr\tNr\tNr raportu\tNr paragonu\tLp\tPLU\tGrupa\tKod EAN\tNazwa\tCena zakupu\tStawka\tNIP\tIlość\tUtarg [zł]", linie[0]);
                 Assert.EndsWith("\t1\t1\t1\t2\tNabiał\t5900000000028\tMleko\t2\t\t\t4\t12", linie[4]);
+                mf.Dispose();
+            }
+        }
+        [Fact]
+        public void RaportAlkoholowySumujeRokWedlugGrup()
+        {
+            string zeszly = (DateTime.Today.Year - 1) + "-06-15";
+            List<string> dane = new List<string>(Sprzedaz()) {
+                "insert into grupy (id, grupa, pid_bazy) values(3, 'Piwo', 1)",
+                "insert into grupy (id, grupa, pid_bazy) values(4, 'Wino', 1)",
+                "insert into grupy (id, grupa, pid_bazy) values(5, 'Wódki', 1)",
+                "insert into produkty (plu, nazwa, cena, pid_grupy, pid_bazy, skasowany) values(4, 'Piwo jasne', 3.5, 3, 1, 0)",
+                "insert into produkty (plu, nazwa, cena, pid_grupy, pid_bazy, skasowany) values(5, 'Wino czerwone', 25, 4, 1, 0)",
+                "insert into produkty (plu, nazwa, cena, pid_grupy, pid_bazy, skasowany) values(6, 'Wódka czysta', 30, 5, 1, 0)",
+                Wiersz(1, 3, 1, 4, 10, 35, "12:00", 0, zeszly), Wiersz(2, 3, 1, 4, 2, 7, "12:00", 0, zeszly),
+                Wiersz(1, 4, 1, 5, 1, 25, "13:00", 0, zeszly), Wiersz(1, 4, 2, 6, 2, 60, "13:00", 0, zeszly),
+                Wiersz(1, 5, 1, 6, 1, 30, "14:00", 0) };
+            string[] grupa = { "Piwo (Baza główna)", "Wino (Baza główna)", "Wódki (Baza główna)" };
+            string raport = null;
+            using (new Baza(dane.ToArray()))
+            using (new Zamykacz(f =>
+            {
+                if (f is Alkohol && raport == null)
+                {
+                    string[] rodzaje = { "p_slabe", "p_srednie", "p_mocne" };
+                    for (int i = 0; i < 3; i++)
+                    {
+                        CheckedListBox l = (CheckedListBox)f.Controls.Find(rodzaje[i], true)[0];
+                        for (int j = 0; j < l.Items.Count; j++)
+                            l.SetItemChecked(j, l.GetItemText(l.Items[j]) == grupa[i]);
+                    }
+                    ((Button)f.Controls.Find("butOblicz", true)[0]).PerformClick();
+                    raport = f.Controls.Find("crystalReportViewer1", true)[0].Controls[0].Text;
+                }
+                return f.TopLevel && !(f is MainForm);
+            }))
+            {
+                MainForm mf = new MainForm();
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "raportAlkoholowyToolStripMenuItem").PerformClick();
+                Assert.Contains("p_slabe=42,00", raport);
+                Assert.Contains("p_srednie=25,00", raport);
+                Assert.Contains("p_mocne=60,00", raport);
+                Assert.Contains("p_rok=" + (DateTime.Today.Year - 1), raport);
+                Assert.Contains("reporttowary\r\ncol1\tcol2\tcol3\tcol4\r\ndo 4,5% alkoholu oraz piwo\tPiwo jasne\t12\t42,00\r\n", raport);
+                Assert.Contains("powyżej 18% alkoholu\tWódka czysta\t2\t60,00", raport);
                 mf.Dispose();
             }
         }

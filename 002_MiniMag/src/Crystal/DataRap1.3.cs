@@ -11,6 +11,7 @@ namespace MiniMag.Crystal {
         private DataFakturaDataTable tableDataFaktura;
         private DataFaktura2DataTable tableDataFaktura2;
         private VatFKDataTable tableVatFK;
+        private reporttowaryDataTable tablereporttowary;
 
         public DataRap1() {
             this.DataSetName = "DataRap1";
@@ -20,6 +21,7 @@ namespace MiniMag.Crystal {
             base.Tables.Add(this.tableDataFaktura = new DataFakturaDataTable());
             base.Tables.Add(this.tableDataFaktura2 = new DataFaktura2DataTable());
             base.Tables.Add(this.tableVatFK = new VatFKDataTable());
+            base.Tables.Add(this.tablereporttowary = new reporttowaryDataTable());
         }
 
         public raportAllDataTable raportAll { get { return this.tableraportAll; } }
@@ -28,6 +30,7 @@ namespace MiniMag.Crystal {
         public DataFakturaDataTable DataFaktura { get { return this.tableDataFaktura; } }
         public DataFaktura2DataTable DataFaktura2 { get { return this.tableDataFaktura2; } }
         public VatFKDataTable VatFK { get { return this.tableVatFK; } }
+        public reporttowaryDataTable reporttowary { get { return this.tablereporttowary; } }
 
         public partial class DataFakturaRow : global::System.Data.DataRow {
 
