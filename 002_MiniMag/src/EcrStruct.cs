@@ -124,6 +124,9 @@ namespace MiniMag
                 new Def("d_koszyk", "Średni koszyk [zł]", 'D', 0, 0, 0, 120),
                 new Def("m_koszyk", "Średni koszyk [zł]", 'D', 0, 0, 0, 120),
                 new Def("ilosc_kup", "Ilość kupujących", 'I', 0, 0, 0, 110),
+                new Def("w_zakupu", "Wartość zakupu [zł]", 'D', 0, 0, 0, 120),
+                new Def("marza", "Marża [zł]", 'D', 0, 0, 0, 100),
+                new Def("zysk", "Zysk [zł]", 'D', 0, 0, 0, 100),
                 new Def("nazwa_plat", "Płatność", 'S', 0, 0, 0, 110),
                 new Def("cena_zak", "Cena zakupu", 'D', 0, 0, 0, 80) } },
             // tablice sterowników

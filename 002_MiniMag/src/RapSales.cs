@@ -129,6 +129,14 @@ namespace MiniMag
                 this.Text = "Miesięczna ilość kupujących";
                 R1xsprzedazxdata.Value = DateTime.Today.AddDays(-DateTime.Today.Day + 1);
             }
+            // Margin (9), summary sales (13) and daily profit (14) start on the first of the month;
+            // only daily profit has a chart.
+            if (NoRap == 9 || NoRap == 13 || NoRap == 14)
+            {
+                this.Text = NoRap == 9 ? "Marża" : NoRap == 13 ? "Sprzedaż (sumaryczna)" : "Zysk dzienny";
+                R1xsprzedazxdata.Value = DateTime.Today.AddDays(-DateTime.Today.Day + 1);
+                button4.Visible = NoRap == 14;
+            }
             R2xsprzedazxdata.Value = DateTime.Today;
         }
 
@@ -154,7 +162,7 @@ namespace MiniMag
 
             // Guard for the day-grouped reports (1, 5, 7): their queries drop the year, so a range
             // spanning two years would merge rows such as the 3rd of March from both years.
-            if ((NoRap == 1 || NoRap == 5 || NoRap == 7) && (R1xsprzedazxdata.Value.Year != R2xsprzedazxdata.Value.Year))
+            if ((NoRap == 1 || NoRap == 5 || NoRap == 7 || NoRap == 14) && (R1xsprzedazxdata.Value.Year != R2xsprzedazxdata.Value.Year))
             {
                 MessageBox.Show("Ten raport może być tylko w jednym roku kalendarzowym!", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -248,6 +256,27 @@ namespace MiniMag
                 Zapytanie1 += " as X group by year,month";
             }
             #endregion
+            #region Sprzedaż sumaryczna, marża i zysk dzienny
+            // Purchase value is the quantity sold at the product's purchase price (cena_zak).
+            if (NoRap == 13) // Sprzedaż sumaryczna: every product sold, returns included
+            {
+                ZapytanieSelect = "wartosc,ilosc,produkty.nazwa,produkty.plu";
+                Zapytanie1 = "select " + ZapytanieSelect + " from produkty join (select pid_towaru,sum(wartosc) as wartosc,sum(ilosc) as ilosc from sprzedaz,kasy,produkty" + FiltrWhere + " group by pid_towaru) as X on produkty.pid = X.pid_towaru";
+            }
+            if (NoRap == 9) // Marża
+            {
+                ZapytanieSelect = "wartosc,w_zakupu AS w_zakupu,produkty.nazwa,produkty.plu,wartosc - w_zakupu AS marza";
+                Zapytanie1 = "select " + ZapytanieSelect + " from produkty join (select pid_towaru,sum(wartosc) as wartosc,sum(ilosc * produkty.cena_zak) as w_zakupu from sprzedaz,kasy,produkty" + FiltrWhere + " group by pid_towaru) as X on produkty.pid = X.pid_towaru";
+            }
+            if (NoRap == 14) // Zysk dzienny
+            {
+                ZapytanieSelect = "day AS dzien, month AS miesiac";
+                ZapytanieGroup = ",sum(wartosc) AS utarg,sum(w_zakupu) AS w_zakupu,sum(wartosc) - sum(w_zakupu) AS zysk";
+                Zapytanie1 = "select " + ZapytanieSelect + ZapytanieGroup + " from (select datepart(dd,data) as day,datepart(mm,data) as month,wartosc,ilosc * produkty.cena_zak as w_zakupu from sprzedaz,kasy,produkty" + FiltrWhere + ")";
+                Zapytanie1 += " as X group by month,day";
+            }
+            if (NoRap == 9 || NoRap == 13 || NoRap == 14) ht.Add("rap_name", this.Text);
+            #endregion
 #endregion
             int dataOK = FTD.FF.FillGridDB(Zapytanie1, ZapytanieSelect + ZapytanieGroup, "sprzedaz");
             
@@ -261,7 +290,7 @@ namespace MiniMag
             if (NoRap == 7 || NoRap == 8) myTextBox2.Text = SumAvarage("ilosc_kup").ToString();
             // For reports 1 to 4 the footer box shows the plain sum of sales under the same
             // filter; for 5 to 8 it was already set from the grid rows above.
-            if (NoRap < 5) FTD.SqlDB.LinkToDB("select sum(wartosc) from sprzedaz,kasy,produkty" + FiltrWhere, myTextBox2);
+            if (NoRap < 5 || NoRap > 8) FTD.SqlDB.LinkToDB("select sum(wartosc) from sprzedaz,kasy,produkty" + FiltrWhere, myTextBox2);
 #region Raport
             CrystalDecisions.Shared.ParameterFields arguments = new CrystalDecisions.Shared.ParameterFields();
             // Every key in ht becomes a Crystal parameter, so the keys must match the parameter
@@ -376,6 +405,11 @@ namespace MiniMag
             {
                 wykres = new Chart("Miesięczna ilość kupujących za rok: ", "[1]", FTD.DT, "miesiac", "ilosc_kup", "rok");
                 wykres.Text = "Miesięczna ilość kupujących";
+            }
+            if (NoRap == 14)
+            {
+                wykres = new Chart("Zysk dzienny za miesiąc: ", "Wartość [zł]", FTD.DT, "dzien", "zysk", "miesiac");
+                wykres.Text = "Zysk dzienny";
             }
             return wykres;
         }

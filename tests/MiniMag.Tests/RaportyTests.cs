@@ -286,5 +286,25 @@ namespace MiniMag.Tests
                 mf.Dispose();
             }
         }
+        [Fact]
+        public void SprzedazSumarycznaZyskDziennyIMarza()
+        {
+            using (new Baza(Sprzedaz()))
+            using (Okna())
+            {
+                MainForm mf = new MainForm();
+                DataGridView dg = Siatka(Menu(mf, "sprzedażsumarycznaToolStripMenuItem"));
+                Assert.Equal(12m, Komorka(dg, "wartosc", "nazwa", "Mleko"));
+                Assert.Equal(6m, Komorka(dg, "ilosc", "nazwa", "Mleko"));
+                TabRC zysk = (TabRC)Menu(mf, "toolStripMenuItem13");
+                Assert.Equal(21m, Convert.ToDecimal(Siatka(zysk).Rows[0].Cells["w_zakupu"].Value));
+                Assert.Equal(3m, Convert.ToDecimal(Siatka(zysk).Rows[0].Cells["zysk"].Value));
+                // Marża jest w menu i drzewie tylko przy licencji z marżą (isMarza), zakładka wprost
+                dg = Siatka(new TabRC(9));
+                Assert.Equal(3m, Convert.ToDecimal(Komorka(dg, "marza", "nazwa", "Chleb")));
+                Assert.Equal(0m, Convert.ToDecimal(Komorka(dg, "marza", "nazwa", "Mleko")));
+                mf.Dispose();
+            }
+        }
     }
 }
