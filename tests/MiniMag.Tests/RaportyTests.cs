@@ -18,7 +18,7 @@ namespace MiniMag.Tests
     {
         static readonly string dzis = DateTime.Today.ToString("yyyy-MM-dd");
 
-        // dwa sklepy z kasą i własną bazą; trzy towary (Masło bez sprzedaży), trzy paragony dzisiaj:
+        // dwa sklepy z kasą i własną bazą; trzy towary (Masło bez sprzedaży), cztery paragony dzisiaj:
         // Kasa 1: 11 zł i 4 zł, Kasa 2: 12 zł i zwrot 3 zł
         internal static string[] Sprzedaz()
         {
