@@ -179,6 +179,7 @@ namespace MiniMag.Tests
                 Kontekst(sklep, "pokażToolStripMenuItem").PerformClick();
                 Assert.Same(rc, mf.FindAndRetTab((MainForm.nodeID)sklep.Tag));
                 Assert.Equal(15m, Convert.ToDecimal(Siatka(rc).Rows[0].Cells["utarg"].Value));
+                Kontekst(sklep, "drukujToolStripMenuItem").PerformClick(); // bez drukarki nic nie drukuje
                 Kontekst(sklep, "eksportXlsToolStripMenuItem").PerformClick();
                 string tekst = File.ReadAllText(pdf);
                 File.Delete(pdf);
