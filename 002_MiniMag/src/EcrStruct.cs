@@ -112,7 +112,9 @@ namespace MiniMag
                 new Def("plu", "PLU", 'I', 0, 0, 0, 50),
                 new Def("ilosc", "Ilość", 'F', 0, 0, 0, 70),
                 new Def("wartosc", "Utarg [zł]", 'D', 0, 0, 0, 80),
-                new Def("nip", "NIP", 'S', 0, 15, 0, 100) } },
+                new Def("nip", "NIP", 'S', 0, 15, 0, 100),
+                new Def("pid_kasy", "Kasa", 'I', 0, 0, 0, 0),
+                new Def("pid_towaru", "Towar", 'I', 0, 0, 0, 0) } },
             // aliasy kolumn liczonych (... AS k1) w listach sklepów i baz, raportach i sprzedaży
             { "AS", new Def[] {
                 new Def("k1", "Kasy", 'I', 0, 0, 0, 50),
@@ -230,10 +232,9 @@ namespace MiniMag
                 new Def("plu", "PLU", 'I', 1, 500000, 1, 0),
                 new Def("ilosc", "Ilość", 'F', 0, 0, 0, 0),
                 new Def("wartosc", "Wartość", 'D', 0, 0, 0, 0) } },
-            // sprzedaż: odczyt z kasy (opsprzed) i zapis w bazie; sprzedaz_2 z płatnością i NIP-em (opsprozx, opsproz5)
+            // sprzedaż: odczyt z kasy (opsprzed), zapis w bazie (sprzedaz wyżej); sprzedaz_2 z płatnością i NIP-em (opsprozx, opsproz5)
             { "opsprzed", Sprzedaz(false, false) },
             { "opsprozx", Sprzedaz(true, false) },
-            { "sprzedaz", Sprzedaz(false, true) },
             { "sprzedaz_2", Sprzedaz(true, true) },
         };
 

@@ -58,7 +58,8 @@ namespace MiniMag.Tests
                 ComboBox nazwa = null, rodzaj = null;
                 foreach (Control c in f.Controls)
                     if (c.GetType() == typeof(ComboBox))
-                        if (((ComboBox)c).Items.Count > 0) rodzaj = (ComboBox)c; else nazwa = (ComboBox)c;
+                        // rodzaje plików "Opis (*.roz)"; nazwa pliku może mieć listę ostatnich plików
+                        if (((ComboBox)c).Items.Count > 0 && ((ComboBox)c).Items[0].ToString().Contains("*.")) rodzaj = (ComboBox)c; else nazwa = (ComboBox)c;
                 rodzaj.SelectedIndex = typ - 1;
                 nazwa.Text = plik;
                 f.BeginInvoke((MethodInvoker)((Button)f.AcceptButton).PerformClick);
@@ -184,7 +185,7 @@ namespace MiniMag.Tests
                 string tekst = File.ReadAllText(pdf);
                 File.Delete(pdf);
                 Assert.Contains("(rap_name=Utarg dzienny)", tekst);
-                Assert.Contains("(" + DateTime.Today.Day + "   " + DateTime.Today.Month + "   15   ", tekst);
+                Assert.Contains("(" + DateTime.Today.Day + "   " + DateTime.Today.Month + "   15,00   ", tekst);
                 TabControl zakladki = (TabControl)rc.tc.Parent;
                 Assert.NotEqual(IntPtr.Zero, zakladki.Handle); // jak w pokazanym oknie: wybór zakładki ją pokazuje
                 zakladki.SelectedTab = rc.tc;
@@ -212,12 +213,12 @@ namespace MiniMag.Tests
                 MainForm mf = new MainForm();
                 TabSales ts = (TabSales)Menu(mf, "przegladToolStripMenuItem");
                 Assert.Equal(5, Siatka(ts).Rows.Count);
-                Assert.Equal(new[] { "27", "8", "1", "-3" }, new[] { Pole(ts, "textBox3"), Pole(ts, "textBox4"), Pole(ts, "textBox5"), Pole(ts, "textBox6") });
+                Assert.Equal(new[] { "27,00", "8,000", "1,000", "-3,00" }, new[] { Pole(ts, "textBox3"), Pole(ts, "textBox4"), Pole(ts, "textBox5"), Pole(ts, "textBox6") });
                 PresentationControls.CheckBoxComboBox kasy = (PresentationControls.CheckBoxComboBox)ts.Controls.Find("checkComboKasy", true)[0];
                 ((PresentationControls.ListSelectionWrapper<System.Data.DataRow>)kasy.DataSource)[1].Selected = false;
                 Klik(ts.Controls.Find("buttonFiltrSklep", true)[0]);
                 Assert.Equal(3, Siatka(ts).Rows.Count);
-                Assert.Equal("15", Pole(ts, "textBox3"));
+                Assert.Equal("15,00", Pole(ts, "textBox3"));
                 mf.Dispose();
             }
         }
@@ -237,8 +238,8 @@ namespace MiniMag.Tests
                 string[] linie = File.ReadAllLines(plik, Encoding.GetEncoding(1250));
                 File.Delete(plik);
                 Assert.Equal(6, linie.Length);
-                Assert.Equal("Data sprzedaży\tNr\tNr\tNr raportu\tNr paragonu\tLp\tPLU\tGrupa\tKod EAN\tNazwa\tCena zakupu\tStawka\tNIP\tIlość\tUtarg [zł]", linie[0]);
-                Assert.EndsWith("\t1\t1\t1\t2\tNabiał\t5900000000028\tMleko\t2\t\t\t4\t12", linie[4]);
+                Assert.Equal("Data sprzedaży\tNr\tNr kasy\tNr raportu\tNr paragonu\tLp\tPLU\tGrupa\tKod EAN\tNazwa\tCena zakupu\tStawka\tNIP\tIlość\tUtarg [zł]", linie[0]);
+                Assert.EndsWith("\t1\t1\t1\t2\tNabiał\t5900000000028\tMleko\t2,00\t\t\t4,000\t12,00", linie[4]);
                 mf.Dispose();
             }
         }
