@@ -145,6 +145,7 @@ namespace MiniMag
 			}
 
 			SerTerm = new ServerTerminal(statusStrip1);
+			toolStripMenuItem3.Enabled = SerTerm.IsServerTerm();
 		}
 
 		/// <summary>

@@ -460,7 +460,7 @@ namespace MiniMag
             ST.Otworz(null);
             Doc.Odswiez();
             var found = Doc.ZnajdzDok(pid);
-            ST.Zamknij();
+            // Baza zostaje otwarta: formularz dokumentu czyta jeszcze jego pozycje (DajPozyDok) i usuwa go (Usun)
             if (!found) return;
             
             // Document codes are mapped to internal document type ids. Unknown types, FV and INW
@@ -801,7 +801,7 @@ namespace MiniMag
                                 id = id - 3000000;
                                 try
                                 {
-                                    id = (int)DB.GetValueSQL("select pid_mag_zrod from bom where pid_mm=" + id);
+                                    id = (int)DB.GetValueSQL("select pid_mag_zrod from mm where pid_mm=" + id);
                                 }
                                 catch
                                 {

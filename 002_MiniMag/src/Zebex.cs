@@ -255,8 +255,8 @@ namespace MiniMag
         }
 
         /// <summary>
-        /// Lists COM ports that Windows reports as working. addBrak adds key 0 "brak" for "no
-        /// port". A WMI error shows a message and returns whatever was added so far.
+        /// Lists the serial ports the system reports. addBrak adds key 0 "brak" for "no
+        /// port". A read error shows a message and returns whatever was added so far.
         /// </summary>
         public static Dictionary<int, string> GetCOMList(bool addBrak)
         {
@@ -266,26 +266,18 @@ namespace MiniMag
                 COMs.Add(0, "brak");
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(
-                    @"root\CIMV2",
-                    "SELECT * FROM Win32_PnPEntity WHERE ConfigManagerErrorCode = 0");
-                foreach (ManagementObject queryObj in searcher.Get())
+                // WMI nie działa pod Mono: porty z SerialPort.GetPortNames ("COM12", pod Linuksem "/dev/ttyS0"),
+                // zapisane jak opis urządzenia "Nazwa (COMxx)"
+                foreach (string port in System.IO.Ports.SerialPort.GetPortNames())
                 {
-                    object caption = queryObj["Caption"];
-                    if (caption != null)
-                    {
-                        string captionStr = caption.ToString();
-                        if (captionStr.Contains("(COM"))
-                        {
-                            COMList.Add(captionStr);
-                        }
-                    }
+                    string nr = port.Substring(port.TrimEnd("0123456789".ToCharArray()).Length);
+                    COMList.Add(port + " (COM" + nr + ")");
                 }
                 m_ParseCOMs(ref COMList);
             }
-            catch (ManagementException err)
+            catch (Exception err)
             {
-                MessageBox.Show("An error occurred while querying for WMI data: " + err.Message);
+                MessageBox.Show("Błąd odczytu listy portów COM: " + err.Message);
                 return COMs;
             }
             foreach (string s in COMList)

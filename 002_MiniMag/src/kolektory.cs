@@ -15,8 +15,9 @@ namespace MiniMag
 
         public enum Kolektory { Zebex, ArgoxPA20, Unknown };
 
-        const string pathZebex = @"C:\ProgramData\telnelix_soft\minimag\ekp";
-        const string pathPA20 = @"C:\ProgramData\telnelix_soft\minimag\pa20";
+        // C:\ProgramData\telnelix_soft\minimag\... pod Windows; pod Mono katalog wspólnych danych to /usr/share
+        static readonly string pathZebex = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "telnelix_soft", "minimag", "ekp");
+        static readonly string pathPA20 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "telnelix_soft", "minimag", "pa20");
 
         private Kolektory kolektor;
 

@@ -114,6 +114,8 @@ namespace API_Private
         {
             DT = DB.GetDTFromDB(SqlFillCmd);
             MaxRows = DT.Rows.Count;
+            // Zestaw odczytany od nowa zaczyna się od pierwszego rekordu
+            RowIndex = 0;
             Eof = false;
             if (MaxRows == 0) Eof = true;
             if (MaxRows == 0)

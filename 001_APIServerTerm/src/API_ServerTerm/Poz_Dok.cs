@@ -20,6 +20,8 @@ namespace API_ServerTerm
         PZ = 2,
         /// <summary>MM</summary>
         MM = 3,
+        /// <summary>ZZ</summary>
+        ZZ = 4,
         NoweTowary=100,
         Wszystkie = ALL,
         Nowe_Towary = NoweTowary

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using API_Private;
+using API_ServerTerm;
+using Microsoft.Win32;
+using Xunit;
+
+namespace MiniMag.Tests
+{
+    /// <summary>
+    /// Serwer terminali (API_ServerTerm i zastępnik serverWiFi.exe) i kolektory danych z okna głównego
+    /// </summary>
+    [Collection("MainForm")]
+    public class TerminaleTests
+    {
+        static readonly string[] Magazyn = {
+            "insert into sklepy (id, nazwa) values(1, 'Sklep Centrum')",
+            "insert into bazy (id, nazwa) values(1, 'Baza główna')",
+            "insert into magazyn (id, nazwa, pid_sklepu, pid_bazy) values(1, 'Magazyn główny', 1, 1)",
+            "insert into grupy (pid, id, grupa, pid_bazy) values(1, 1, 'Spożywcze', 1)",
+            "insert into vat (pid, id, vat, symbol, pid_bazy) values(1, 1, 23, 'A', 1)",
+            "insert into produkty (pid, plu, nazwa, ean, cena, cena_zak, pid_vat, id_vat, pid_grupy, pid_bazy, skasowany) values(1, 1, 'Cukier', '5901234123457', 3.49, 2.8, 1, 1, 1, 1, 0)",
+            "insert into produkty (pid, plu, nazwa, ean, cena, pid_vat, id_vat, pid_bazy, skasowany) values(2, 2, 'Sól', '', 1.2, 1, 1, 1, 0)",
+            "insert into produkty (pid, plu, nazwa, ean, cena, pid_bazy, skasowany) values(3, 3, 'Usunięty', '5900000000003', 1, 1, 1)",
+            "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 1, 12)",
+            "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 2, 5)",
+            "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 3, 1)",
+            "insert into wielokody (plu, ean, pid_towaru, pid_bazy) values(1, '2000000000015', 1, 1)" };
+
+        /// <summary>
+        /// Program za oknem licencji, z serwerem terminali utworzonym jak w konstruktorze MainForm. Klucze rejestru jak
+        /// w start.sh (terminal_pc.sdf w katalogu bazy); serwer terminali pracuje, więc zgłasza is_active
+        /// </summary>
+        static MainForm ProgramZSerwerem(Baza baza)
+        {
+            using (RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\Telnelix Soft\Telnelix kolektor"))
+            {
+                k.SetValue("dir", baza.Katalog);
+                k.SetValue("DirServerWiFi", baza.Katalog);
+            }
+            new Int32Shared("is_active").WriteVar((int)StatusSerwera.Aktywny);
+            MainForm mf;
+            using (new Zamykacz(f => f is Licencja))
+                mf = new MainForm();
+            MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
+            return mf;
+        }
+
+        /// <summary>
+        /// To, co zeskanowano na terminalu, przyjęte przez zastępnik serverWiFi.exe (obok programu)
+        /// </summary>
+        static void Terminal(Baza baza, params string[] linie)
+        {
+            string plik = Path.Combine(baza.Katalog, "skan.txt");
+            File.WriteAllLines(plik, linie);
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "serverWiFi.exe");
+            using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + plik + "\"") { UseShellExecute = false }))
+                p.WaitForExit();
+        }
+
+        [Fact]
+        public void MagazynyWyslaneDoSerweraTerminali()
+        {
+            using (Baza b = new Baza(Magazyn))
+            {
+                MainForm mf = ProgramZSerwerem(b);
+                ToolStripItem wyslij = StartTests.Pozycja(mf.MainMenuStrip.Items, "toolStripMenuItem3");
+                wyslij.Enabled = MainForm.SerTerm.IsServerTerm();
+                wyslij.PerformClick();
+
+                ServerTerm st = MainForm.SerTerm.ST;
+                Assert.True(st.Otworz(null));
+                BazyTow bazy = st.BazyTow();
+                Assert.True(bazy.Znajdz(1));
+                Assert.Equal("Magazyn glowny", bazy.nazwa);
+                Assert.Equal(2, bazy.ZliczTowary());
+                API_ServerTerm.Towar cukier = bazy.ZnajdzTowar("5901234123457");
+                Assert.Equal(12, cukier.ilosc);
+                Assert.Equal(3.49, cukier.cena);
+                Assert.Equal("Spożywcze", st.sql("select pole1 from produkty where ean='5901234123457'"));
+                // towar bez kodu EAN idzie pod swoim PLU
+                Assert.Equal("Sol", bazy.ZnajdzTowar("2").nazwa);
+                Assert.Equal("2000000000015", st.sql("select ean_dod from wielo_kody where ean='5901234123457'"));
+                st.Zamknij();
+                mf.Dispose();
+                MainForm.SerTerm = null;
+            }
+        }
+
+        [Fact]
+        public void NoweTowaryZTerminalaNaLiscie()
+        {
+            using (Baza b = new Baza(Magazyn))
+            {
+                MainForm mf = ProgramZSerwerem(b);
+                Terminal(b, "NOWY;1;5900000000001;Pieprz;2.50");
+                MainForm.SerTerm.Triger();
+                ToolStripItem t1 = ((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]).Items["t1"];
+                Assert.True(t1.Available);
+
+                List<string> lista = new List<string>();
+                using (Zamykacz z = new Zamykacz(f =>
+                {
+                    foreach (DataGridViewRow w in ((DataGridView)f.Controls[0]).Rows)
+                        lista.Add(w.Cells["ean"].Value + " " + w.Cells["nazwa"].Value);
+                    return true;
+                }))
+                    t1.PerformClick();
+                Assert.Equal(new[] { "5900000000001 Pieprz" }, lista);
+                mf.Dispose();
+                MainForm.SerTerm = null;
+            }
+        }
+
+        [Fact]
+        public void DokumentZKolektoraZebexNaDokumentMagazynowy()
+        {
+            string ekp = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "telnelix_soft", "minimag", "ekp");
+            string dokumenty = Path.Combine(ekp, "kolektor", "dokumenty");
+            Directory.CreateDirectory(dokumenty);
+            File.WriteAllLines(Path.Combine(dokumenty, "PZ1.txt"), new[] { "5901234123457\t3" });
+            try
+            {
+                using (new Baza(Magazyn))
+                {
+                    MainForm mf;
+                    using (new Zamykacz(f => f is Licencja))
+                        mf = new MainForm();
+                    List<string> pozycje = new List<string>(), pobrane = new List<string>();
+                    using (Zamykacz z = new Zamykacz(f =>
+                    {
+                        if (f is Zebex)
+                        {
+                            // okno modalne otwarte wprost z zegara zatrzymałoby jego kolejne takty
+                            ((TabControl)f.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
+                            DataGridView dg = (DataGridView)f.Controls.Find("dgDok", true)[0];
+                            List<string> lista = new List<string>();
+                            foreach (DataGridViewRow w in dg.Rows)
+                                if (!w.IsNewRow) lista.Add(w.Cells["nazwa"].Value.ToString());
+                            if (pobrane.Count == 0 && lista.Count == 0)
+                                f.BeginInvoke((Action)((Button)f.Controls.Find("btPobierz", true)[0]).PerformClick);
+                            else if (pobrane.Count == 0)
+                            {
+                                pobrane.AddRange(lista);
+                                dg.CurrentCell = dg.Rows[0].Cells[0];
+                                ((ComboBox)f.Controls.Find("cbTypy", true)[0]).SelectedIndex = 1;
+                                f.BeginInvoke((Action)((Button)f.Controls.Find("btWykonaj", true)[0]).PerformClick);
+                            }
+                            return pozycje.Count > 0 && !new List<Form>(Application.OpenForms.Cast()).Exists(o => o is NowePrzychodzace);
+                        }
+                        if (!(f is NowePrzychodzace)) return true;
+                        if (pozycje.Count > 0) return false;
+                        foreach (DataRowView w in (BindingSource)((DataGridView)f.Controls.Find("dataGridView1", true)[0]).DataSource)
+                            if (w["ean"].ToString() != "")
+                                pozycje.Add(w["ean"] + " " + w["nazwa"] + " " + Convert.ToDecimal(w["ilosc"]));
+                        // zamknięcie bez zapisu (pytanie "Czy zapisać dokument?" zamyka zamykacz)
+                        f.BeginInvoke((Action)f.Close);
+                        return false;
+                    }))
+                    {
+                        StartTests.Pozycja(mf.MainMenuStrip.Items, "zebex9000ToolStripMenuItem").PerformClick();
+                        Assert.Equal(new[] { "miniMAG", "Zebex" }, z.Zamkniete);
+                    }
+                    Assert.Equal(new[] { "PZ1" }, pobrane);
+                    Assert.Equal(new[] { "5901234123457 Cukier 3" }, pozycje);
+                    mf.Dispose();
+                }
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(ekp)), true);
+            }
+        }
+    }
+}
