@@ -1,16 +1,17 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 
 namespace MiniMag
 {
     /// <summary>
-    /// Towary magazynu - wybór towarów do dokumentu magazynowego (ustawia NowePrzychodzace.dgTowary).
-    /// Wybór towarów należy do zadania dokumentów magazynowych; tu tylko wywoływane składowe.
+    /// Towary magazynu (ze stanem) - wybór towarów do dokumentu magazynowego: zaznaczone wiersze trafiają
+    /// do NowePrzychodzace.dgTowary (jeden, gdy dokument prosi o jeden_towar), pid bieżącego do LastPID.
     /// </summary>
     public class MagTowary : Form
     {
         public int id_magazynu;
-        public int LastPID;
+        public int LastPID = -1;
         int rodzaj;
         string magazyn;
         NowePrzychodzace dokument;
@@ -32,6 +33,27 @@ namespace MiniMag
             this.magazyn = magazyn;
             this.dokument = dokument;
             this.Text = "Towary magazynu: " + magazyn;
+            dataGridView1.MultiSelect = dokument == null || !dokument.jeden_towar;
+            dataGridView1.DataSource = NowePrzychodzace.Zapytanie("SELECT produkty.plu AS plu, produkty.ean AS ean, produkty.nazwa AS nazwa, jm.jm AS jm, "
+                + "magazyn_produkty.ilosc AS stan, produkty.cena AS cena, produkty.pid AS pid FROM produkty INNER JOIN magazyn_produkty ON produkty.pid = magazyn_produkty.pid_towaru "
+                + "LEFT JOIN jm ON produkty.pid_jm = jm.pid WHERE magazyn_produkty.id_mag = @p0 AND produkty.skasowany = 0 ORDER BY produkty.plu", idMag);
+        }
+
+        private void MagTowary_Load(object sender, EventArgs e)
+        {
+            string[] naglowki = { "PLU", "Kod kreskowy", "Nazwa", "J.m.", "Stan", "Cena" };
+            for (int i = 0; i < naglowki.Length; i++)
+                dataGridView1.Columns[i].HeaderText = naglowki[i];
+            dataGridView1.Columns["pid"].Visible = false;
+        }
+
+        private void buttonWybierz_Click(object sender, EventArgs e)
+        {
+            if (dataGridView1.SelectedRows.Count < 1) return;
+            LastPID = Convert.ToInt32(((DataRowView)dataGridView1.CurrentRow.DataBoundItem).Row["pid"]);
+            if (dokument != null) dokument.dgTowary = dataGridView1.SelectedRows;
+            DialogResult = DialogResult.OK;
+            Close();
         }
 
         private void InitializeComponent()
@@ -47,11 +69,15 @@ namespace MiniMag
             this.dataGridView1.ReadOnly = true;
             this.dataGridView1.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView1.Size = new System.Drawing.Size(560, 380);
+            this.dataGridView1.AllowUserToAddRows = false;
+            this.dataGridView1.RowHeadersVisible = false;
+            this.dataGridView1.CellDoubleClick += delegate(object s, DataGridViewCellEventArgs e) { if (e.RowIndex >= 0) buttonWybierz_Click(s, e); };
             this.buttonWybierz.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonWybierz.Location = new System.Drawing.Point(416, 404);
             this.buttonWybierz.Name = "buttonWybierz";
             this.buttonWybierz.Size = new System.Drawing.Size(75, 23);
             this.buttonWybierz.Text = "Wybierz";
+            this.buttonWybierz.Click += new EventHandler(this.buttonWybierz_Click);
             this.buttonAnuluj.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonAnuluj.DialogResult = DialogResult.Cancel;
             this.buttonAnuluj.Location = new System.Drawing.Point(497, 404);
@@ -65,6 +91,7 @@ namespace MiniMag
             this.CancelButton = this.buttonAnuluj;
             this.Name = "MagTowary";
             this.StartPosition = FormStartPosition.CenterParent;
+            this.Load += new EventHandler(this.MagTowary_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
             this.ResumeLayout(false);
         }

@@ -4,12 +4,14 @@ using System.Windows.Forms;
 namespace MiniMag
 {
     /// <summary>
-    /// Wybór magazynu źródłowego lub docelowego (NowePrzychodzace.docelowy) dla dokumentu.
-    /// Wybór należy do zadania dokumentów magazynowych; tu tylko wywoływane składowe.
+    /// Wybór magazynu źródłowego lub docelowego (NowePrzychodzace.docelowy) dla dokumentu;
+    /// bez dokumentu wybrany magazyn zostaje w id i nazwa.
     /// </summary>
     public class Magazyn : Form
     {
         NowePrzychodzace dokument;
+        public int id = -1;
+        public string nazwa = "";
 
         private ListBox listBox1;
         private Button buttonWybierz;
@@ -20,6 +22,28 @@ namespace MiniMag
             InitializeComponent();
             this.dokument = dokument;
             this.Text = dokument != null && dokument.docelowy ? "Wybierz magazyn docelowy" : "Wybierz magazyn";
+            listBox1.DisplayMember = "nazwa";
+            listBox1.ValueMember = "id";
+            listBox1.DataSource = DB.db.GetDTFromDB("SELECT id, nazwa FROM magazyn WHERE skasowany = 0 ORDER BY nazwa");
+        }
+
+        private void buttonWybierz_Click(object sender, EventArgs e)
+        {
+            if (listBox1.SelectedValue == null) return;
+            id = Convert.ToInt32(listBox1.SelectedValue);
+            nazwa = listBox1.Text;
+            if (dokument != null && dokument.docelowy)
+            {
+                dokument.id_mag_doc = id;
+                dokument.magazyn_docelowy = nazwa;
+            }
+            else if (dokument != null)
+            {
+                dokument.id_mag = id;
+                dokument.magazyn = nazwa;
+            }
+            DialogResult = DialogResult.OK;
+            Close();
         }
 
         private void InitializeComponent()
@@ -31,10 +55,12 @@ namespace MiniMag
             this.listBox1.Location = new System.Drawing.Point(12, 12);
             this.listBox1.Name = "listBox1";
             this.listBox1.Size = new System.Drawing.Size(260, 199);
+            this.listBox1.DoubleClick += new EventHandler(this.buttonWybierz_Click);
             this.buttonWybierz.Location = new System.Drawing.Point(116, 220);
             this.buttonWybierz.Name = "buttonWybierz";
             this.buttonWybierz.Size = new System.Drawing.Size(75, 23);
             this.buttonWybierz.Text = "Wybierz";
+            this.buttonWybierz.Click += new EventHandler(this.buttonWybierz_Click);
             this.buttonAnuluj.DialogResult = DialogResult.Cancel;
             this.buttonAnuluj.Location = new System.Drawing.Point(197, 220);
             this.buttonAnuluj.Name = "buttonAnuluj";

@@ -422,12 +422,27 @@ namespace MiniMag
 
 		private void listaMagazynówToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Lista magazynów - zadanie magazynu
+			Units u = new Units("magazyn", 0);
+			u.Text = "Lista magazynów";
+			u.ShowDialog();
 		}
 
 		private void NowyDokument(int rodzaj)
 		{
-			NowePrzychodzace p = new NowePrzychodzace(rodzaj);
+			// Lista zapisanych dokumentów rodzaju: Wybierz otwiera dokument do poprawy, Nowy zakłada nowy
+			MyTextBox wybrany = new MyTextBox();
+			Units lista = new Units(NowePrzychodzace.ListaDokumentow(rodzaj), wybrany, 0);
+			lista.Text = "Dokumenty magazynowe";
+			lista.Extra1Button.Text = "Nowy";
+			lista.Extra1Button.Visible = true;
+			lista.ShowDialog();
+			NowePrzychodzace p;
+			if (lista.NoOfExtraButton == 1)
+				p = new NowePrzychodzace(rodzaj);
+			else if (wybrany.Text != "")
+				p = new NowePrzychodzace(rodzaj, Convert.ToInt32(wybrany.Text));
+			else
+				return;
 			p.ShowDialog();
 		}
 

@@ -61,7 +61,7 @@ namespace MiniMag
             else if (rodzaj == 2)
             {
                 kid = this.SeveOrUpdateKontrahent(konNip.Text, konNazwa.Text, konMiasto.Text, konAdres.Text, komKod.Text, this.pid_k);
-                sSql = "update pz set nr_dok= '" + SqlText(this.nr_dok.Text) + "', data_utw= '" + czas + "', pid_mag= " + this.id_mag + ", k_nazwa= '" + SqlText(this.konNazwa.Text) + "', k_adres= '" + SqlText(this.konAdres.Text) + "', k_miasto= '" + SqlText(this.konMiasto.Text) + "', k_kod= '" + SqlText(this.komKod.Text) + "', k_nip= '" + SqlText(this.konNip.Text) + "', pid_kontrahenta= " + this.pid_k + ", dok_powiazany= '" + SqlText(textBox2.Text.Trim()) + "', suma_wartosci_pz = '" + SqlText(textBoxRazem.Text.Replace(",", ".")) + "', ilosc_pozycji = '" + (dataGridView1.Rows.Count - 1) + "' where pid_pz=" + this.pid_dokumentu;
+                sSql = "update pz set nr_dok= '" + SqlText(this.nr_dok.Text) + "', data_utw= '" + czas + "', pid_mag= " + this.id_mag + ", k_nazwa= '" + SqlText(this.konNazwa.Text) + "', k_adres= '" + SqlText(this.konAdres.Text) + "', k_miasto= '" + SqlText(this.konMiasto.Text) + "', k_kod= '" + SqlText(this.komKod.Text) + "', k_nip= '" + SqlText(this.konNip.Text) + "', pid_kontrahenta= " + kid + ", dok_powiazany= '" + SqlText(textBox2.Text.Trim()) + "', suma_wartosci_pz = '" + SqlText(textBoxRazem.Text.Replace(",", ".")) + "', ilosc_pozycji = '" + (dataGridView1.Rows.Count - 1) + "' where pid_pz=" + this.pid_dokumentu;
             }
             // Edycja <- MM
             else if (rodzaj == 3)
@@ -85,7 +85,7 @@ namespace MiniMag
             else if (rodzaj == 7)
             {
                 kid = this.SeveOrUpdateKontrahent(konNip.Text, konNazwa.Text, konMiasto.Text, konAdres.Text, komKod.Text, this.pid_k);
-                sSql = "update wz set nr_dok= '" + SqlText(this.nr_dok.Text) + "', data_utw= '" + czas + "', pid_mag= " + this.id_mag + ", k_nazwa= '" + SqlText(this.konNazwa.Text) + "', k_adres= '" + SqlText(this.konAdres.Text) + "', k_miasto= '" + SqlText(this.konMiasto.Text) + "', k_kod= '" + SqlText(this.komKod.Text) + "', k_nip= '" + SqlText(this.konNip.Text) + "', pid_kontrahenta= " + this.pid_k + ", dok_powiazany= '" + SqlText(textBox2.Text.Trim()) + "' where pid_wz=" + this.pid_dokumentu;
+                sSql = "update wz set nr_dok= '" + SqlText(this.nr_dok.Text) + "', data_utw= '" + czas + "', pid_mag= " + this.id_mag + ", k_nazwa= '" + SqlText(this.konNazwa.Text) + "', k_adres= '" + SqlText(this.konAdres.Text) + "', k_miasto= '" + SqlText(this.konMiasto.Text) + "', k_kod= '" + SqlText(this.komKod.Text) + "', k_nip= '" + SqlText(this.konNip.Text) + "', pid_kontrahenta= " + kid + ", dok_powiazany= '" + SqlText(textBox2.Text.Trim()) + "' where pid_wz=" + this.pid_dokumentu;
             }
 
             amgr.SqlDB.LinkToDB(sSql);
@@ -419,6 +419,9 @@ namespace MiniMag
             }
             else if (rodzaj == 7)
             {
+                dt = Zapytanie("SELECT produkty_wz.pid_towaru, produkty_wz.ilosc, wz.pid_mag FROM wz INNER JOIN produkty_wz ON wz.pid_wz = produkty_wz.pid_wz WHERE (produkty_wz.pid_wz = @p0)", pid);
+                foreach (DataRow row in dt.Rows)
+                    mag_obsluga.DodajDoStanu((int)row["pid_mag"], (int)row["pid_towaru"], Convert.ToDouble(row["ilosc"]));
                 q = "delete from produkty_wz where pid_wz=" + pid;
                 DB.SQLCmd(q);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlServerCe;
 using System.Drawing;
 using System.Windows.Forms;
 using API_ServerTerm;
@@ -116,6 +117,78 @@ namespace MiniMag
             this.Doc = Doc;
         }
 
+        // tablice dokumentów wg rodzaju: 1 bom, 2 pz, 3 mm, 4 zwrot, 6 rw, 7 wz; pozycje w produkty_<tablica>
+        internal static readonly string[] Tabele = { "", "bom", "pz", "mm", "zwrot", "", "rw", "wz" };
+
+        /// <summary>
+        /// Zapisany dokument otwarty do poprawy: nagłówek i pozycje z bazy; zapis nadpisuje go (edycjaDokumentu)
+        /// </summary>
+        public NowePrzychodzace(int rodzaj, int pid_dok)
+            : this(rodzaj)
+        {
+            string tabela = Tabele[rodzaj];
+            DataRow h = Zapytanie("SELECT * FROM " + tabela + " WHERE " + (rodzaj == 6 ? "pid" : "pid_" + tabela) + " = @p0", pid_dok).Rows[0];
+            edycja = true;
+            pid_dokumentu = pid_dok;
+            nr_dok.Text = h["nr_dok"].ToString();
+            data_wystawienie.Value = Convert.ToDateTime(h["data_utw"]);
+            id_mag = Convert.ToInt32(h[rodzaj == 3 ? "pid_mag_zrod" : "pid_mag"]);
+            mag_textBox.Text = magazyn = mag_obsluga.NazwaMagPoId(id_mag);
+            if (rodzaj == 3)
+            {
+                id_mag_doc = Convert.ToInt32(h["pid_mag_doc"]);
+                textBox1.Text = magazyn_docelowy = mag_obsluga.NazwaMagPoId(id_mag_doc);
+            }
+            if (h.Table.Columns.Contains("m_save"))
+                checkBox1.Checked = Convert.ToBoolean(h["m_save"]);
+            if (h.Table.Columns.Contains("dok_powiazany"))
+                textBox2.Text = h["dok_powiazany"].ToString();
+            if (h.Table.Columns.Contains("k_nazwa"))
+            {
+                konNazwa.Text = h["k_nazwa"].ToString();
+                konAdres.Text = h["k_adres"].ToString();
+                konMiasto.Text = h["k_miasto"].ToString();
+                komKod.Text = h["k_kod"].ToString();
+                konNip.Text = h["k_nip"].ToString();
+                if (h["pid_kontrahenta"] != DBNull.Value) pid_k = Convert.ToInt32(h["pid_kontrahenta"]);
+            }
+            DataTable poz = Zapytanie("SELECT * FROM produkty_" + tabela + " WHERE pid_" + tabela + " = @p0", pid_dok);
+            foreach (DataRow r in poz.Rows)
+            {
+                double ile = Convert.ToDouble(r["ilosc"]);
+                if (!addRowPid(Convert.ToInt32(r[rodzaj == 3 ? "pid_towaru_w" : "pid_towaru"]), ile, 1, false, -1)) continue;
+                if (poz.Columns.Contains("cena_zak") && r["cena_zak"] != DBNull.Value)
+                    DTG.Rows[DTG.Rows.Count - 1]["cena_zak"] = r["cena_zak"];
+                if (rodzaj == 3)
+                    addRowPid(Convert.ToInt32(r["pid_towaru_p"]), ile, 2, false, DTG.Rows.Count - 1);
+            }
+            DodajPustyWiersz();
+            FillSum();
+        }
+
+        /// <summary>
+        /// Lista zapisanych dokumentów rodzaju (numer, data, magazyn; pid dokumentu w kolumnie pid)
+        /// </summary>
+        public static string ListaDokumentow(int rodzaj)
+        {
+            string tabela = Tabele[rodzaj];
+            return "SELECT d.nr_dok AS Numer, d.data_utw AS Data, m.nazwa AS Magazyn, d." + (rodzaj == 6 ? "pid" : "pid_" + tabela) + " AS pid FROM " + tabela
+                + " d LEFT JOIN magazyn m ON m.id = d." + (rodzaj == 3 ? "pid_mag_zrod" : "pid_mag") + " ORDER BY d.data_utw DESC";
+        }
+
+        /// <summary>
+        /// Polecenie SQL z wartościami w parametrach @p0, @p1 ...
+        /// </summary>
+        internal static DataTable Zapytanie(string sql, params object[] wartosci)
+        {
+            SqlCeCommand cmd = new SqlCeCommand(sql, (SqlCeConnection)DBSQL.ConnectionToDB);
+            for (int i = 0; i < wartosci.Length; i++)
+                cmd.Parameters.AddWithValue("@p" + i, wartosci[i]);
+            DataTable dt = new DataTable();
+            new SqlCeDataAdapter(cmd).Fill(dt);
+            return dt;
+        }
+
         /// <summary>
         /// Numer dokumentu znak/nr/rok, nr - kolejny w roku w tablicy dokumentów
         /// </summary>
@@ -142,7 +215,7 @@ namespace MiniMag
             switch (rodzaj)
             {
                 case 1:
-                    if (checkBox1.Checked) mag_obsluga.DodajDoStanu(id_mag, pid, ilosc);
+                    if (checkBox1.Checked) mag_obsluga.UstawStan(id_mag, pid, ilosc);
                     break;
                 case 2:
                     mag_obsluga.DodajDoStanu(id_mag, pid, ilosc);
@@ -164,6 +237,17 @@ namespace MiniMag
 
         private bool zapisywanie()
         {
+            // dokument bez magazynu lub bez pozycji nie jest zapisywany
+            if (id_mag == -1 || (rodzaj == 3 && id_mag_doc == -1))
+            {
+                MessageBox.Show(id_mag == -1 ? "Musisz wybrać magazyn." : "Musisz wybrać magazyn docelowy.", Properties.Resources.Title);
+                return false;
+            }
+            if (dataGridView1.RowCount < 2)
+            {
+                MessageBox.Show("Musisz najpierw wybrać towar.", Properties.Resources.Title);
+                return false;
+            }
             bool ok = edycja ? edycjaDokumentu(rodzaj, pid_dokumentu) : zapisDokumentu(rodzaj);
             if (ok) ZapisVatZakupu();
             return ok;

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MiniMag.Tests
+{
+    /// <summary>
+    /// Dokumenty magazynowe z menu Magazyny (NowePrzychodzace z wyborem magazynu i towarów), stany w magazyn_produkty
+    /// </summary>
+    [Collection("MainForm")]
+    public class MagazynTests
+    {
+        internal static readonly string[] Magazyny = {
+            StartTests.Sklep[0], StartTests.Sklep[1],
+            "insert into vat (pid, id, vat, symbol, pid_bazy) values(1, 1, 23, 'A', 1)",
+            "insert into jm (pid, id, jm, mp, pid_bazy) values(1, 1, 'szt', 0, 1)",
+            "insert into produkty (pid, plu, ean, nazwa, cena, cena_zak, id_vat, pid_vat, id_jm, pid_jm, pid_bazy, skasowany) values(1, 1, '5901', 'Cukier', 4.10, 3, 1, 1, 1, 1, 1, 0)",
+            "insert into produkty (pid, plu, ean, nazwa, cena, cena_zak, id_vat, pid_vat, id_jm, pid_jm, pid_bazy, skasowany) values(2, 2, '5902', 'Mąka', 3.49, 2.5, 1, 1, 1, 1, 1, 0)",
+            "insert into magazyn (id, nazwa, pid_sklepu, pid_bazy) values(1, 'Magazyn główny', 1, 1)",
+            "insert into magazyn (id, nazwa, pid_sklepu, pid_bazy) values(2, 'Magazyn drugi', 1, 1)",
+            "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 1, 10), (1, 2, 5), (2, 1, 1), (2, 2, 0)" };
+
+        /// <summary>
+        /// Okno główne za sprawdzeniem licencji; serwer terminali tworzony jak w konstruktorze okna (zmiany stanów idą do niego)
+        /// </summary>
+        internal static MainForm Start()
+        {
+            MainForm mf;
+            using (new Zamykacz(f => f is Licencja))
+                mf = new MainForm();
+            MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
+            return mf;
+        }
+
+        internal static T Kontrolka<T>(Form f, string nazwa) where T : Control
+        {
+            return (T)f.Controls.Find(nazwa, true)[0];
+        }
+
+        internal static void Klik(Form f, string nazwa)
+        {
+            Kontrolka<Button>(f, nazwa).PerformClick();
+        }
+
+        /// <summary>
+        /// Wpisanie tekstu w komórkę siatki, jak użytkownik (edycja i jej zakończenie)
+        /// </summary>
+        internal static void Wpisz(DataGridView g, string kolumna, int wiersz, string tekst)
+        {
+            g.CurrentCell = g[kolumna, wiersz];
+            g.BeginEdit(true);
+            g.EditingControl.Text = tekst;
+            g.EndEdit();
+        }
+
+        static void WybierzMagazyn(Form f, string nazwa)
+        {
+            ListBox l = Kontrolka<ListBox>(f, "listBox1");
+            l.SelectedIndex = l.FindStringExact(nazwa);
+            Klik(f, "buttonWybierz");
+        }
+
+        static double Stan(int mag, int pid)
+        {
+            return Convert.ToDouble(MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where id_mag=" + mag + " and pid_towaru=" + pid));
+        }
+
+        /// <summary>
+        /// Nowy dokument z menu: lista dokumentów > Nowy, magazyn "Magazyn główny", wszystkie towary magazynu z ilościami
+        /// podanymi parami nazwa, ilość
+        /// </summary>
+        static void NowyDokument(Okna o, string pozycja, Action<NowePrzychodzace> dalej, params string[] ilosci)
+        {
+            o.Gdy(f => f is Units, f => ((Units)f).Extra1Button.PerformClick())
+             .Gdy(f => f is Magazyn, f => WybierzMagazyn(f, "Magazyn główny"))
+             .Gdy(f => f is MagTowary, f => { Kontrolka<DataGridView>(f, "dataGridView1").SelectAll(); Klik(f, "buttonWybierz"); })
+             .Gdy(f => f is NowePrzychodzace, f =>
+             {
+                 Klik(f, "button5");
+                 Klik(f, "button1");
+                 DataGridView g = Kontrolka<DataGridView>(f, "dataGridView1");
+                 for (int i = 0; i < g.RowCount - 1; i++)
+                     Wpisz(g, "ilosc", i, ilosci[Array.IndexOf(ilosci, g["nazwa", i].Value) + 1]);
+                 dalej((NowePrzychodzace)f);
+             });
+            StartTests.Pozycja(MainForm.MForm.MainMenuStrip.Items, pozycja).PerformClick();
+        }
+
+        [Fact]
+        public void PrzyjecieZewnetrzneDodajeDoStanuMagazynu()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                NowyDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f => Klik(f, "button3"), "Cukier", "4", "Mąka", "2,5");
+                Assert.Equal(14, Stan(1, 1));
+                Assert.Equal(7.5, Stan(1, 2));
+                Assert.Equal("P/1/" + DateTime.Now.Year, MainForm.DB.GetValueSQL("select nr_dok from pz where pid_mag=1"));
+                Assert.Equal(2, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from produkty_pz where pid_pz=1")));
+                Assert.Equal(18.25m, MainForm.DB.GetValueSQL("select suma_wartosci_pz from pz"));
+                mf.Dispose();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Obsługa okien, które program otwiera w trakcie testu: każde nowe okno spełniające warunek raz, własnym zegarem
+    /// (obsługa może otworzyć następne okno modalne); pozostałe nowe okna są zamykane, ich tytuły zapisywane;
+    /// wyjątek obsługi zamyka okno i wraca z Dispose
+    /// </summary>
+    class Okna : IDisposable
+    {
+        public readonly List<string> Zamkniete = new List<string>();
+        Exception blad;
+        readonly List<Func<Form, bool>> warunki = new List<Func<Form, bool>>();
+        readonly List<Timer> zegary = new List<Timer>();
+        readonly HashSet<Form> obce = new HashSet<Form>(Application.OpenForms.Cast());
+
+        public Okna()
+        {
+            Dodaj(f => !(f is MainForm) && !warunki.Exists(w => w(f)), f => { Zamkniete.Add(f.Text); f.Close(); });
+        }
+
+        public Okna Gdy(Func<Form, bool> ktore, Action<Form> co)
+        {
+            warunki.Add(ktore);
+            return Dodaj(ktore, co);
+        }
+
+        Okna Dodaj(Func<Form, bool> ktore, Action<Form> co)
+        {
+            HashSet<Form> obsluzone = new HashSet<Form>();
+            Timer zegar = new Timer { Interval = 100 };
+            zegar.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+                    if (!f.InvokeRequired && f.Visible && !obce.Contains(f) && ktore(f) && obsluzone.Add(f))
+                        try { co(f); }
+                        catch (Exception e) { blad = blad ?? e; f.Close(); }
+            };
+            zegar.Start();
+            zegary.Add(zegar);
+            return this;
+        }
+
+        public void Dispose()
+        {
+            foreach (Timer z in zegary) z.Dispose();
+            if (blad != null) throw new Exception("Obsługa okna", blad);
+        }
+    }
+}
