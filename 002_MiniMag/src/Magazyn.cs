@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 
 namespace MiniMag
@@ -22,16 +23,17 @@ namespace MiniMag
             InitializeComponent();
             this.dokument = dokument;
             this.Text = dokument != null && dokument.docelowy ? "Wybierz magazyn docelowy" : "Wybierz magazyn";
-            listBox1.DisplayMember = "nazwa";
-            listBox1.ValueMember = "id";
-            listBox1.DataSource = DB.db.GetDTFromDB("SELECT id, nazwa FROM magazyn WHERE skasowany = 0 ORDER BY nazwa");
+            listBox1.DisplayMember = "Display";
+            foreach (DataRow r in DB.db.GetDTFromDB("SELECT id, nazwa FROM magazyn WHERE skasowany = 0 ORDER BY nazwa").Rows)
+                listBox1.Items.Add(new AddValue(r["nazwa"].ToString(), Convert.ToInt64(r["id"])));
         }
 
         private void buttonWybierz_Click(object sender, EventArgs e)
         {
-            if (listBox1.SelectedValue == null) return;
-            id = Convert.ToInt32(listBox1.SelectedValue);
-            nazwa = listBox1.Text;
+            AddValue wybrany = listBox1.SelectedItem as AddValue;
+            if (wybrany == null) return;
+            id = (int)wybrany.Value;
+            nazwa = wybrany.Display;
             if (dokument != null && dokument.docelowy)
             {
                 dokument.id_mag_doc = id;

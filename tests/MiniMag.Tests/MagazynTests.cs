@@ -27,16 +27,26 @@ namespace MiniMag.Tests
         /// </summary>
         internal static MainForm Start()
         {
-            MainForm mf;
-            using (new Zamykacz(f => f is Licencja))
-                mf = new MainForm();
-            MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
-            return mf;
+            using (new Zamykacz(f => !(f is MainForm)))
+            {
+                MainForm mf = new MainForm();
+                MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
+                return mf;
+            }
         }
 
         internal static T Kontrolka<T>(Form f, string nazwa) where T : Control
         {
             return (T)f.Controls.Find(nazwa, true)[0];
+        }
+
+        /// <summary>
+        /// Okno pokazane do końca: jego siatka lub lista ma już powiązane wiersze
+        /// </summary>
+        internal static bool Gotowe(Form f)
+        {
+            Control c = f.Controls.Find("dataGridView1", true).Length > 0 ? f.Controls.Find("dataGridView1", true)[0] : f.Controls.Find("listBox1", true)[0];
+            return c is DataGridView ? ((DataGridView)c).RowCount > 0 : ((ListBox)c).Items.Count > 0;
         }
 
         internal static void Klik(Form f, string nazwa)
@@ -58,7 +68,8 @@ namespace MiniMag.Tests
         static void WybierzMagazyn(Form f, string nazwa)
         {
             ListBox l = Kontrolka<ListBox>(f, "listBox1");
-            l.SelectedIndex = l.FindStringExact(nazwa);
+            foreach (AddValue a in l.Items)
+                if (a.Display == nazwa) l.SelectedItem = a;
             Klik(f, "buttonWybierz");
         }
 
@@ -73,18 +84,38 @@ namespace MiniMag.Tests
         /// </summary>
         static void NowyDokument(Okna o, string pozycja, Action<NowePrzychodzace> dalej, params string[] ilosci)
         {
-            o.Gdy(f => f is Units, f => ((Units)f).Extra1Button.PerformClick())
-             .Gdy(f => f is Magazyn, f => WybierzMagazyn(f, "Magazyn główny"))
-             .Gdy(f => f is MagTowary, f => { Kontrolka<DataGridView>(f, "dataGridView1").SelectAll(); Klik(f, "buttonWybierz"); })
-             .Gdy(f => f is NowePrzychodzace, f =>
+            o.Gdy<Units>(f => ((Units)f).Extra1Button.PerformClick(), false)
+             .Gdy<Magazyn>(f => WybierzMagazyn(f, f.Text == "Wybierz magazyn docelowy" ? "Magazyn drugi" : "Magazyn główny"))
+             .Gdy<MagTowary>(f => { Kontrolka<DataGridView>(f, "dataGridView1").SelectAll(); Klik(f, "buttonWybierz"); })
+             .Gdy<NowePrzychodzace>(f =>
              {
                  Klik(f, "button5");
+                 if (Kontrolka<Button>(f, "button6").Visible) Klik(f, "button6");
                  Klik(f, "button1");
-                 DataGridView g = Kontrolka<DataGridView>(f, "dataGridView1");
-                 for (int i = 0; i < g.RowCount - 1; i++)
-                     Wpisz(g, "ilosc", i, ilosci[Array.IndexOf(ilosci, g["nazwa", i].Value) + 1]);
+                 Ilosci(f, ilosci);
                  dalej((NowePrzychodzace)f);
              });
+            StartTests.Pozycja(MainForm.MForm.MainMenuStrip.Items, pozycja).PerformClick();
+        }
+
+        static void Ilosci(Form f, params string[] ilosci)
+        {
+            DataGridView g = Kontrolka<DataGridView>(f, "dataGridView1");
+            for (int i = 0; i < g.RowCount - 1; i++)
+                Wpisz(g, "ilosc", i, ilosci[Array.IndexOf(ilosci, g["nazwa", i].Value) + 1]);
+        }
+
+        /// <summary>
+        /// Zapisany dokument z menu: lista dokumentów > pierwszy (najnowszy) > Wybierz
+        /// </summary>
+        static void OtworzDokument(Okna o, string pozycja, Action<NowePrzychodzace> dalej)
+        {
+            o.Gdy<Units>(f =>
+             {
+                 foreach (Control b in f.Controls[1].Controls)
+                     if (b.Text == "Wybierz") ((Button)b).PerformClick();
+             })
+             .Gdy<NowePrzychodzace>(f => dalej((NowePrzychodzace)f));
             StartTests.Pozycja(MainForm.MForm.MainMenuStrip.Items, pozycja).PerformClick();
         }
 
@@ -104,6 +135,110 @@ namespace MiniMag.Tests
                 mf.Dispose();
             }
         }
+
+        [Fact]
+        public void WydanieZewnetrznePoprawioneZmieniaStanORoznice()
+        {
+            using (new Baza(Magazyny))
+            {
+                MainForm mf = Start();
+                using (Okna o = new Okna())
+                    NowyDokument(o, "wydanieZewnętrzneToolStripMenuItem", f => Klik(f, "button3"), "Cukier", "4", "Mąka", "1");
+                Assert.Equal(6, Stan(1, 1));
+                Assert.Equal(4, Stan(1, 2));
+                using (Okna o = new Okna())
+                    OtworzDokument(o, "wydanieZewnętrzneToolStripMenuItem", f =>
+                    {
+                        Ilosci(f, "Cukier", "6", "Mąka", "1");
+                        Kontrolka<TextBox>(f, "konNazwa").Text = "Hurtownia Kowalski";
+                        Kontrolka<TextBox>(f, "konNip").Text = "5250000000";
+                        Klik(f, "button3");
+                    });
+                Assert.Equal(4, Stan(1, 1));
+                Assert.Equal(4, Stan(1, 2));
+                Assert.Equal(1, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from wz")));
+                Assert.Equal(MainForm.DB.GetValueSQL("select pid from kontrahenci where nazwa='Hurtownia Kowalski'"), MainForm.DB.GetValueSQL("select pid_kontrahenta from wz"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RozchodWewnetrznyOdejmujeZeStanu()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                NowyDokument(o, "toolStripMenuItem12", f => Klik(f, "button3"), "Cukier", "3", "Mąka", "0,5");
+                Assert.Equal(7, Stan(1, 1));
+                Assert.Equal(4.5, Stan(1, 2));
+                Assert.Equal(2, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from produkty_rw")));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void PrzesuniecieZmienionychStanowPrzenosiMiedzyMagazynami()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                NowyDokument(o, "przesunięciaMiędzymagazynoweToolStripMenuItem", f =>
+                {
+                    Kontrolka<CheckBox>(f, "checkBox1").Checked = true;
+                    Klik(f, "button3");
+                }, "Cukier", "2", "Mąka", "5");
+                Assert.Equal(8, Stan(1, 1));
+                Assert.Equal(0, Stan(1, 2));
+                Assert.Equal(3, Stan(2, 1));
+                Assert.Equal(5, Stan(2, 2));
+                Assert.Equal(2, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from produkty_mm where pid_towaru_w = pid_towaru_p")));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void BilansOtwarciaUstawiaStan()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                NowyDokument(o, "bilansOtwarciaToolStripMenuItem", f =>
+                {
+                    Kontrolka<CheckBox>(f, "checkBox1").Checked = true;
+                    Klik(f, "button3");
+                }, "Cukier", "20", "Mąka", "0");
+                Assert.Equal(20, Stan(1, 1));
+                Assert.Equal(0, Stan(1, 2));
+                Assert.True((bool)MainForm.DB.GetValueSQL("select m_save from bom"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DokumentBezMagazynuLubPozycjiNieJestZapisany()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                o.Gdy<Units>(f => ((Units)f).Extra1Button.PerformClick(), false)
+                 .Gdy<Magazyn>(f => WybierzMagazyn(f, "Magazyn główny"))
+                 .Gdy<NowePrzychodzace>(f =>
+                 {
+                     Klik(f, "button3");
+                     Klik(f, "button5");
+                     Klik(f, "button3");
+                     Klik(f, "button4");
+                 });
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "przyjęciaZewnętrzneToolStripMenuItem").PerformClick();
+                Assert.Equal(new[] { "Licencja", "miniMAG", "miniMAG" }, o.Zamkniete.FindAll(t => t != ""));
+                Assert.Equal(0, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from pz")));
+                mf.Dispose();
+            }
+        }
     }
 
     /// <summary>
@@ -115,19 +250,22 @@ namespace MiniMag.Tests
     {
         public readonly List<string> Zamkniete = new List<string>();
         Exception blad;
-        readonly List<Func<Form, bool>> warunki = new List<Func<Form, bool>>();
+        readonly List<Type> typy = new List<Type>();
         readonly List<Timer> zegary = new List<Timer>();
         readonly HashSet<Form> obce = new HashSet<Form>(Application.OpenForms.Cast());
 
         public Okna()
         {
-            Dodaj(f => !(f is MainForm) && !warunki.Exists(w => w(f)), f => { Zamkniete.Add(f.Text); f.Close(); });
+            Dodaj(f => !(f is MainForm) && !typy.Exists(t => t.IsInstanceOfType(f)), f => { Zamkniete.Add(f.Text); f.Close(); });
         }
 
-        public Okna Gdy(Func<Form, bool> ktore, Action<Form> co)
+        /// <summary>
+        /// Obsługa okna typu T, gdy jest pokazane do końca (czekaj: jego siatka lub lista ma już wiersze)
+        /// </summary>
+        public Okna Gdy<T>(Action<Form> co, bool czekaj = true)
         {
-            warunki.Add(ktore);
-            return Dodaj(ktore, co);
+            typy.Add(typeof(T));
+            return Dodaj(f => f is T && (!czekaj || MagazynTests.Gotowe(f)), co);
         }
 
         Okna Dodaj(Func<Form, bool> ktore, Action<Form> co)
