@@ -349,60 +349,88 @@ namespace MiniMag
 
 		private void rejestrVATToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Rejestr VAT - zadanie faktur i JPK
+			using (RejestrVAT f = new RejestrVAT())
+				f.ShowDialog();
 		}
 		#endregion
 
 		#region Faktury
 		private void wystwFakturęToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			FakturaVAT f = new FakturaVAT(0);
-			f.ShowDialog();
+			using (FakturaVAT f = new FakturaVAT(0))
+				f.ShowDialog();
 		}
 
-		// Pozostałe pozycje menu Faktury - zadanie faktur
 		private void toolStripMenuItem6_Click_1(object sender, EventArgs e)
 		{
+			using (FakturaVAT f = new FakturaVAT(0, RodzFaktur.proforma))
+				f.ShowDialog();
 		}
 
 		private void fakturaParagonStripMenuItem3_Click(object sender, EventArgs e)
 		{
+			using (FakturaVAT f = new FakturaVAT(0, RodzFaktur.fakturaDoParagonu))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem11_Click(object sender, EventArgs e)
 		{
+			using (FakturaVAT f = new FakturaVAT(0, RodzFaktur.rachunekDoParagonu))
+				f.ShowDialog();
+		}
+
+		// Korekta ilości, ceny i VAT: faktura korygująca (FK) do wybranej faktury
+		private void KorektaFaktury()
+		{
+			using (ListaFaktur l = new ListaFaktur("Wybierz fakturę do korekty", true, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu))
+				if (l.ShowDialog() == DialogResult.OK)
+					using (FK fk = new FK(l.pid, 0))
+						fk.ShowDialog();
 		}
 
 		private void toolStripIloscowaKor_Click(object sender, EventArgs e)
 		{
+			KorektaFaktury();
 		}
 
 		private void toolStripCenaKor_Click(object sender, EventArgs e)
 		{
+			KorektaFaktury();
 		}
 
 		private void toolStripVatKor_Click(object sender, EventArgs e)
 		{
+			KorektaFaktury();
 		}
 
 		private void toolStripMenuItem9_Click(object sender, EventArgs e)
 		{
+			using (FakturaVAT f = new FakturaVAT(0, RodzFaktur.rachunek))
+				f.ShowDialog();
 		}
 
 		private void fakturyToolStripMenuItem1_Click(object sender, EventArgs e)
 		{
+			using (ListaFaktur f = new ListaFaktur("Lista faktur", false, RodzFaktur.faktura, RodzFaktur.fakturaDoParagonu))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem7_Click_1(object sender, EventArgs e)
 		{
+			using (ListaFaktur f = new ListaFaktur("Lista faktur korygujących", false, RodzFaktur.fakturaKorygujaca))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem5_Click_1(object sender, EventArgs e)
 		{
+			using (ListaFaktur f = new ListaFaktur("Lista faktur proforma", false, RodzFaktur.proforma))
+				f.ShowDialog();
 		}
 
 		private void toolStripMenuItem10_Click(object sender, EventArgs e)
 		{
+			using (ListaFaktur f = new ListaFaktur("Lista rachunków", false, RodzFaktur.rachunek, RodzFaktur.rachunekDoParagonu))
+				f.ShowDialog();
 		}
 
 		private void kontrachenciToolStripMenuItem_Click(object sender, EventArgs e)
@@ -494,7 +522,8 @@ namespace MiniMag
 
 		private void rejestrZakupuFakturJPKToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Rejestr faktur zakupu (JPK) - zadanie faktur i JPK
+			using (ZapisJPK f = new ZapisJPK(0, 0))
+				f.ShowDialog();
 		}
 		#endregion
 
