@@ -35,7 +35,8 @@ namespace MiniMag
                         // This flag is set before the nested Close(), so the FormClosing it raises
                         // skips this prompt.
                         clickEndButt = true;
-                        if(Doc != null)
+                        // baza serwera terminali mogła być już zamknięta (UpdateArticle przy zmianie stanów)
+                        if(Doc != null && MainForm.SerTerm.ST.Otworz(null))
                             Doc.Usun();
                         Close();
                     }

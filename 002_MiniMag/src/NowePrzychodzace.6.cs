@@ -259,7 +259,8 @@ namespace MiniMag
             if (zapisywanie())
             {
                 clickEndButt = true;
-                if (Doc != null)
+                // baza serwera terminali mogła być już zamknięta (UpdateArticle przy zmianie stanów)
+                if (Doc != null && MainForm.SerTerm.ST.Otworz(null))
                     Doc.Usun();
                 Close();
             }

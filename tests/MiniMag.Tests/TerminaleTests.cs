@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using API_Private;
 using API_ServerTerm;
@@ -33,21 +34,37 @@ namespace MiniMag.Tests
 
         /// <summary>
         /// Program za oknem licencji, z serwerem terminali utworzonym jak w konstruktorze MainForm. Klucze rejestru jak
-        /// w start.sh (terminal_pc.sdf w katalogu bazy); serwer terminali pracuje, więc zgłasza is_active
+        /// w start.sh (terminal_pc.sdf w katalogu bazy), usuwane na końcu; serwer terminali pracuje, więc zgłasza is_active
         /// </summary>
-        static MainForm ProgramZSerwerem(Baza baza)
+        class ProgramZSerwerem : IDisposable
         {
-            using (RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\Telnelix Soft\Telnelix kolektor"))
+            public readonly MainForm mf;
+
+            public ProgramZSerwerem(Baza baza)
             {
-                k.SetValue("dir", baza.Katalog);
-                k.SetValue("DirServerWiFi", baza.Katalog);
+                using (RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\Telnelix Soft\Telnelix kolektor"))
+                {
+                    k.SetValue("dir", baza.Katalog);
+                    k.SetValue("DirServerWiFi", baza.Katalog);
+                }
+                new Int32Shared("is_active").WriteVar((int)StatusSerwera.Aktywny);
+                using (new Zamykacz(f => f is Licencja))
+                    mf = new MainForm();
+                MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
             }
-            new Int32Shared("is_active").WriteVar((int)StatusSerwera.Aktywny);
-            MainForm mf;
-            using (new Zamykacz(f => f is Licencja))
-                mf = new MainForm();
-            MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
-            return mf;
+
+            public ToolStripItem Etykieta(string nazwa)
+            {
+                return ((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]).Items[nazwa];
+            }
+
+            public void Dispose()
+            {
+                MainForm.SerTerm.ST.Zamknij();
+                MainForm.SerTerm = null;
+                mf.Dispose();
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\Telnelix Soft");
+            }
         }
 
         /// <summary>
@@ -62,13 +79,25 @@ namespace MiniMag.Tests
                 p.WaitForExit();
         }
 
+        /// <summary>
+        /// Pozycje dokumentu magazynowego: "ean nazwa ilość"
+        /// </summary>
+        static List<string> Pozycje(Form dokument)
+        {
+            List<string> pozycje = new List<string>();
+            foreach (DataRowView w in (BindingSource)((DataGridView)dokument.Controls.Find("dataGridView1", true)[0]).DataSource)
+                if (w["ean"].ToString() != "")
+                    pozycje.Add(w["ean"] + " " + w["nazwa"] + " " + Convert.ToDecimal(w["ilosc"]));
+            return pozycje;
+        }
+
         [Fact]
         public void MagazynyWyslaneDoSerweraTerminali()
         {
             using (Baza b = new Baza(Magazyn))
+            using (ProgramZSerwerem p = new ProgramZSerwerem(b))
             {
-                MainForm mf = ProgramZSerwerem(b);
-                ToolStripItem wyslij = StartTests.Pozycja(mf.MainMenuStrip.Items, "toolStripMenuItem3");
+                ToolStripItem wyslij = StartTests.Pozycja(p.mf.MainMenuStrip.Items, "toolStripMenuItem3");
                 wyslij.Enabled = MainForm.SerTerm.IsServerTerm();
                 wyslij.PerformClick();
 
@@ -85,9 +114,6 @@ namespace MiniMag.Tests
                 // towar bez kodu EAN idzie pod swoim PLU
                 Assert.Equal("Sol", bazy.ZnajdzTowar("2").nazwa);
                 Assert.Equal("2000000000015", st.sql("select ean_dod from wielo_kody where ean='5901234123457'"));
-                st.Zamknij();
-                mf.Dispose();
-                MainForm.SerTerm = null;
             }
         }
 
@@ -95,11 +121,11 @@ namespace MiniMag.Tests
         public void NoweTowaryZTerminalaNaLiscie()
         {
             using (Baza b = new Baza(Magazyn))
+            using (ProgramZSerwerem p = new ProgramZSerwerem(b))
             {
-                MainForm mf = ProgramZSerwerem(b);
                 Terminal(b, "NOWY;1;5900000000001;Pieprz;2.50");
                 MainForm.SerTerm.Triger();
-                ToolStripItem t1 = ((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]).Items["t1"];
+                ToolStripItem t1 = p.Etykieta("t1");
                 Assert.True(t1.Available);
 
                 List<string> lista = new List<string>();
@@ -111,8 +137,55 @@ namespace MiniMag.Tests
                 }))
                     t1.PerformClick();
                 Assert.Equal(new[] { "5900000000001 Pieprz" }, lista);
-                mf.Dispose();
-                MainForm.SerTerm = null;
+            }
+        }
+
+        [Fact]
+        public void PrzyjecieZTerminalaZapisaneZeStanem()
+        {
+            using (Baza b = new Baza(Magazyn))
+            using (ProgramZSerwerem p = new ProgramZSerwerem(b))
+            {
+                Terminal(b, "DOK;PZ;PZ/7/T1;1", "5901234123457;10;2,80;Cukier");
+                MainForm.SerTerm.Triger();
+                ToolStripItem t2 = p.Etykieta("t2");
+                Assert.True(t2.Available);
+                List<string> pozycje = new List<string>();
+                int krok = 0;
+                using (Zamykacz z = new Zamykacz(f =>
+                {
+                    // okno modalne otwarte wprost z zegara zatrzymałoby jego kolejne takty
+                    if (f is ServerWiFi.WiFiServer && krok == 0 && ((DataGridView)f.Controls[0]).Rows.Count > 0)
+                    {
+                        krok++;
+                        ((DataGridView)f.Controls[0]).CurrentCell = ((DataGridView)f.Controls[0])[0, 0];
+                        f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
+                    }
+                    else if (f is NowePrzychodzace && krok == 1)
+                    {
+                        // Xvfb bez menedżera okien nie zgłasza aktywacji okna, przy której formularz czyta dokument
+                        krok++;
+                        f.BeginInvoke((Action)(() => typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { EventArgs.Empty })));
+                    }
+                    else if (f is NowePrzychodzace && krok == 2 && Pozycje(f).Count > 0)
+                    {
+                        krok++;
+                        pozycje = Pozycje(f);
+                        f.BeginInvoke((Action)((Button)f.Controls.Find("button3", true)[0]).PerformClick);
+                    }
+                    return !(f is ServerWiFi.WiFiServer || f is NowePrzychodzace);
+                }))
+                {
+                    t2.PerformClick();
+                    Assert.Empty(z.Zamkniete);
+                }
+                Assert.Equal(new[] { "5901234123457 Cukier 10" }, pozycje);
+                Assert.Equal(22, Convert.ToDouble(MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where id_mag=1 and pid_towaru=1")));
+                Assert.Equal(1, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from produkty_pz where pid_towaru=1")));
+                Assert.Equal("PZ/7/T1", MainForm.DB.GetValueSQL("select dok_powiazany from pz"));
+                // dokument z terminala usunięty z serwera po zapisie
+                MainForm.SerTerm.ST.Otworz(null);
+                Assert.Equal(0, Convert.ToInt32(MainForm.SerTerm.ST.sql("select count(*) from dokumenty")));
             }
         }
 
@@ -125,11 +198,9 @@ namespace MiniMag.Tests
             File.WriteAllLines(Path.Combine(dokumenty, "PZ1.txt"), new[] { "5901234123457\t3" });
             try
             {
-                using (new Baza(Magazyn))
+                using (Baza b = new Baza(Magazyn))
+                using (ProgramZSerwerem p = new ProgramZSerwerem(b))
                 {
-                    MainForm mf;
-                    using (new Zamykacz(f => f is Licencja))
-                        mf = new MainForm();
                     List<string> pozycje = new List<string>(), pobrane = new List<string>();
                     using (Zamykacz z = new Zamykacz(f =>
                     {
@@ -154,20 +225,19 @@ namespace MiniMag.Tests
                         }
                         if (!(f is NowePrzychodzace)) return true;
                         if (pozycje.Count > 0) return false;
-                        foreach (DataRowView w in (BindingSource)((DataGridView)f.Controls.Find("dataGridView1", true)[0]).DataSource)
-                            if (w["ean"].ToString() != "")
-                                pozycje.Add(w["ean"] + " " + w["nazwa"] + " " + Convert.ToDecimal(w["ilosc"]));
-                        // zamknięcie bez zapisu (pytanie "Czy zapisać dokument?" zamyka zamykacz)
-                        f.BeginInvoke((Action)f.Close);
+                        pozycje.AddRange(Pozycje(f));
+                        f.BeginInvoke((Action)((Button)f.Controls.Find("button3", true)[0]).PerformClick);
                         return false;
                     }))
                     {
-                        StartTests.Pozycja(mf.MainMenuStrip.Items, "zebex9000ToolStripMenuItem").PerformClick();
-                        Assert.Equal(new[] { "miniMAG", "Zebex" }, z.Zamkniete);
+                        StartTests.Pozycja(p.mf.MainMenuStrip.Items, "zebex9000ToolStripMenuItem").PerformClick();
+                        Assert.Equal(new[] { "Zebex" }, z.Zamkniete);
                     }
                     Assert.Equal(new[] { "PZ1" }, pobrane);
                     Assert.Equal(new[] { "5901234123457 Cukier 3" }, pozycje);
-                    mf.Dispose();
+                    Assert.Equal(15, Convert.ToDouble(MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where id_mag=1 and pid_towaru=1")));
+                    // dokument zapisany zostaje usunięty z pobranych z kolektora
+                    Assert.Empty(Directory.GetFiles(Path.Combine(ekp, "dokumenty")));
                 }
             }
             finally
