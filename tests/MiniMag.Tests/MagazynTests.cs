@@ -265,7 +265,15 @@ namespace MiniMag.Tests
         public Okna Gdy<T>(Action<Form> co, bool czekaj = true)
         {
             typy.Add(typeof(T));
-            return Dodaj(f => f is T && (!czekaj || MagazynTests.Gotowe(f)), co);
+            return Dodaj(f => f is T && Pokazane(f) && (!czekaj || MagazynTests.Gotowe(f)), co);
+        }
+
+        // okno pokazane do końca: jego przyciski dają się już kliknąć
+        static bool Pokazane(Control c)
+        {
+            foreach (Control k in c.Controls)
+                if ((k is Button && k.CanSelect) || Pokazane(k)) return true;
+            return false;
         }
 
         Okna Dodaj(Func<Form, bool> ktore, Action<Form> co)
