@@ -516,7 +516,7 @@ namespace MiniMag
                 AddParamField(fields, "p_sp", "");
                 ((ReportDocument)cp).SetParameterValue("p_sp", "");
             }
-            else if (rodzaj == 6)//zwroty
+            else if (rodzaj == 6 || rodzaj == 7)//zwroty, wydanie zewnętrzne
             {
                 power = "Wystawił";
                 pobierz_nadawce = false;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -136,6 +138,41 @@ namespace MiniMag.Tests
             }
         }
 
+        /// <summary>
+        /// Okno zapisu pliku (pod Mono formularz okna FileDialog): nazwa pliku i numer filtra wpisane, Zapisz
+        /// </summary>
+        static void ZapiszJako(Form f, string plik, int filtr)
+        {
+            object okno = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+            Func<string, object> pole = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+            ((ComboBox)pole("fileTypeComboBox")).SelectedIndex = filtr - 1;
+            ((ComboBox)pole("fileNameComboBox")).Text = plik;
+            ((Button)pole("openSaveButton")).PerformClick();
+        }
+
+        [Fact]
+        public void EksportDokumentuZapisujeJegoPozycjeISume()
+        {
+            using (Baza b = new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                Queue<string> pliki = new Queue<string>(new[] { Path.Combine(b.Katalog, "pz.txt"), Path.Combine(b.Katalog, "pz.pdf") });
+                o.Gdy(typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic), f => ZapiszJako(f, pliki.Peek(), pliki.Dequeue().EndsWith("txt") ? 2 : 1), false);
+                NowyDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f => { Klik(f, "button8"); Klik(f, "button8"); Klik(f, "button4"); }, "Cukier", "4", "Mąka", "2,5");
+                string[] txt = File.ReadAllLines(Path.Combine(b.Katalog, "pz.txt"), Encoding.GetEncoding(1250));
+                Assert.Equal(3, txt.Length);
+                Assert.StartsWith("PLU\tKod kreskowy\tNazwa", txt[0]);
+                Assert.Contains("1\t5901\tCukier\tszt (1)\t4\t3\t", txt[2]);
+                Assert.Contains("2\t5902\tMąka\tszt (1)\t2,5\t2,5\t", txt[1]);
+                string pdf = File.ReadAllText(Path.Combine(b.Katalog, "pz.pdf"));
+                Assert.Contains("p_suma=18,25", pdf);
+                Assert.Contains("(2   Cukier   szt \\(1\\)   4,00   1   3,00   12,00)", pdf);
+                Assert.Equal(0, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from pz")));
+                mf.Dispose();
+            }
+        }
+
         [Fact]
         public void WydanieZewnetrznePoprawioneZmieniaStanORoznice()
         {
@@ -264,8 +301,13 @@ namespace MiniMag.Tests
         /// </summary>
         public Okna Gdy<T>(Action<Form> co, bool czekaj = true)
         {
-            typy.Add(typeof(T));
-            return Dodaj(f => f is T && Pokazane(f) && (!czekaj || MagazynTests.Gotowe(f)), co);
+            return Gdy(typeof(T), co, czekaj);
+        }
+
+        public Okna Gdy(Type typ, Action<Form> co, bool czekaj)
+        {
+            typy.Add(typ);
+            return Dodaj(f => typ.IsInstanceOfType(f) && Pokazane(f) && (!czekaj || MagazynTests.Gotowe(f)), co);
         }
 
         // okno pokazane do końca: jego przyciski dają się już kliknąć
