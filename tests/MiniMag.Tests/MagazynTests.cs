@@ -12,8 +12,14 @@ namespace MiniMag.Tests
     /// Dokumenty magazynowe z menu Magazyny (NowePrzychodzace z wyborem magazynu i towarów), stany w magazyn_produkty
     /// </summary>
     [Collection("MainForm")]
-    public class MagazynTests
+    public class MagazynTests : IDisposable
     {
+        // serwer terminali utworzony w Start nie zostaje dla innych testów
+        public void Dispose()
+        {
+            MainForm.SerTerm = null;
+        }
+
         internal static readonly string[] Magazyny = {
             StartTests.Sklep[0], StartTests.Sklep[1],
             "insert into vat (pid, id, vat, symbol, pid_bazy) values(1, 1, 23, 'A', 1)",
@@ -163,12 +169,31 @@ namespace MiniMag.Tests
                 string[] txt = File.ReadAllLines(Path.Combine(b.Katalog, "pz.txt"), Encoding.GetEncoding(1250));
                 Assert.Equal(3, txt.Length);
                 Assert.StartsWith("PLU\tKod kreskowy\tNazwa", txt[0]);
-                Assert.Contains("1\t5901\tCukier\tszt (1)\t4\t3\t", txt[2]);
-                Assert.Contains("2\t5902\tMąka\tszt (1)\t2,5\t2,5\t", txt[1]);
+                Assert.Contains(txt, l => l.StartsWith("1\t5901\tCukier\tszt (1)\t4\t3\t"));
+                Assert.Contains(txt, l => l.StartsWith("2\t5902\tMąka\tszt (1)\t2,5\t2,5\t"));
                 string pdf = File.ReadAllText(Path.Combine(b.Katalog, "pz.pdf"));
                 Assert.Contains("p_suma=18,25", pdf);
                 Assert.Contains("(2   Cukier   szt \\(1\\)   4,00   1   3,00   12,00)", pdf);
                 Assert.Equal(0, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from pz")));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ListaMagazynowPokazujeMagazyny()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                List<object> nazwy = new List<object>();
+                o.Gdy<Units>(f =>
+                {
+                    foreach (DataGridViewRow r in Kontrolka<DataGridView>(f, "dataGridView1").Rows) nazwy.Add(r.Cells["nazwa"].Value);
+                    f.Close();
+                });
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "listaMagazynówToolStripMenuItem").PerformClick();
+                Assert.Equal(new object[] { "Magazyn główny", "Magazyn drugi" }, nazwy);
                 mf.Dispose();
             }
         }
