@@ -53,8 +53,10 @@ namespace MiniMag.Tests
         /// </summary>
         internal static bool Gotowe(Form f)
         {
-            Control c = f.Controls.Find("dataGridView1", true).Length > 0 ? f.Controls.Find("dataGridView1", true)[0] : f.Controls.Find("listBox1", true)[0];
-            return c is DataGridView ? ((DataGridView)c).RowCount > 0 : ((ListBox)c).Items.Count > 0;
+            foreach (string n in new[] { "dataGridView1", "listBox1", "cbMagazyny" })
+                foreach (Control c in f.Controls.Find(n, true))
+                    return c is DataGridView ? ((DataGridView)c).RowCount > 0 : c is ListBox ? ((ListBox)c).Items.Count > 0 : ((ComboBox)c).Items.Count > 0;
+            return true;
         }
 
         internal static void Klik(Form f, string nazwa)
@@ -194,6 +196,40 @@ namespace MiniMag.Tests
                 });
                 StartTests.Pozycja(mf.MainMenuStrip.Items, "listaMagazynówToolStripMenuItem").PerformClick();
                 Assert.Equal(new object[] { "Magazyn główny", "Magazyn drugi" }, nazwy);
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SpisZNaturyUstawiaStanAPrzeliczStanyLiczyOdNiego()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                o.Gdy<Magazyn>(f => WybierzMagazyn(f, "Magazyn główny"))
+                 .Gdy<SpisZnatury>(f =>
+                 {
+                     Klik(f, "buttonMagazyn");
+                     Wpisz(Kontrolka<DataGridView>(f, "dataGridView1"), "stwierdzono", 0, "8");
+                     Klik(f, "buttonZapisz");
+                 }, false)
+                 .Gdy<PoliczStany>(f => { Kontrolka<ComboBox>(f, "cbMagazyny").SelectedValue = 1; Klik(f, "btOk"); })
+                 .Gdy(typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic), f =>
+                 {
+                     foreach (Control b in f.Controls)
+                         if (b.Text == "Yes") ((Button)b).PerformClick();
+                     f.Close();
+                 }, false);
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "spisZNaturyToolStripMenuItem").PerformClick();
+                Assert.Equal(8, Stan(1, 1));
+                Assert.Equal(5, Stan(1, 2));
+                Assert.Equal(8m, MainForm.DB.GetValueSQL("select stwierdzono from spis_pozycje where pid_towaru = 1"));
+                MainForm.DB.SQLCmd("update magazyn_produkty set ilosc = 99");
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "tsPrzeliczStany").PerformClick();
+                Assert.Equal(8, Stan(1, 1));
+                Assert.Equal(0, Stan(1, 2));
+                Assert.Equal(99, Stan(2, 1));
                 mf.Dispose();
             }
         }
