@@ -112,6 +112,8 @@ namespace MiniMag
 			this.Text = m_licencja.getLicFullName();
 
 			setFaktura();
+			// Katalog importu INTE (pliki MM_*.txt i MZ_*.txt) z parametru pathINTE
+			m_pathINTE = Convert.ToString(DB.GetValueSQL("select wartosc from parametry where nazwa = 'pathINTE'"));
 			SetHaslo();
 			SetBackupPath();
 			SetCOMandPr();

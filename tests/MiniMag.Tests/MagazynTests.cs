@@ -235,6 +235,31 @@ namespace MiniMag.Tests
         }
 
         [Fact]
+        public void ImportINTEZamieniaPlikiNaPrzyjecieIZwrot()
+        {
+            string katalog = Path.Combine(Path.GetTempPath(), "inte_" + Guid.NewGuid().ToString("N"));
+            List<string> dane = new List<string>(Magazyny);
+            dane.Add("update magazyn set id_inte = 5, data_aktywnosci = '2020-01-01' where id = 1");
+            dane.Add("insert into parametry (nazwa, wartosc) values('pathINTE', '" + katalog + "')");
+            using (new Baza(dane.ToArray()))
+            using (Okna o = new Okna())
+            {
+                Directory.CreateDirectory(katalog);
+                File.WriteAllText(Path.Combine(katalog, "MM_5_12_2026.txt"), "MM 12/2026\t01.02.2026\n5901\t1\tx\t3\tszt\t4.10\tCukier\tx\tx\tx\tx\tx\n");
+                File.WriteAllText(Path.Combine(katalog, "MZ_5_3_2026.txt"), "MZ 3/2026\t01.02.2026\n5902\t2\tx\t2\tszt\t3.49\tMąka\tx\tx\tx\tx\tx\n");
+                MainForm mf = Start();
+                typeof(MainForm).GetMethod("timerINTE_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mf, new object[] { null, EventArgs.Empty });
+                Assert.Equal(13, Stan(1, 1));
+                Assert.Equal(3, Stan(1, 2));
+                Assert.Equal("MM/12/2026", MainForm.DB.GetValueSQL("select dok_powiazany from pz where inte = 1"));
+                Assert.Equal("MZ/3/2026", MainForm.DB.GetValueSQL("select dok_powiazany from zwrot where inte = 1"));
+                Assert.Empty(Directory.GetFiles(katalog, "M?_*.txt"));
+                mf.Dispose();
+                Directory.Delete(katalog, true);
+            }
+        }
+
+        [Fact]
         public void WydanieZewnetrznePoprawioneZmieniaStanORoznice()
         {
             using (new Baza(Magazyny))
