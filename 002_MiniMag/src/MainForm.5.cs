@@ -483,7 +483,7 @@ namespace MiniMag
 
 		private void zamowieniaToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			// Ukryta pozycja; prognoza zamówienia - zadanie magazynu
+			// Ukryta pozycja; prognozy zamówienia kod nie zawiera (README)
 		}
 
 		private void spisZNaturyToolStripMenuItem_Click(object sender, EventArgs e)
