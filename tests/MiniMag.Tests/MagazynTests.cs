@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -10,8 +12,14 @@ namespace MiniMag.Tests
     /// Dokumenty magazynowe z menu Magazyny (NowePrzychodzace z wyborem magazynu i towarów), stany w magazyn_produkty
     /// </summary>
     [Collection("MainForm")]
-    public class MagazynTests
+    public class MagazynTests : IDisposable
     {
+        // serwer terminali utworzony w Start nie zostaje dla innych testów
+        public void Dispose()
+        {
+            MainForm.SerTerm = null;
+        }
+
         internal static readonly string[] Magazyny = {
             StartTests.Sklep[0], StartTests.Sklep[1],
             "insert into vat (pid, id, vat, symbol, pid_bazy) values(1, 1, 23, 'A', 1)",
@@ -45,8 +53,10 @@ namespace MiniMag.Tests
         /// </summary>
         internal static bool Gotowe(Form f)
         {
-            Control c = f.Controls.Find("dataGridView1", true).Length > 0 ? f.Controls.Find("dataGridView1", true)[0] : f.Controls.Find("listBox1", true)[0];
-            return c is DataGridView ? ((DataGridView)c).RowCount > 0 : ((ListBox)c).Items.Count > 0;
+            foreach (string n in new[] { "dataGridView1", "listBox1", "cbMagazyny" })
+                foreach (Control c in f.Controls.Find(n, true))
+                    return c is DataGridView ? ((DataGridView)c).RowCount > 0 : c is ListBox ? ((ListBox)c).Items.Count > 0 : ((ComboBox)c).Items.Count > 0;
+            return true;
         }
 
         internal static void Klik(Form f, string nazwa)
@@ -133,6 +143,119 @@ namespace MiniMag.Tests
                 Assert.Equal(2, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from produkty_pz where pid_pz=1")));
                 Assert.Equal(18.25m, MainForm.DB.GetValueSQL("select suma_wartosci_pz from pz"));
                 mf.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Okno zapisu pliku (pod Mono formularz okna FileDialog): nazwa pliku i numer filtra wpisane, Zapisz
+        /// </summary>
+        static void ZapiszJako(Form f, string plik, int filtr)
+        {
+            object okno = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+            Func<string, object> pole = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+            ((ComboBox)pole("fileTypeComboBox")).SelectedIndex = filtr - 1;
+            ((ComboBox)pole("fileNameComboBox")).Text = plik;
+            ((Button)pole("openSaveButton")).PerformClick();
+        }
+
+        [Fact]
+        public void EksportDokumentuZapisujeJegoPozycjeISume()
+        {
+            using (Baza b = new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                Queue<string> pliki = new Queue<string>(new[] { Path.Combine(b.Katalog, "pz.txt"), Path.Combine(b.Katalog, "pz.pdf") });
+                o.Gdy(typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic), f => ZapiszJako(f, pliki.Peek(), pliki.Dequeue().EndsWith("txt") ? 2 : 1), false);
+                NowyDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f => { Klik(f, "button8"); Klik(f, "button8"); Klik(f, "button4"); }, "Cukier", "4", "Mąka", "2,5");
+                string[] txt = File.ReadAllLines(Path.Combine(b.Katalog, "pz.txt"), Encoding.GetEncoding(1250));
+                Assert.Equal(3, txt.Length);
+                Assert.StartsWith("PLU\tKod kreskowy\tNazwa", txt[0]);
+                Assert.Contains(txt, l => l.StartsWith("1\t5901\tCukier\tszt (1)\t4\t3\t"));
+                Assert.Contains(txt, l => l.StartsWith("2\t5902\tMąka\tszt (1)\t2,5\t2,5\t"));
+                string pdf = File.ReadAllText(Path.Combine(b.Katalog, "pz.pdf"));
+                Assert.Contains("p_suma=18,25", pdf);
+                Assert.Contains("(2   Cukier   szt \\(1\\)   4,00   1   3,00   12,00)", pdf);
+                Assert.Equal(0, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from pz")));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ListaMagazynowPokazujeMagazyny()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                List<object> nazwy = new List<object>();
+                o.Gdy<Units>(f =>
+                {
+                    foreach (DataGridViewRow r in Kontrolka<DataGridView>(f, "dataGridView1").Rows) nazwy.Add(r.Cells["nazwa"].Value);
+                    f.Close();
+                });
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "listaMagazynówToolStripMenuItem").PerformClick();
+                Assert.Equal(new object[] { "Magazyn główny", "Magazyn drugi" }, nazwy);
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SpisZNaturyUstawiaStanAPrzeliczStanyLiczyOdNiego()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                o.Gdy<Magazyn>(f => WybierzMagazyn(f, "Magazyn główny"))
+                 .Gdy<SpisZnatury>(f =>
+                 {
+                     Klik(f, "buttonMagazyn");
+                     Wpisz(Kontrolka<DataGridView>(f, "dataGridView1"), "stwierdzono", 0, "8");
+                     Klik(f, "buttonZapisz");
+                 }, false)
+                 .Gdy<PoliczStany>(f => { Kontrolka<ComboBox>(f, "cbMagazyny").SelectedValue = 1; Klik(f, "btOk"); })
+                 .Gdy(typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic), f =>
+                 {
+                     foreach (Control b in f.Controls)
+                         if (b.Text == "Yes") ((Button)b).PerformClick();
+                     f.Close();
+                 }, false);
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "spisZNaturyToolStripMenuItem").PerformClick();
+                Assert.Equal(8, Stan(1, 1));
+                Assert.Equal(5, Stan(1, 2));
+                Assert.Equal(8m, MainForm.DB.GetValueSQL("select stwierdzono from spis_pozycje where pid_towaru = 1"));
+                MainForm.DB.SQLCmd("update magazyn_produkty set ilosc = 99");
+                StartTests.Pozycja(mf.MainMenuStrip.Items, "tsPrzeliczStany").PerformClick();
+                Assert.Equal(8, Stan(1, 1));
+                Assert.Equal(0, Stan(1, 2));
+                Assert.Equal(99, Stan(2, 1));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ImportINTEZamieniaPlikiNaPrzyjecieIZwrot()
+        {
+            string katalog = Path.Combine(Path.GetTempPath(), "inte_" + Guid.NewGuid().ToString("N"));
+            List<string> dane = new List<string>(Magazyny);
+            dane.Add("update magazyn set id_inte = 5, data_aktywnosci = '2020-01-01' where id = 1");
+            dane.Add("insert into parametry (nazwa, wartosc) values('pathINTE', '" + katalog + "')");
+            using (new Baza(dane.ToArray()))
+            using (Okna o = new Okna())
+            {
+                Directory.CreateDirectory(katalog);
+                File.WriteAllText(Path.Combine(katalog, "MM_5_12_2026.txt"), "MM 12/2026\t01.02.2026\n5901\t1\tx\t3\tszt\t4.10\tCukier\tx\tx\tx\tx\tx\n");
+                File.WriteAllText(Path.Combine(katalog, "MZ_5_3_2026.txt"), "MZ 3/2026\t01.02.2026\n5902\t2\tx\t2\tszt\t3.49\tMąka\tx\tx\tx\tx\tx\n");
+                MainForm mf = Start();
+                typeof(MainForm).GetMethod("timerINTE_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mf, new object[] { null, EventArgs.Empty });
+                Assert.Equal(13, Stan(1, 1));
+                Assert.Equal(3, Stan(1, 2));
+                Assert.Equal("MM/12/2026", MainForm.DB.GetValueSQL("select dok_powiazany from pz where inte = 1"));
+                Assert.Equal("MZ/3/2026", MainForm.DB.GetValueSQL("select dok_powiazany from zwrot where inte = 1"));
+                Assert.Empty(Directory.GetFiles(katalog, "M?_*.txt"));
+                mf.Dispose();
+                Directory.Delete(katalog, true);
             }
         }
 
@@ -264,8 +387,21 @@ namespace MiniMag.Tests
         /// </summary>
         public Okna Gdy<T>(Action<Form> co, bool czekaj = true)
         {
-            typy.Add(typeof(T));
-            return Dodaj(f => f is T && (!czekaj || MagazynTests.Gotowe(f)), co);
+            return Gdy(typeof(T), co, czekaj);
+        }
+
+        public Okna Gdy(Type typ, Action<Form> co, bool czekaj)
+        {
+            typy.Add(typ);
+            return Dodaj(f => typ.IsInstanceOfType(f) && Pokazane(f) && (!czekaj || MagazynTests.Gotowe(f)), co);
+        }
+
+        // okno pokazane do końca: jego przyciski dają się już kliknąć
+        static bool Pokazane(Control c)
+        {
+            foreach (Control k in c.Controls)
+                if ((k is Button && k.CanSelect) || Pokazane(k)) return true;
+            return false;
         }
 
         Okna Dodaj(Func<Form, bool> ktore, Action<Form> co)
