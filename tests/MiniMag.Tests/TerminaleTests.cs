@@ -128,15 +128,31 @@ namespace MiniMag.Tests
                 ToolStripItem t1 = p.Etykieta("t1");
                 Assert.True(t1.Available);
 
-                List<string> lista = new List<string>();
+                List<string> lista = new List<string>(), towar = new List<string>();
                 using (Zamykacz z = new Zamykacz(f =>
                 {
-                    foreach (DataGridViewRow w in ((DataGridView)f.Controls[0]).Rows)
-                        lista.Add(w.Cells["ean"].Value + " " + w.Cells["nazwa"].Value);
-                    return true;
+                    DataGridView dg = f.Controls[0] as DataGridView;
+                    if (f is ServerWiFi.WiFiServer && lista.Count == 0 && dg.Rows.Count > 0)
+                    {
+                        foreach (DataGridViewRow w in dg.Rows)
+                            lista.Add(w.Cells["ean"].Value + " " + w.Cells["nazwa"].Value);
+                        dg.CurrentCell = dg[0, 0];
+                        f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
+                    }
+                    // nowy towar z kodem z terminala: okno zamknięte bez zapisu (na pytanie o zapis: Nie)
+                    foreach (Control c in f.Controls)
+                        if (c is Button && c.Text == "No") f.BeginInvoke((Action)((Button)c).PerformClick);
+                    if (!(f is Towar) || towar.Count > 0) return false;
+                    foreach (string pole in new[] { "ean", "nazwa", "cena" })
+                        towar.Add(f.Controls.Find(pole, true)[0].Text);
+                    f.BeginInvoke((Action)f.Close);
+                    return false;
                 }))
                     t1.PerformClick();
                 Assert.Equal(new[] { "5900000000001 Pieprz" }, lista);
+                Assert.Equal(new[] { "5900000000001", "Pieprz", 2.5.ToString() }, towar);
+                // niezapisany zostaje na liście nowych towarów serwera
+                Assert.True(t1.Available);
             }
         }
 
@@ -186,6 +202,34 @@ namespace MiniMag.Tests
                 // dokument z terminala usunięty z serwera po zapisie
                 MainForm.SerTerm.ST.Otworz(null);
                 Assert.Equal(0, Convert.ToInt32(MainForm.SerTerm.ST.sql("select count(*) from dokumenty")));
+            }
+        }
+
+        [Fact]
+        public void FakturaZTerminalaWypelniona()
+        {
+            using (Baza b = new Baza(Magazyn))
+            using (ProgramZSerwerem p = new ProgramZSerwerem(b))
+            {
+                Terminal(b, "DOK;FV;FV/1/T1;1", "5901234123457;2");
+                MainForm.SerTerm.Triger();
+                bool wybrany = false;
+                using (Zamykacz z = new Zamykacz(f =>
+                {
+                    if (f is ServerWiFi.WiFiServer && !wybrany && ((DataGridView)f.Controls[0]).Rows.Count > 0)
+                    {
+                        wybrany = true;
+                        ((DataGridView)f.Controls[0]).CurrentCell = ((DataGridView)f.Controls[0])[0, 0];
+                        f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
+                    }
+                    return !(f is ServerWiFi.WiFiServer || f is FakturaVAT);
+                }))
+                    p.Etykieta("t2").PerformClick();
+                FakturaVAT fv = (FakturaVAT)new List<Form>(Application.OpenForms.Cast()).Find(f => f is FakturaVAT);
+                DataGridView dg = (DataGridView)fv.Controls.Find("dgFaktura", true)[0];
+                Assert.Equal("Cukier", dg["nazwa", 0].Value);
+                Assert.Equal(2m, Convert.ToDecimal(dg["ilosc", 0].Value));
+                fv.Close();
             }
         }
 
