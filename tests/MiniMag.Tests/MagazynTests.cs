@@ -171,8 +171,8 @@ namespace MiniMag.Tests
                 string[] txt = File.ReadAllLines(Path.Combine(b.Katalog, "pz.txt"), Encoding.GetEncoding(1250));
                 Assert.Equal(3, txt.Length);
                 Assert.StartsWith("PLU\tKod kreskowy\tNazwa", txt[0]);
-                Assert.Contains(txt, l => l.StartsWith("1\t5901\tCukier\tszt (1)\t4\t3\t"));
-                Assert.Contains(txt, l => l.StartsWith("2\t5902\tMąka\tszt (1)\t2,5\t2,5\t"));
+                Assert.Contains(txt, l => l.StartsWith("1\t5901\tCukier\tszt (1)\t4\t3,00\t"));
+                Assert.Contains(txt, l => l.StartsWith("2\t5902\tMąka\tszt (1)\t2,5\t2,50\t"));
                 string pdf = File.ReadAllText(Path.Combine(b.Katalog, "pz.pdf"));
                 Assert.Contains("p_suma=18,25", pdf);
                 Assert.Contains("(2   Cukier   szt \\(1\\)   4,00   1   3,00   12,00)", pdf);

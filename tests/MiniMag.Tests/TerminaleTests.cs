@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using API_Private;
@@ -230,6 +231,40 @@ namespace MiniMag.Tests
                 Assert.Equal("Cukier", dg["nazwa", 0].Value);
                 Assert.Equal(2m, Convert.ToDecimal(dg["ilosc", 0].Value));
                 fv.Close();
+            }
+        }
+
+        [Fact]
+        public void KodyZTerminalaNowaBazaEtykiet()
+        {
+            using (Baza b = new Baza(Magazyn))
+            using (ProgramZSerwerem p = new ProgramZSerwerem(b))
+            {
+                Terminal(b, "DOK;KODY;KODY/1;1", "5901234123457;1;3,49;Cukier", "5900000000002;1;1,99;Kawa");
+                MainForm.SerTerm.Triger();
+                bool wybrany = false;
+                using (new Zamykacz(f =>
+                {
+                    if (f is ServerWiFi.WiFiServer && !wybrany && ((DataGridView)f.Controls[0]).Rows.Count > 0)
+                    {
+                        wybrany = true;
+                        ((DataGridView)f.Controls[0]).CurrentCell = ((DataGridView)f.Controls[0])[0, 0];
+                        f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
+                    }
+                    if (!(f is Etykiety)) return !(f is ServerWiFi.WiFiServer);
+                    ((RadioButton)f.Controls.Find("rbNowa", true)[0]).Checked = true;
+                    f.Controls.Find("tbNazwa", true)[0].Text = "Półka 3";
+                    f.BeginInvoke((Action)((Button)f.Controls.Find("btOK", true)[0]).PerformClick);
+                    return false;
+                }))
+                    p.Etykieta("t2").PerformClick();
+                object baza = MainForm.DB.GetValueSQL("select id from bazy where nazwa='Półka 3' and id_kasy=-10087");
+                Assert.NotNull(baza);
+                Assert.Equal(new object[] { "Cukier 1 3,49 5901234123457", "Kawa 2 1,99 5900000000002" },
+                    MainForm.DB.GetDTFromDB("select nazwa, plu, cena, ean from produkty where pid_bazy=" + baza + " order by plu").Select()
+                        .Select(r => r["nazwa"] + " " + r["plu"] + " " + r["cena"] + " " + r["ean"]).ToArray());
+                MainForm.SerTerm.ST.Otworz(null);
+                Assert.Equal(0, Convert.ToInt32(MainForm.SerTerm.ST.sql("select count(*) from dokumenty")));
             }
         }
 
