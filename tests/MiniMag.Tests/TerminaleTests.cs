@@ -25,7 +25,8 @@ namespace MiniMag.Tests
             "insert into magazyn (id, nazwa, pid_sklepu, pid_bazy) values(1, 'Magazyn główny', 1, 1)",
             "insert into grupy (pid, id, grupa, pid_bazy) values(1, 1, 'Spożywcze', 1)",
             "insert into vat (pid, id, vat, symbol, pid_bazy) values(1, 1, 23, 'A', 1)",
-            "insert into produkty (pid, plu, nazwa, ean, cena, cena_zak, pid_vat, id_vat, pid_grupy, pid_bazy, skasowany) values(1, 1, 'Cukier', '5901234123457', 3.49, 2.8, 1, 1, 1, 1, 0)",
+            "insert into jm (pid, id, jm, mp, pid_bazy) values(1, 1, 'szt', 0, 1)",
+            "insert into produkty (pid, plu, nazwa, ean, cena, cena_zak, mp, nr_wagi, pid_vat, id_vat, pid_grupy, id_grupy, pid_jm, id_jm, pid_bazy, skasowany) values(1, 1, 'Cukier', '5901234123457', 3.49, 2.8, 0, 0, 1, 1, 1, 1, 1, 1, 1, 0)",
             "insert into produkty (pid, plu, nazwa, ean, cena, pid_vat, id_vat, pid_bazy, skasowany) values(2, 2, 'Sól', '', 1.2, 1, 1, 1, 0)",
             "insert into produkty (pid, plu, nazwa, ean, cena, pid_bazy, skasowany) values(3, 3, 'Usunięty', '5900000000003', 1, 1, 1)",
             "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 1, 12)",
@@ -92,6 +93,16 @@ namespace MiniMag.Tests
             return pozycje;
         }
 
+        static Button Przycisk(Control okno, string tekst)
+        {
+            foreach (Control c in okno.Controls)
+            {
+                Button b = c as Button != null && c.Text == tekst ? (Button)c : Przycisk(c, tekst);
+                if (b != null) return b;
+            }
+            return null;
+        }
+
         [Fact]
         public void MagazynyWyslaneDoSerweraTerminali()
         {
@@ -115,6 +126,39 @@ namespace MiniMag.Tests
                 // towar bez kodu EAN idzie pod swoim PLU
                 Assert.Equal("Sol", bazy.ZnajdzTowar("2").nazwa);
                 Assert.Equal("2000000000015", st.sql("select ean_dod from wielo_kody where ean='5901234123457'"));
+            }
+        }
+
+        [Fact]
+        public void TowarZapisanyWZakladceBazyZmienionyNaSerwerze()
+        {
+            using (Baza b = new Baza(Magazyn))
+            using (ProgramZSerwerem p = new ProgramZSerwerem(b))
+            {
+                MainForm.SerTerm.InitArticle(true);
+                Form okno = new Form();
+                TabControl zakladki = new TabControl { Dock = DockStyle.Fill };
+                TabArticle towary = new TabArticle(1);
+                zakladki.TabPages.Add(towary);
+                okno.Controls.Add(zakladki);
+                okno.Show();
+                bool zapisany = false;
+                using (new Zamykacz(f =>
+                {
+                    if (!(f is Towar) || zapisany) return !(f is Towar);
+                    zapisany = true;
+                    f.Controls.Find("cena", true)[0].Text = "3,99";
+                    f.BeginInvoke((Action)Przycisk(f, "Zapisz").PerformClick);
+                    return false;
+                }))
+                    Przycisk(towary, "Edytuj").PerformClick();
+                okno.Close();
+                Assert.Equal(3.99m, MainForm.DB.GetValueSQL("select cena from produkty where pid=1"));
+                ServerTerm st = MainForm.SerTerm.ST;
+                st.Otworz(null);
+                BazyTow bazy = st.BazyTow();
+                Assert.True(bazy.Znajdz(1));
+                Assert.Equal(3.99, bazy.ZnajdzTowar("5901234123457").cena);
             }
         }
 
