@@ -130,6 +130,30 @@ namespace MiniMag.Tests
         }
 
         [Fact]
+        public void TrzeciTaktZegaraUsuwaBazeMagazynuBezTowarow()
+        {
+            using (Baza b = new Baza(StartTests.Sklep[0], StartTests.Sklep[1],
+                "insert into magazyn (id, nazwa, pid_sklepu, pid_bazy) values(1, 'Magazyn stary', 1, 1)",
+                "insert into magazyn (id, nazwa, pid_sklepu, pid_bazy) values(2, 'Magazyn nowy', 1, 1)",
+                Magazyn[6], Magazyn[8],
+                "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 3, 1), (2, 1, 12)"))
+            using (ProgramZSerwerem p = new ProgramZSerwerem(b))
+            {
+                ServerTerm st = MainForm.SerTerm.ST;
+                st.Otworz(null);
+                st.BazyTow().Dodaj(1, "Magazyn stary", RodzajBazyTow.TerminalStacjonarny);
+                st.Zamknij();
+                for (int takt = 0; takt < 3; takt++) MainForm.SerTerm.Triger();
+                st.Otworz(null);
+                BazyTow bazy = st.BazyTow();
+                Assert.Equal(1, bazy.ile_baz);
+                Assert.Equal(2, bazy.id_bazy);
+                Assert.Equal(12, bazy.ZnajdzTowar("5901234123457").ilosc);
+                Assert.Equal(7, Convert.ToInt32(st.sql("select count(*) from typy")));
+            }
+        }
+
+        [Fact]
         public void TowarZapisanyWZakladceBazyZmienionyNaSerwerze()
         {
             using (Baza b = new Baza(Magazyn))
