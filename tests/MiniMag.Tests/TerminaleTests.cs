@@ -93,6 +93,27 @@ namespace MiniMag.Tests
             return pozycje;
         }
 
+        /// <summary>
+        /// Zamykacz, który w oknie serwera terminali wybiera pierwszy dokument, a inne okna oddaje obsłudze dalej
+        /// (okno modalne otwarte wprost z zegara zatrzymałoby jego kolejne takty, stąd BeginInvoke)
+        /// </summary>
+        static Zamykacz WyborDokumentu(Func<Form, bool> dalej)
+        {
+            bool wybrany = false;
+            return new Zamykacz(f =>
+            {
+                if (!(f is ServerWiFi.WiFiServer)) return dalej(f);
+                DataGridView lista = (DataGridView)f.Controls[0];
+                if (!wybrany && lista.Rows.Count > 0)
+                {
+                    wybrany = true;
+                    lista.CurrentCell = lista[0, 0];
+                    f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
+                }
+                return false;
+            });
+        }
+
         static Button Przycisk(Control okno, string tekst)
         {
             foreach (Control c in okno.Controls)
@@ -237,28 +258,21 @@ namespace MiniMag.Tests
                 Assert.True(t2.Available);
                 List<string> pozycje = new List<string>();
                 int krok = 0;
-                using (Zamykacz z = new Zamykacz(f =>
+                using (Zamykacz z = WyborDokumentu(f =>
                 {
-                    // okno modalne otwarte wprost z zegara zatrzymałoby jego kolejne takty
-                    if (f is ServerWiFi.WiFiServer && krok == 0 && ((DataGridView)f.Controls[0]).Rows.Count > 0)
-                    {
-                        krok++;
-                        ((DataGridView)f.Controls[0]).CurrentCell = ((DataGridView)f.Controls[0])[0, 0];
-                        f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
-                    }
-                    else if (f is NowePrzychodzace && krok == 1)
+                    if (f is NowePrzychodzace && krok == 0)
                     {
                         // Xvfb bez menedżera okien nie zgłasza aktywacji okna, przy której formularz czyta dokument
                         krok++;
                         f.BeginInvoke((Action)(() => typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { EventArgs.Empty })));
                     }
-                    else if (f is NowePrzychodzace && krok == 2 && Pozycje(f).Count > 0)
+                    else if (f is NowePrzychodzace && krok == 1 && Pozycje(f).Count > 0)
                     {
                         krok++;
                         pozycje = Pozycje(f);
                         f.BeginInvoke((Action)((Button)f.Controls.Find("button3", true)[0]).PerformClick);
                     }
-                    return !(f is ServerWiFi.WiFiServer || f is NowePrzychodzace);
+                    return !(f is NowePrzychodzace);
                 }))
                 {
                     t2.PerformClick();
@@ -282,23 +296,31 @@ namespace MiniMag.Tests
             {
                 Terminal(b, "DOK;FV;FV/1/T1;1", "5901234123457;2");
                 MainForm.SerTerm.Triger();
-                bool wybrany = false;
-                using (Zamykacz z = new Zamykacz(f =>
-                {
-                    if (f is ServerWiFi.WiFiServer && !wybrany && ((DataGridView)f.Controls[0]).Rows.Count > 0)
-                    {
-                        wybrany = true;
-                        ((DataGridView)f.Controls[0]).CurrentCell = ((DataGridView)f.Controls[0])[0, 0];
-                        f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
-                    }
-                    return !(f is ServerWiFi.WiFiServer || f is FakturaVAT);
-                }))
+                using (WyborDokumentu(f => !(f is FakturaVAT)))
                     p.Etykieta("t2").PerformClick();
                 FakturaVAT fv = (FakturaVAT)new List<Form>(Application.OpenForms.Cast()).Find(f => f is FakturaVAT);
                 DataGridView dg = (DataGridView)fv.Controls.Find("dgFaktura", true)[0];
                 Assert.Equal("Cukier", dg["nazwa", 0].Value);
                 Assert.Equal(2m, Convert.ToDecimal(dg["ilosc", 0].Value));
                 fv.Close();
+            }
+        }
+
+        [Fact]
+        public void SpisZTerminalaPoliczony()
+        {
+            using (Baza b = new Baza(Magazyn))
+            using (ProgramZSerwerem p = new ProgramZSerwerem(b))
+            {
+                Terminal(b, "DOK;INW;INW/1/T1;1", "5901234123457;7", "5901234123457;1");
+                MainForm.SerTerm.Triger();
+                using (WyborDokumentu(f => !(f is SpisZnatury)))
+                    p.Etykieta("t2").PerformClick();
+                SpisZnatury spis = (SpisZnatury)new List<Form>(Application.OpenForms.Cast()).Find(f => f is SpisZnatury);
+                Assert.Equal(1, spis.idMag);
+                DataRowView cukier = ((DataTable)((DataGridView)spis.Controls.Find("dataGridView1", true)[0]).DataSource).DefaultView[0];
+                Assert.Equal("Cukier 8", cukier["nazwa"] + " " + cukier["stwierdzono"]);
+                spis.Close();
             }
         }
 
@@ -310,16 +332,9 @@ namespace MiniMag.Tests
             {
                 Terminal(b, "DOK;KODY;KODY/1;1", "5901234123457;1;3,49;Cukier", "5900000000002;1;1,99;Kawa");
                 MainForm.SerTerm.Triger();
-                bool wybrany = false;
-                using (new Zamykacz(f =>
+                using (WyborDokumentu(f =>
                 {
-                    if (f is ServerWiFi.WiFiServer && !wybrany && ((DataGridView)f.Controls[0]).Rows.Count > 0)
-                    {
-                        wybrany = true;
-                        ((DataGridView)f.Controls[0]).CurrentCell = ((DataGridView)f.Controls[0])[0, 0];
-                        f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
-                    }
-                    if (!(f is Etykiety)) return !(f is ServerWiFi.WiFiServer);
+                    if (!(f is Etykiety)) return true;
                     ((RadioButton)f.Controls.Find("rbNowa", true)[0]).Checked = true;
                     f.Controls.Find("tbNazwa", true)[0].Text = "Półka 3";
                     f.BeginInvoke((Action)((Button)f.Controls.Find("btOK", true)[0]).PerformClick);
