@@ -102,6 +102,15 @@ namespace MiniMag
                 new Def("kod", "Kod pocztowy", 'S', 0, 6, 0, 60),
                 new Def("miasto", "Miasto", 'S', 0, 60, 0, 120),
                 new Def("adres", "Adres", 'S', 0, 60, 0, 180) } },
+            { "wiazania", new Def[] {
+                new Def("plu1", "PLU", 'I', 1, 500000, 1, 60),
+                new Def("plu2", "PLU powiązane", 'I', 0, 500000, 1, 100),
+                new Def("pid_kasy", "Kasa", 'I', 0, 0, 0, 0) } },
+            { "magazyn", new Def[] {
+                new Def("id", "Nr", 'I', 0, 0, 0, 40),
+                new Def("nazwa", "Nazwa", 'S', 1, 50, 0, 200),
+                new Def("pid_sklepu", "Sklep", 'I', 0, 0, 0, 0),
+                new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0) } },
             // aliasy kolumn liczonych (... AS k1) w listach sklepów i baz
             { "AS", new Def[] {
                 new Def("k1", "Kasy", 'I', 0, 0, 0, 50),

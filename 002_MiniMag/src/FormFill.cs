@@ -44,7 +44,8 @@ namespace MiniMag
                 if (Where != null) SQLCommandFill = SQLCommandFill + " where " + Where;
                 if (Order != null) SQLCommandFill = SQLCommandFill + " order by " + Order;
             }
-            if (BuildGrid) FTD.DataGrid.Columns.Clear();
+            // Odpięta od źródła siatka nie tworzy kolumn sama przy zmianie danych (Mono dodawało je obok budowanych niżej).
+            if (BuildGrid) { FTD.DataGrid.DataSource = null; FTD.DataGrid.Columns.Clear(); }
             // With FillFromDT the caller must have filled FTD.DT beforehand; no query runs.
             if (!FillFromDT) FTD.DT = FTD.DB.GetDTFromDB(SQLCommandFill);//naplnit datovy zdroj daty z DB
             FTD.BS.DataSource = FTD.DT;//naplnit datovy zdroj daty z DB

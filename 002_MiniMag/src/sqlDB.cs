@@ -299,6 +299,8 @@ namespace MiniMag
           
             if (Table == "faktura" && PIDBazy == 0)
                 cmd += ",faktura.pid";
+            else if (Table == "magazyn")
+                cmd += ",id AS pid";    // klucz magazynu to id
             else
                 cmd += ",pid";
             if (Table == "faktura" && PIDBazy == 0)

@@ -29,27 +29,15 @@ namespace MiniMag.Tests
             "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, cena, pid_bazy, skasowany) values(8, 'Usunięty', 1, 1, 0, 1, 1, 1, 1)",
             "insert into wielokody (plu, ean, pid_towaru, pid_bazy) values(1, '2000000000015', 1, 1)" };
 
-        // okno Txt z menu: ścieżka pliku, zakres "Wszystko", OK; potem okno zamykane
+        // okno Txt: ścieżka pliku, zakres "Wszystko", OK; potem okno zamykane
         static Zamykacz Wykonaj(string plik)
         {
-            HashSet<Form> zrobione = new HashSet<Form>();
-            return new Zamykacz(f =>
+            return Okna.Obsluz<Txt>(f =>
             {
-                if (f is Txt && zrobione.Add(f))
-                {
-                    f.Controls.Find("myTextBox1", true)[0].Text = plik;
-                    ((ComboBox)f.Controls.Find("comboBox2", true)[0]).SelectedIndex = 5;
-                    ((Button)f.Controls.Find("button3", true)[0]).PerformClick();
-                }
-                return f is Txt;
+                f.Controls.Find("myTextBox1", true)[0].Text = plik;
+                ((ComboBox)f.Controls.Find("comboBox2", true)[0]).SelectedIndex = 5;
+                Okna.Klik(f, "Wykonaj");
             });
-        }
-
-        static string Wiersze(string sql)
-        {
-            List<string> w = new List<string>();
-            foreach (DataRow r in MainForm.DB.GetDTFromDB(sql).Rows) w.Add(string.Join("|", r.ItemArray));
-            return string.Join("\n", w);
         }
 
         [Fact]
@@ -75,31 +63,15 @@ namespace MiniMag.Tests
                 Assert.Equal("Import zakończony.", komunikaty[komunikaty.Count - 1]);
                 Assert.Equal(2, (int)MainForm.DB.GetValueSQL("select pid from bazy where nazwa='NowaBaza'"));
                 string towary = "select plu, nazwa, id_vat, id_grupy, mp, id_jm, bl, ean, cena, op, wyl_zrn, wpr_ceny, lista_podr, licz_starz, cena_zak, STOP from produkty where skasowany = 0 and pid_bazy=";
-                Assert.Equal(Wiersze(towary + "1 order by plu"), Wiersze(towary + "2 order by plu"));
-                Assert.Contains("Ser gouda", Wiersze(towary + "2"));
-                Assert.Equal(Wiersze("select id, grupa from grupy where pid_bazy=1 order by id"), Wiersze("select id, grupa from grupy where pid_bazy=2 order by id"));
-                Assert.Equal(Wiersze("select id, jm, mp, przelicznik from jm where pid_bazy=1 order by id"), Wiersze("select id, jm, mp, przelicznik from jm where pid_bazy=2 order by id"));
-                Assert.Equal(Wiersze("select id, vat from vat where pid_bazy=1 order by id"), Wiersze("select id, vat from vat where pid_bazy=2 order by id"));
+                Assert.Equal(Okna.Wiersze(towary + "1 order by plu"), Okna.Wiersze(towary + "2 order by plu"));
+                Assert.Contains("Ser gouda", Okna.Wiersze(towary + "2"));
+                Assert.Equal(Okna.Wiersze("select id, grupa from grupy where pid_bazy=1 order by id"), Okna.Wiersze("select id, grupa from grupy where pid_bazy=2 order by id"));
+                Assert.Equal(Okna.Wiersze("select id, jm, mp, przelicznik from jm where pid_bazy=1 order by id"), Okna.Wiersze("select id, jm, mp, przelicznik from jm where pid_bazy=2 order by id"));
+                Assert.Equal(Okna.Wiersze("select id, vat from vat where pid_bazy=1 order by id"), Okna.Wiersze("select id, vat from vat where pid_bazy=2 order by id"));
                 Assert.Equal("ZW", MainForm.DB.GetValueSQL("select symbol from vat where id=4 and pid_bazy=2"));
-                Assert.Equal("1|2000000000015", Wiersze("select plu, ean from wielokody where pid_bazy=2"));
+                Assert.Equal("1|2000000000015", Okna.Wiersze("select plu, ean from wielokody where pid_bazy=2"));
                 mf.Dispose();
             }
-        }
-    }
-
-    /// <summary>
-    /// Treści komunikatów (MessageBox pod Mono), które zamykacz zamyka; okno główne i okna podanych typów zostają
-    /// </summary>
-    public class Komunikaty : List<string>
-    {
-        readonly HashSet<Form> widziane = new HashSet<Form>();
-
-        public bool Zamknij(Form f, params System.Type[] zostaja)
-        {
-            if (f is MainForm || System.Array.IndexOf(zostaja, f.GetType()) >= 0) return false;
-            object tekst = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f);
-            if (widziane.Add(f) && tekst != null) Add((string)tekst);
-            return true;
         }
     }
 }
