@@ -130,6 +130,12 @@ namespace MiniMag.Tests
             return false;
         }
 
+        // prywatne pole okna (kontrolka bez nazwy)
+        internal static T Pole<T>(object okno, string nazwa)
+        {
+            return (T)okno.GetType().GetField(nazwa, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(okno);
+        }
+
         internal static string Wiersze(string sql)
         {
             List<string> w = new List<string>();

@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace MiniMag.Tests
+{
+    /// <summary>
+    /// Zakładka bazy towarowej otwarta z drzewa: towary (Towar, ArticleMgr), kody dodatkowe, zmiana ceny i historia cen
+    /// </summary>
+    [Collection("MainForm")]
+    public class ProduktyTests
+    {
+        static string[] Dane()
+        {
+            List<string> dane = new List<string>(ImportEksportTests.BazaTowarow);
+            dane.Add("update produkty set pid_vat = (select pid from vat where vat.id = produkty.id_vat), pid_grupy = (select pid from grupy where grupy.id = produkty.id_grupy), pid_jm = (select pid from jm where jm.id = produkty.id_jm)");
+            dane.Add("insert into kasy (nazwa, pid_sklepu, pid_bazy, aktywna, inicjalizacja, nr_kasy) values('Kasa 1', 1, 1, 1, 0, 1)");
+            dane.Add("insert into przeceny (pid_tow, data_utw, id_ceny, wartosc, aktual) values(1, '2024-01-02 10:00:00', 2, 4.49, 1)");
+            return dane.ToArray();
+        }
+
+        // okno główne za sprawdzeniem licencji, z serwerem terminali utworzonym jak w konstruktorze (baza terminali
+        // w katalogu testu, wskazana w rejestrze jak przy instalacji), i zakładka bazy 1
+        static TabArticle Zakladka(Baza b, out MainForm mf)
+        {
+            using (RegistryKey r = Registry.CurrentUser.CreateSubKey(Kolektor))
+            {
+                r.SetValue("dir", b.Katalog);
+                r.SetValue("DirServerWiFi", b.Katalog);
+            }
+            mf = new MainForm();
+            mf.Show();
+            MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
+            return (TabArticle)Okna.Otworz(mf, "baza", 1);
+        }
+
+        const string Kolektor = @"Software\Telnelix Soft\Telnelix kolektor";
+
+        static void Zamknij(MainForm mf)
+        {
+            MainForm.SerTerm = null;
+            mf.Dispose();
+            Registry.CurrentUser.DeleteSubKeyTree(Kolektor);
+        }
+
+        static void Zaznacz(TabArticle ta, string nazwa)
+        {
+            DataGridView lista = (DataGridView)ta.Controls.Find("dataGridView1", true)[0];
+            foreach (DataGridViewRow r in lista.Rows)
+                if ((string)r.Cells["nazwa"].Value == nazwa) lista.CurrentCell = r.Cells["nazwa"];
+        }
+
+        [Fact]
+        public void TowarDodanyPoprawionySkopiowanyIUsunietyTrafiaDoProduktowIAktualizacji()
+        {
+            Komunikaty k = new Komunikaty();
+            using (Baza b = new Baza(Dane()))
+            using (new Zamykacz(f => k.Zamknij(f, typeof(Towar))))
+            {
+                MainForm mf;
+                TabArticle ta = Zakladka(b, out mf);
+                string towar = "select plu, nazwa, cena, ean, id_vat, pid_vat, id_grupy, pid_grupy, id_jm, pid_jm, skasowany from produkty where pid=";
+                using (Okna.Obsluz<Towar>(t =>
+                {
+                    t.nazwa.Text = "Bułka"; t.cena.Text = "0,79"; t.ean.Text = "5900000000011"; t.id_grupy.Text = "1"; t.id_jm.Text = "1";
+                    t.ValidateChildren();
+                    t.button1.PerformClick();
+                }))
+                    Okna.Klik(ta, "Dodaj");
+                Assert.Equal("2|Bułka|0,79|5900000000011|1|1|1|1|1|1|False", Okna.Wiersze(towar + 4));
+                Assert.Equal("2|1|4|N", Okna.Wiersze("select plu, pid_kasy, pid_towaru, attr from aktualizacje"));
+                Zaznacz(ta, "Bułka");
+                using (Okna.Obsluz<Towar>(t => { t.nazwa.Text = "Bułka maślana"; t.cena.Text = "0,89"; t.button1.PerformClick(); }))
+                    Okna.Klik(ta, "Edytuj");
+                Assert.Equal("2|Bułka maślana|0,89|5900000000011|1|1|1|1|1|1|False", Okna.Wiersze(towar + 4));
+                Zaznacz(ta, "Bułka maślana");
+                using (Okna.Obsluz<Towar>(t => { t.nazwa.Text = "Bułka grahamka"; t.cena.Text = "1,09"; t.button1.PerformClick(); }))
+                    Okna.Klik(ta, "Kopiuj");
+                Assert.Equal("3|Bułka grahamka|1,09||1|1|1|1|1|1|False", Okna.Wiersze(towar + 5));
+                Assert.Equal("2|4|N\n2|4|E\n3|5|N", Okna.Wiersze("select plu, pid_towaru, attr from aktualizacje order by pid"));
+                Zaznacz(ta, "Bułka grahamka");
+                Okna.Klik(ta, "Usuń");
+                Assert.Contains("Czy usunąć towar?", k);
+                Assert.Equal("True", Okna.Wiersze("select skasowany from produkty where pid=5"));
+                Assert.Equal("2|4|N\n2|4|E\n3|5|D", Okna.Wiersze("select plu, pid_towaru, attr from aktualizacje order by pid"));
+                Zamknij(mf);
+            }
+        }
+
+        [Fact]
+        public void KodDodatkowyTowaruWWielokodach()
+        {
+            using (Baza b = new Baza(Dane()))
+            using (new Zamykacz(f => !(f is MainForm) && !(f is Towar)))
+            {
+                MainForm mf;
+                TabArticle ta = Zakladka(b, out mf);
+                Zaznacz(ta, "Ser gouda");
+                using (Okna.Obsluz<Towar>(t => { Okna.Pole<MyTextBox>(t, "tbWielokod").Text = "2000000000022"; Okna.Klik(t, "Dodaj kod"); Okna.Klik(t, "Anuluj"); }))
+                    Okna.Klik(ta, "Edytuj");
+                Assert.Equal("7|2000000000022|2|1", Okna.Wiersze("select plu, ean, pid_towaru, pid_bazy from wielokody where ean='2000000000022'"));
+                Assert.Equal("7|2|M", Okna.Wiersze("select plu, pid_towaru, attr from aktualizacje"));
+                Zamknij(mf);
+            }
+        }
+
+        [Fact]
+        public void ZmianaCenyWHistoriiCen()
+        {
+            using (Baza b = new Baza(Dane()))
+            using (new Zamykacz(f => !(f is MainForm) && !(f is CenaZmiana) && !(f is HistoriaCen)))
+            {
+                MainForm mf;
+                TabArticle ta = Zakladka(b, out mf);
+                Zaznacz(ta, "Chleb żytni");
+                using (Okna.Obsluz<CenaZmiana>(c =>
+                {
+                    ((RadioButton)c.Controls.Find("radioWartosc", true)[0]).Checked = true;
+                    c.Controls.Find("myTextBox3", true)[0].Text = "4,99";
+                    Okna.Klik(c, "Zatwierdź");
+                }))
+                    Okna.Klik(ta, "Zmiana ceny");
+                Assert.Equal("4,99", Okna.Wiersze("select cena from produkty where pid=1"));
+                Assert.Equal("1|1|M", Okna.Wiersze("select plu, pid_towaru, attr from aktualizacje"));
+                List<string> historia = new List<string>();
+                using (Okna.Obsluz<HistoriaCen>(h =>
+                {
+                    foreach (DataGridViewRow r in Okna.Pole<DataGridView>(h, "dataGridView1").Rows)
+                        historia.Add(r.Cells["wartosc"].Value + " " + r.Cells["aktual"].Value);
+                }))
+                using (Okna.Obsluz<CenaZmiana>(c => { ((RadioButton)c.Controls.Find("radioWartosc", true)[0]).Checked = true; Okna.Klik(c, "Historia cen"); }))
+                    Okna.Klik(ta, "Zmiana ceny");
+                Assert.Equal(new[] { "4,99 True", "4,49 False" }, historia);
+                Zamknij(mf);
+            }
+        }
+    }
+}
