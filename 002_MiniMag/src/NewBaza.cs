@@ -27,9 +27,11 @@ namespace MiniMag
         private Button buttonUstaw, buttonZapisz, buttonAnuluj;
         private CheckBox cbWszystkie;
 
+        // bez kasy zakres PLU największej kasy (500000), inaczej NewBazaUstaw nie przesunie PLU w dół
         public NewBaza()
         {
             InitializeComponent();
+            m_maxPLU = 500000;
         }
 
         public NewBaza(int maxPLU, int maxGrupy, int maxNazwa, string nazwaKasy, bool dupl)

@@ -27,7 +27,8 @@ namespace MiniMag.Tests
             "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, bl, ean, cena, op, wyl_zrn, wpr_ceny, lista_podr, licz_starz, cena_zak, STOP, pid_bazy, skasowany) "
                 + "values(7, 'Ser gouda', 1, 3, 3, 2, 1, '', 29.90, 0, 0, 1, 0, 2, 21.5, 1, 1, 0)",
             "insert into produkty (plu, nazwa, id_vat, id_grupy, mp, id_jm, cena, pid_bazy, skasowany) values(8, 'Usunięty', 1, 1, 0, 1, 1, 1, 1)",
-            "insert into wielokody (plu, ean, pid_towaru, pid_bazy) values(1, '2000000000015', 1, 1)" };
+            "insert into wielokody (plu, ean, pid_towaru, pid_bazy) values(1, '2000000000015', 1, 1)",
+            "update produkty set pid_vat = (select pid from vat where vat.id = produkty.id_vat), pid_grupy = (select pid from grupy where grupy.id = produkty.id_grupy), pid_jm = (select pid from jm where jm.id = produkty.id_jm)" };
 
         // okno Txt: ścieżka pliku, zakres "Wszystko", OK; potem okno zamykane
         static Zamykacz Wykonaj(string plik)

@@ -14,7 +14,6 @@ namespace MiniMag.Tests
         static string[] Dane()
         {
             List<string> dane = new List<string>(ImportEksportTests.BazaTowarow);
-            dane.Add("update produkty set pid_vat = (select pid from vat where vat.id = produkty.id_vat), pid_grupy = (select pid from grupy where grupy.id = produkty.id_grupy), pid_jm = (select pid from jm where jm.id = produkty.id_jm)");
             dane.Add("insert into kasy (nazwa, pid_sklepu, pid_bazy, aktywna, inicjalizacja, nr_kasy) values('Kasa 1', 1, 1, 1, 0, 1)");
             dane.Add("insert into przeceny (pid_tow, data_utw, id_ceny, wartosc, aktual) values(1, '2024-01-02 10:00:00', 2, 4.49, 1)");
             return dane.ToArray();

@@ -91,6 +91,46 @@ namespace MiniMag.Tests
     }
 
     /// <summary>
+    /// Nowa baza towarowa z towarów innej bazy (NewBaza, NewBazaUstaw)
+    /// </summary>
+    [Collection("MainForm")]
+    public class NoweBazyTests
+    {
+        [Fact]
+        public void NowaBazaZTowarowInnejBazyZPrzesunietymiPLU()
+        {
+            Komunikaty k = new Komunikaty();
+            using (new Baza(ImportEksportTests.BazaTowarow))
+            using (new Zamykacz(f => k.Zamknij(f, typeof(NewBaza), typeof(NewBazaUstaw))))
+            {
+                MainForm mf = new MainForm();
+                mf.Show();
+                TabUnits tu = (TabUnits)Okna.Otworz(mf, "bazy", -2);
+                using (Okna.Obsluz<NewBazaUstaw>(u =>
+                {
+                    ((RadioButton)u.Controls.Find("dolRadio", true)[0]).Checked = true;
+                    u.Controls.Find("myTextBox1", true)[0].Text = "10";
+                    Okna.Klik(u, "Zastosuj");
+                }))
+                using (Okna.Obsluz<NewBaza>(nb =>
+                {
+                    Okna.Pole<MyTextBox>(nb, "tbNazwa").Text = "Baza B";
+                    Okna.Pole<ComboBox>(nb, "comboBazy").SelectedIndex = 1;
+                    Okna.Pole<CheckBox>(nb, "cbWszystkie").Checked = true;
+                    Okna.Klik(nb, "Przesuń PLU...");
+                    Okna.Klik(nb, "Utwórz");
+                }))
+                    Okna.Klik(tu, "Dodaj");
+                Assert.Equal("2|Baza B", Okna.Wiersze("select pid, nazwa from bazy where nazwa='Baza B'"));
+                Assert.Equal("11|Chleb żytni|1|2|1\n17|Ser gouda|3|1|2", Okna.Wiersze("select plu, nazwa, id_grupy, id_vat, id_jm from produkty where pid_bazy=2 order by plu"));
+                Assert.Equal("Pieczywo,Nabiał żółty", Okna.Wiersze("select group_concat(grupa) from grupy where pid_bazy=2"));
+                Assert.Equal("1|23\n2|8\n4|0", Okna.Wiersze("select id, vat from vat where pid_bazy=2 order by id"));
+                mf.Dispose();
+            }
+        }
+    }
+
+    /// <summary>
     /// Okna programu w testach: zakładka z drzewa, okno modalne obsłużone i zamknięte, przycisk po napisie
     /// </summary>
     static class Okna
