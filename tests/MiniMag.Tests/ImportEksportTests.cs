@@ -70,6 +70,9 @@ namespace MiniMag.Tests
                 Assert.Equal(Okna.Wiersze("select id, jm, mp, przelicznik from jm where pid_bazy=1 order by id"), Okna.Wiersze("select id, jm, mp, przelicznik from jm where pid_bazy=2 order by id"));
                 Assert.Equal(Okna.Wiersze("select id, vat from vat where pid_bazy=1 order by id"), Okna.Wiersze("select id, vat from vat where pid_bazy=2 order by id"));
                 Assert.Equal("ZW", MainForm.DB.GetValueSQL("select symbol from vat where id=4 and pid_bazy=2"));
+                string slowniki = "select vat.vat, grupa, jm.jm from produkty left join vat on vat.pid = pid_vat left join grupy on grupy.pid = pid_grupy"
+                    + " left join jm on jm.pid = pid_jm where skasowany = 0 and produkty.pid_bazy=";
+                Assert.Equal(Okna.Wiersze(slowniki + "1 order by plu"), Okna.Wiersze(slowniki + "2 order by plu"));
                 Assert.Equal("1|2000000000015", Okna.Wiersze("select plu, ean from wielokody where pid_bazy=2"));
                 mf.Dispose();
             }
