@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,7 +8,8 @@ namespace MiniMag
 {
     /// <summary>
     /// Zakładka bazy towarowej: lista towarów bazy oraz dodawanie, poprawa, kopiowanie, usuwanie
-    /// towarów (Towar, ArticleMgr) i zmiana cen zaznaczonych towarów (CenaZmiana).
+    /// towarów (Towar, ArticleMgr); menu kontekstowe listy zmienia grupę, jednostkę, stawkę VAT i cenę
+    /// zaznaczonych towarów (CenaZmiana) oraz usuwa je (Tools).
     /// </summary>
     public class TabArticle : TabPage
     {
@@ -67,6 +69,13 @@ namespace MiniMag
             if (FTD.BS.Count > 0) FTD.BS.Position = Math.Max(0, poz - 1);
         }
 
+        private ArrayList Zaznaczone()
+        {
+            ArrayList AL = new ArrayList();
+            foreach (DataGridViewRow r in dataGridView1.SelectedRows) AL.Add(((DataRowView)r.DataBoundItem).Row["pid"]);
+            return AL;
+        }
+
         /// <summary>
         /// Zmiana ceny zaznaczonych towarów o procent, o kwotę lub na podaną wartość.
         /// </summary>
@@ -76,21 +85,23 @@ namespace MiniMag
             DataRow dr0 = ((DataRowView)dataGridView1.SelectedRows[0].DataBoundItem).Row;
             CenaZmiana cz = new CenaZmiana(dataGridView1.SelectedRows.Count, Convert.ToDecimal(dr0["cena"]), (int)dr0["pid"]);
             if (cz.ShowDialog() != DialogResult.OK) return;
-            ArticleMgr am = new ArticleMgr(FTD);
-            foreach (DataGridViewRow r in dataGridView1.SelectedRows)
-            {
-                DataRow dr = ((DataRowView)r.DataBoundItem).Row;
-                decimal cena = Convert.ToDecimal(dr["cena"]);
-                if (cz.procentowo) cena = cena * (100 + cz.procent) / 100;
-                if (cz.kwotowo) cena = cena + cz.kwota;
-                if (cz.wartosciowo) cena = cz.kwota;
-                cena = Math.Round(cena, 2, MidpointRounding.AwayFromZero);
-                if (cena < 0 || cena == Convert.ToDecimal(dr["cena"])) continue;
-                FTD.DB.SQLCmd("update produkty set cena=" + cena.ToString().Replace(',', '.') + " where pid=" + dr["pid"]);
-                FTD.SqlDB.AddRowToPrzeceny((int)dr["pid"], cena, false, false);
-                am.WriteToLogEcr("M", (int)dr["pid"], (int)dr["plu"], null);
-            }
+            if (cz.procentowo) new Tools().ChangePrice(Zaznaczone(), cz.procent);
+            else new Tools().ChangePriceValue(Zaznaczone(), cz.kwota, cz.wartosciowo);
             LastPID = (int)dr0["pid"];
+            Init(true);
+        }
+
+        // Zmiana grupy, jednostki lub stawki VAT zaznaczonych towarów na pozycję wybraną ze słownika bazy
+        private void Zmien(string tabela)
+        {
+            ArrayList AL = Zaznaczone();
+            MyTextBox wynik = new MyTextBox();
+            new Units(tabela, null, wynik, PIDBazy).ShowDialog();
+            if (wynik.Text == "") return;
+            int pid = Convert.ToInt32(wynik.Text);
+            if (tabela == "grupy") new Tools().ChangeGroup(AL, pid);
+            if (tabela == "jm") new Tools().ChangeJM(AL, pid);
+            if (tabela == "vat") new Tools().ChangeVAT(AL, pid);
             Init(true);
         }
 
@@ -136,6 +147,12 @@ namespace MiniMag
             this.dataGridView1.ReadOnly = true;
             this.dataGridView1.RowHeadersVisible = false;
             this.dataGridView1.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView1.ContextMenuStrip = new ContextMenuStrip();
+            this.dataGridView1.ContextMenuStrip.Items.Add("Zmień grupę...", null, delegate(object s, EventArgs e) { Zmien("grupy"); });
+            this.dataGridView1.ContextMenuStrip.Items.Add("Zmień jednostkę miary...", null, delegate(object s, EventArgs e) { Zmien("jm"); });
+            this.dataGridView1.ContextMenuStrip.Items.Add("Zmień stawkę VAT...", null, delegate(object s, EventArgs e) { Zmien("vat"); });
+            this.dataGridView1.ContextMenuStrip.Items.Add("Zmień cenę...", null, new EventHandler(this.buttonCena_Click));
+            this.dataGridView1.ContextMenuStrip.Items.Add("Usuń zaznaczone", null, delegate(object s, EventArgs e) { new Tools().DeleteArticle(Zaznaczone()); Init(true); });
             this.dataGridView1.CellDoubleClick += new DataGridViewCellEventHandler(delegate(object s, DataGridViewCellEventArgs e) { if (e.RowIndex >= 0) Otworz(Towary.Operation.Modify); });
             // 
             // panel1

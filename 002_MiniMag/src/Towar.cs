@@ -299,10 +299,12 @@ namespace MiniMag
             this.ean.Enter += new EventHandler(delegate(object s, EventArgs e) { PrevEan = ean.Text; });
             this.ean.Validating += new CancelEventHandler(delegate(object s, CancelEventArgs e) { AM.FindEan(); });
             this.cena = Pole(groupBox1, "cena", "Cena sprzedaży:", 10, 95, 80);
+            this.cena.myOnlyDigit = true;
             this.cena.myCommaAllowed = true;
             this.cena.myAfterComma = 2;
             this.cena.Validating += new CancelEventHandler(delegate(object s, CancelEventArgs e) { AM.PriceReplication(); });
             this.cena_zak = Pole(groupBox1, "cena_zak", "Cena zakupu:", 10, 120, 80);
+            this.cena_zak.myOnlyDigit = true;
             this.cena_zak.myCommaAllowed = true;
             this.cena_zak.myAfterComma = 2;
             this.data_zak = Pole(groupBox1, "data_zak", "Data zakupu:", 10, 145, 130);
@@ -328,6 +330,7 @@ namespace MiniMag
             this.nr_wagi = Pole(groupBox1, "nr_wagi", "Numer wagi:", 350, 120, 40);
             this.nr_wagi.myOnlyDigit = true;
             this.ilosc_jedn = Pole(groupBox1, "ilosc_jedn", "Ilość w jednostce:", 350, 145, 60);
+            this.ilosc_jedn.myOnlyDigit = true;
             this.ilosc_jedn.myCommaAllowed = true;
             this.ilosc_jedn.myAfterComma = 3;
             this.kontrola_marzy = Pole(groupBox1, "kontrola_marzy", "Bez kontroli marży (1):", 350, 170, 40);

@@ -105,6 +105,29 @@ namespace MiniMag.Tests
         }
 
         [Fact]
+        public void ZmianaGrupyZaznaczonychTowarowZMenuKontekstowego()
+        {
+            using (Baza b = new Baza(Dane()))
+            using (new Zamykacz(f => !(f is MainForm) && !(f is Units)))
+            {
+                MainForm mf;
+                TabArticle ta = Zakladka(b, out mf);
+                DataGridView lista = (DataGridView)ta.Controls.Find("dataGridView1", true)[0];
+                lista.Rows[0].Selected = lista.Rows[1].Selected = true;
+                using (Okna.Obsluz<Units>(u =>
+                {
+                    DataGridView grupy = (DataGridView)u.Controls.Find("dataGridView1", true)[0];
+                    grupy.CurrentCell = grupy.Rows[1].Cells["grupa"];
+                    Okna.Klik(u, "Wybierz");
+                }))
+                    lista.ContextMenuStrip.Items[0].PerformClick();
+                Assert.Equal("3|2\n3|2", Okna.Wiersze("select id_grupy, pid_grupy from produkty where pid < 3"));
+                Assert.Equal("1|M\n2|M", Okna.Wiersze("select pid_towaru, attr from aktualizacje order by pid_towaru"));
+                Zamknij(mf);
+            }
+        }
+
+        [Fact]
         public void ZmianaCenyWHistoriiCen()
         {
             using (Baza b = new Baza(Dane()))
