@@ -37,9 +37,7 @@ namespace MiniMag
         private void Wczytaj()
         {
             if (textMagazyn.Text == "") textMagazyn.Text = new MagazynObsluga().NazwaMagPoId(idMag);
-            DT = NowePrzychodzace.Zapytanie("SELECT produkty.pid AS pid, produkty.plu AS plu, produkty.ean AS ean, produkty.nazwa AS nazwa, jm.jm AS jm, "
-                + "magazyn_produkty.ilosc AS stan FROM produkty INNER JOIN magazyn_produkty ON produkty.pid = magazyn_produkty.pid_towaru "
-                + "LEFT JOIN jm ON produkty.pid_jm = jm.pid WHERE magazyn_produkty.id_mag = @p0 AND produkty.skasowany = 0 ORDER BY produkty.plu", idMag);
+            DT = MagTowary.TowaryMagazynu(idMag);
             foreach (DataColumn c in DT.Columns) c.ReadOnly = true;
             DT.Columns.Add("stwierdzono", typeof(decimal));
             dataGridView1.DataSource = DT;

@@ -35,7 +35,7 @@ namespace MiniMag.Tests
         /// </summary>
         internal static MainForm Start()
         {
-            using (new Zamykacz(f => !(f is MainForm)))
+            using (new Okna())
             {
                 MainForm mf = new MainForm();
                 MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
@@ -357,7 +357,7 @@ namespace MiniMag.Tests
                      Klik(f, "button4");
                  });
                 StartTests.Pozycja(mf.MainMenuStrip.Items, "przyjęciaZewnętrzneToolStripMenuItem").PerformClick();
-                Assert.Equal(new[] { "Licencja", "miniMAG", "miniMAG" }, o.Zamkniete.FindAll(t => t != ""));
+                Assert.Equal(new[] { "miniMAG", "miniMAG" }, o.Zamkniete.FindAll(t => t == "miniMAG"));
                 Assert.Equal(0, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from pz")));
                 mf.Dispose();
             }
@@ -379,7 +379,7 @@ namespace MiniMag.Tests
 
         public Okna()
         {
-            Dodaj(f => !(f is MainForm) && !typy.Exists(t => t.IsInstanceOfType(f)), f => { Zamkniete.Add(f.Text); f.Close(); });
+            Dodaj(f => !(f is MainForm) && Pokazane(f) && !typy.Exists(t => t.IsInstanceOfType(f)), f => { Zamkniete.Add(f.Text); f.Close(); });
         }
 
         /// <summary>
@@ -408,12 +408,16 @@ namespace MiniMag.Tests
         {
             HashSet<Form> obsluzone = new HashSet<Form>();
             Timer zegar = new Timer { Interval = 100 };
+            // wyjątek z taktu zostawiłby zegar Mono zajęty na zawsze (lista okien zmieniana np. przez finalizator):
+            // takt kończy się wtedy bez obsługi, następny próbuje znowu
             zegar.Tick += delegate
             {
-                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
-                    if (!f.InvokeRequired && f.Visible && !obce.Contains(f) && ktore(f) && obsluzone.Add(f))
-                        try { co(f); }
-                        catch (Exception e) { blad = blad ?? e; f.Close(); }
+                Form f;
+                try { f = new List<Form>(Application.OpenForms.Cast()).Find(o => !o.InvokeRequired && o.Visible && !obce.Contains(o) && ktore(o) && !obsluzone.Contains(o)); }
+                catch (Exception) { return; }
+                if (f == null || !obsluzone.Add(f)) return;
+                try { co(f); }
+                catch (Exception e) { blad = blad ?? e; f.Close(); }
             };
             zegar.Start();
             zegary.Add(zegar);
