@@ -28,7 +28,8 @@ namespace MiniMag.Tests
             "insert into produkty (pid, plu, ean, nazwa, cena, cena_zak, id_vat, pid_vat, id_jm, pid_jm, pid_bazy, skasowany) values(2, 2, '5902', 'Mąka', 3.49, 2.5, 1, 1, 1, 1, 1, 0)",
             "insert into magazyn (id, nazwa, pid_sklepu, pid_bazy) values(1, 'Magazyn główny', 1, 1)",
             "insert into magazyn (id, nazwa, pid_sklepu, pid_bazy) values(2, 'Magazyn drugi', 1, 1)",
-            "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 1, 10), (1, 2, 5), (2, 1, 1), (2, 2, 0)" };
+            "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 1, 10), (1, 2, 5), (2, 1, 1), (2, 2, 0)",
+            "insert into kontrahenci (pid, nazwa, nip, miasto, adres, kod) values(7, 'Hurtownia Nowak', '7250000000', 'Łódź', 'Polna 1', '90-001')" };
 
         /// <summary>
         /// Okno główne za sprawdzeniem licencji; serwer terminali tworzony jak w konstruktorze okna (zmiany stanów idą do niego)
@@ -94,7 +95,7 @@ namespace MiniMag.Tests
         /// </summary>
         static void NowyDokument(Okna o, string pozycja, Action<NowePrzychodzace> dalej, params string[] ilosci)
         {
-            o.Gdy<Units>(f => ((Units)f).Extra1Button.PerformClick(), false)
+            o.Gdy<Units>(f => ((Units)f).Extra1Button.PerformClick(), false, "Dokumenty magazynowe")
              .Gdy<Magazyn>(f => WybierzMagazyn(f, f.Text == "Wybierz magazyn docelowy" ? "Magazyn drugi" : "Magazyn główny"))
              .Gdy<MagTowary>(f => { Kontrolka<DataGridView>(f, "dataGridView1").SelectAll(); Klik(f, "buttonWybierz"); })
              .Gdy<NowePrzychodzace>(f =>
@@ -115,16 +116,19 @@ namespace MiniMag.Tests
                 Wpisz(g, "ilosc", i, ilosci[Array.IndexOf(ilosci, g["nazwa", i].Value) + 1]);
         }
 
+        // pierwsza pozycja listy (Units) wybrana
+        static void WybierzPierwszy(Form f)
+        {
+            foreach (Control b in f.Controls[1].Controls)
+                if (b.Text == "Wybierz") ((Button)b).PerformClick();
+        }
+
         /// <summary>
         /// Zapisany dokument z menu: lista dokumentów > pierwszy (najnowszy) > Wybierz
         /// </summary>
         static void OtworzDokument(Okna o, string pozycja, Action<NowePrzychodzace> dalej)
         {
-            o.Gdy<Units>(f =>
-             {
-                 foreach (Control b in f.Controls[1].Controls)
-                     if (b.Text == "Wybierz") ((Button)b).PerformClick();
-             })
+            o.Gdy<Units>(WybierzPierwszy)
              .Gdy<NowePrzychodzace>(f => dalej((NowePrzychodzace)f));
             StartTests.Pozycja(MainForm.MForm.MainMenuStrip.Items, pozycja).PerformClick();
         }
@@ -136,12 +140,14 @@ namespace MiniMag.Tests
             using (Okna o = new Okna())
             {
                 MainForm mf = Start();
-                NowyDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f => Klik(f, "button3"), "Cukier", "4", "Mąka", "2,5");
+                o.Gdy<Units>(WybierzPierwszy, true, "Wybierz kontrahenta");
+                NowyDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f => { Klik(f, "button7"); Klik(f, "button3"); }, "Cukier", "4", "Mąka", "2,5");
                 Assert.Equal(14, Stan(1, 1));
                 Assert.Equal(7.5, Stan(1, 2));
                 Assert.Equal("P/1/" + DateTime.Now.Year, MainForm.DB.GetValueSQL("select nr_dok from pz where pid_mag=1"));
                 Assert.Equal(2, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from produkty_pz where pid_pz=1")));
                 Assert.Equal(18.25m, MainForm.DB.GetValueSQL("select suma_wartosci_pz from pz"));
+                Assert.Equal("Hurtownia Nowak|7", MainForm.DB.GetValueSQL("select k_nazwa || '|' || pid_kontrahenta from pz"));
                 mf.Dispose();
             }
         }
@@ -385,15 +391,15 @@ namespace MiniMag.Tests
         /// <summary>
         /// Obsługa okna typu T, gdy jest pokazane do końca (czekaj: jego siatka lub lista ma już wiersze)
         /// </summary>
-        public Okna Gdy<T>(Action<Form> co, bool czekaj = true)
+        public Okna Gdy<T>(Action<Form> co, bool czekaj = true, string tytul = null)
         {
-            return Gdy(typeof(T), co, czekaj);
+            return Gdy(typeof(T), co, czekaj, tytul);
         }
 
-        public Okna Gdy(Type typ, Action<Form> co, bool czekaj)
+        public Okna Gdy(Type typ, Action<Form> co, bool czekaj, string tytul = null)
         {
             typy.Add(typ);
-            return Dodaj(f => typ.IsInstanceOfType(f) && Pokazane(f) && (!czekaj || MagazynTests.Gotowe(f)), co);
+            return Dodaj(f => typ.IsInstanceOfType(f) && (tytul == null || f.Text == tytul) && Pokazane(f) && (!czekaj || MagazynTests.Gotowe(f)), co);
         }
 
         // okno pokazane do końca: jego przyciski dają się już kliknąć
