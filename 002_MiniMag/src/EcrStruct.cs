@@ -53,7 +53,7 @@ namespace MiniMag
                 new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0) } },
             { "grupy", new Def[] {
                 new Def("id", "Nr", 'I', 1, 999, 1, 40),
-                new Def("grupa", "Grupa", 'S', 1, 30, 0, 200),
+                new Def("grupa", "Nazwa grupy", 'S', 1, 30, 0, 200),
                 new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0) } },
             { "vat", new Def[] {
                 new Def("id", "Nr", 'I', 1, 7, 1, 40),
@@ -71,8 +71,8 @@ namespace MiniMag
             // data_zak jako S i ilosc_jedn jako D, bo ValidDat przepisuje z pól tekstowych tylko typy S, N, I, D
             { "produkty", new Def[] {
                 new Def("plu", "PLU", 'I', 1, 500000, 1, 50),
-                new Def("nazwa", "Nazwa", 'S', 1, 100, 0, 250),
-                new Def("ean", "Kod EAN", 'S', 0, 20, 0, 110),
+                new Def("nazwa", "Nazwa towaru", 'S', 1, 100, 0, 250),
+                new Def("ean", "Kod kreskowy", 'S', 0, 20, 0, 110),
                 new Def("cena", "Cena", 'D', 0, 0, 1, 70),
                 new Def("cena_zak", "Cena zakupu", 'D', 0, 0, 0, 80),
                 new Def("data_zak", "Data zakupu", 'S', 0, 30, 0, 110),

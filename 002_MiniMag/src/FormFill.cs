@@ -70,6 +70,7 @@ namespace MiniMag
                         Column.ReadOnly = true;
                         Column.Name = DC.ColumnName;
                         Column.DataPropertyName = DC.ColumnName;
+                        Column.ValueType = DC.DataType; // typ kolumny danych: FindRecord szuka w tekście po nim
                         if (FTD.ES.GetDef(FTD.Table, DC.ColumnName, ref def))
                             if (def.Type == 'S' && def.Max > 0) Column.MaxInputLength = def.Max;
                         FTD.DataGrid.ColumnHeadersDefaultCellStyle.Alignment = FTD.AligmentHeader;

@@ -219,6 +219,12 @@ namespace MiniMag.Tests
                 Klik(ts.Controls.Find("buttonFiltrSklep", true)[0]);
                 Assert.Equal(3, Siatka(ts).Rows.Count);
                 Assert.Equal("15,00", Pole(ts, "textBox3"));
+                // filtr tekstowy: pozycja "Nazwa towaru" listy filtrów to nagłówek kolumny nazwy
+                ComboBox filtr = (ComboBox)ts.Controls.Find("comboFiltr", true)[0];
+                filtr.SelectedIndex = filtr.FindStringExact("Nazwa towaru");
+                ts.Controls.Find("textBox2", true)[0].Text = "Mle";
+                Klik(ts.Controls.Find("buttonFiltr", true)[0]);
+                Assert.Equal(1, Siatka(ts).Rows.Count);
                 mf.Dispose();
             }
         }
@@ -238,7 +244,7 @@ namespace MiniMag.Tests
                 string[] linie = File.ReadAllLines(plik, Encoding.GetEncoding(1250));
                 File.Delete(plik);
                 Assert.Equal(6, linie.Length);
-                Assert.Equal("Data sprzedaży\tNr\tNr kasy\tNr raportu\tNr paragonu\tLp\tPLU\tGrupa\tKod EAN\tNazwa\tCena zakupu\tStawka\tNIP\tIlość\tUtarg [zł]", linie[0]);
+                Assert.Equal("Data sprzedaży\tNr\tNr kasy\tNr raportu\tNr paragonu\tLp\tPLU\tNazwa grupy\tKod kreskowy\tNazwa towaru\tCena zakupu\tStawka\tNIP\tIlość\tUtarg [zł]", linie[0]);
                 Assert.EndsWith("\t1\t1\t1\t2\tNabiał\t5900000000028\tMleko\t2,00\t\t\t4,000\t12,00", linie[4]);
                 mf.Dispose();
             }
