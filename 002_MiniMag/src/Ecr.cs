@@ -73,7 +73,8 @@ namespace MiniMag
             errNo = 0;
             errK10 = 0;
             PolaczeniaKas PK = new PolaczeniaKas();
-            DataRow Kasa = PIDKasy != 0 ? FTD.SqlDB.LinkToDBToDR("select * from kasy where pid=" + PIDKasy) : null;
+            DataTable Kasy = PIDKasy != 0 ? Faktura.Tabela("select * from kasy where pid=@p0", PIDKasy) : null;
+            DataRow Kasa = Kasy != null && Kasy.Rows.Count > 0 ? Kasy.Rows[0] : null;
             if (Kasa != null)
             {
                 NrKasy = Convert.ToInt32(Kasa["nr_kasy"]);
@@ -167,14 +168,13 @@ namespace MiniMag
         /// </summary>
         void UzupelnijSprzedaz(DataTable DT, int PIDKasy)
         {
-            int PIDBazy = 0;
-            FTD.SqlDB.LinkToDB("select pid_bazy from kasy where pid=" + PIDKasy, ref PIDBazy);
+            object PIDBazy = Faktura.Sql("select pid_bazy from kasy where pid=@p0", PIDKasy);
             if (!DT.Columns.Contains("pid_kasy")) DT.Columns.Add("pid_kasy", typeof(int));
             if (!DT.Columns.Contains("pid_towaru")) DT.Columns.Add("pid_towaru", typeof(int));
             foreach (DataRow DR in DT.Rows)
             {
                 DR["pid_kasy"] = PIDKasy;
-                object PID = FTD.DB.GetValueSQL("select pid from produkty where skasowany='false' and plu=" + DR["plu"] + " and pid_bazy=" + PIDBazy);
+                object PID = Faktura.Sql("select pid from produkty where skasowany='false' and plu=@p0 and pid_bazy=@p1", DR["plu"], PIDBazy);
                 DR["pid_towaru"] = PID == null ? (object)DBNull.Value : PID;
             }
         }
@@ -195,7 +195,7 @@ namespace MiniMag
                 return false;
             }
             string Plik = HE.MakeSalesFileName("ospopmax", PIDKasy, ' ');
-            if (DT != null && Convert.ToBoolean(FTD.DB.GetValueSQL("select liczniki from kasy where pid=" + PIDKasy)))
+            if (DT != null && Convert.ToBoolean(Faktura.Sql("select liczniki from kasy where pid=@p0", PIDKasy)))
             {
                 DT.Columns.Add("data", typeof(string));
                 foreach (DataRow DR in DT.Rows) DR["data"] = DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss");
@@ -210,7 +210,7 @@ namespace MiniMag
         /// </summary>
         public bool IfZwrot1Gen(int PIDKasy)
         {
-            object Gen = FTD.DB.GetValueSQL("select gen from kasy where pid=" + PIDKasy);
+            object Gen = Faktura.Sql("select gen from kasy where pid=@p0", PIDKasy);
             return Gen != null && Gen.ToString().Trim() == "I";
         }
 

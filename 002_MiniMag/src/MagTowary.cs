@@ -42,7 +42,7 @@ namespace MiniMag
         /// </summary>
         internal static DataTable TowaryMagazynu(int idMag)
         {
-            return NowePrzychodzace.Zapytanie("SELECT produkty.plu AS plu, produkty.ean AS ean, produkty.nazwa AS nazwa, jm.jm AS jm, "
+            return Faktura.Tabela("SELECT produkty.plu AS plu, produkty.ean AS ean, produkty.nazwa AS nazwa, jm.jm AS jm, "
                 + "magazyn_produkty.ilosc AS stan, produkty.cena AS cena, produkty.pid AS pid FROM produkty INNER JOIN magazyn_produkty ON produkty.pid = magazyn_produkty.pid_towaru "
                 + "LEFT JOIN jm ON produkty.pid_jm = jm.pid WHERE magazyn_produkty.id_mag = @p0 AND produkty.skasowany = 0 ORDER BY produkty.plu", idMag);
         }

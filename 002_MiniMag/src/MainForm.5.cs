@@ -146,7 +146,7 @@ namespace MiniMag
 			{
 				label2.Text = "Odczyt sprzedaży w tle:\n" + hecr.GetNameEcr(pid);
 				hecr.ReadSales(pid, ref stan);
-				DB.SQLCmd("update harmonogram_pozycje set ostatni_odczyt = getdate() where pid_kasy = " + pid);
+				Faktura.Sql("update harmonogram_pozycje set ostatni_odczyt = getdate() where pid_kasy = @p0", pid);
 				if (stan != 0)
 					m_bledyOdczytow.Add(DateTime.Now.ToString("dd-MM-yyyy HH:mm") + " " + hecr.GetNameEcr(pid) + ": błąd " + stan);
 			}

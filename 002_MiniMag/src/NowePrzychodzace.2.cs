@@ -419,7 +419,7 @@ namespace MiniMag
             }
             else if (rodzaj == 7)
             {
-                dt = Zapytanie("SELECT produkty_wz.pid_towaru, produkty_wz.ilosc, wz.pid_mag FROM wz INNER JOIN produkty_wz ON wz.pid_wz = produkty_wz.pid_wz WHERE (produkty_wz.pid_wz = @p0)", pid);
+                dt = Faktura.Tabela("SELECT produkty_wz.pid_towaru, produkty_wz.ilosc, wz.pid_mag FROM wz INNER JOIN produkty_wz ON wz.pid_wz = produkty_wz.pid_wz WHERE (produkty_wz.pid_wz = @p0)", pid);
                 foreach (DataRow row in dt.Rows)
                     mag_obsluga.DodajDoStanu((int)row["pid_mag"], (int)row["pid_towaru"], Convert.ToDouble(row["ilosc"]));
                 q = "delete from produkty_wz where pid_wz=" + pid;

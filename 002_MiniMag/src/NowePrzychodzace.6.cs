@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlServerCe;
 using System.Drawing;
 using System.Windows.Forms;
 using API_ServerTerm;
@@ -127,7 +126,7 @@ namespace MiniMag
             : this(rodzaj)
         {
             string tabela = Tabele[rodzaj];
-            DataRow h = Zapytanie("SELECT * FROM " + tabela + " WHERE " + (rodzaj == 6 ? "pid" : "pid_" + tabela) + " = @p0", pid_dok).Rows[0];
+            DataRow h = Faktura.Tabela("SELECT * FROM " + tabela + " WHERE " + (rodzaj == 6 ? "pid" : "pid_" + tabela) + " = @p0", pid_dok).Rows[0];
             edycja = true;
             pid_dokumentu = pid_dok;
             nr_dok.Text = h["nr_dok"].ToString();
@@ -152,7 +151,7 @@ namespace MiniMag
                 konNip.Text = h["k_nip"].ToString();
                 if (h["pid_kontrahenta"] != DBNull.Value) pid_k = Convert.ToInt32(h["pid_kontrahenta"]);
             }
-            DataTable poz = Zapytanie("SELECT * FROM produkty_" + tabela + " WHERE pid_" + tabela + " = @p0", pid_dok);
+            DataTable poz = Faktura.Tabela("SELECT * FROM produkty_" + tabela + " WHERE pid_" + tabela + " = @p0", pid_dok);
             foreach (DataRow r in poz.Rows)
             {
                 double ile = Convert.ToDouble(r["ilosc"]);
@@ -174,19 +173,6 @@ namespace MiniMag
             string tabela = Tabele[rodzaj];
             return "SELECT d.nr_dok AS Numer, d.data_utw AS Data, m.nazwa AS Magazyn, d." + (rodzaj == 6 ? "pid" : "pid_" + tabela) + " AS pid FROM " + tabela
                 + " d LEFT JOIN magazyn m ON m.id = d." + (rodzaj == 3 ? "pid_mag_zrod" : "pid_mag") + " ORDER BY d.data_utw DESC";
-        }
-
-        /// <summary>
-        /// Polecenie SQL z wartościami w parametrach @p0, @p1 ...
-        /// </summary>
-        internal static DataTable Zapytanie(string sql, params object[] wartosci)
-        {
-            SqlCeCommand cmd = new SqlCeCommand(sql, (SqlCeConnection)DBSQL.ConnectionToDB);
-            for (int i = 0; i < wartosci.Length; i++)
-                cmd.Parameters.AddWithValue("@p" + i, wartosci[i]);
-            DataTable dt = new DataTable();
-            new SqlCeDataAdapter(cmd).Fill(dt);
-            return dt;
         }
 
         /// <summary>

@@ -90,13 +90,13 @@ namespace MiniMag
             dataGridView1.EndEdit();
             DateTime teraz = DateTime.Now;
             string nr = "SN/" + (Faktura.IleDokumentow("SELECT COUNT(*) FROM spis WHERE DATEPART(year, data_utw) = @rok", teraz.Year, 0, 0) + 1) + "/" + teraz.Year;
-            NowePrzychodzace.Zapytanie("INSERT INTO spis (nr_dok, data_utw, pid_mag, data_save, m_save) VALUES (@p0, @p1, @p2, @p1, 1)", nr, teraz, idMag);
+            Faktura.Sql("INSERT INTO spis (nr_dok, data_utw, pid_mag, data_save, m_save) VALUES (@p0, @p1, @p2, @p1, 1)", nr, teraz, idMag);
             int id = Convert.ToInt32(DB.db.GetValueSQL("select @@identity from spis"));
             MagazynObsluga mag = new MagazynObsluga();
             foreach (DataRow r in DT.Rows)
             {
                 if (r["stwierdzono"] == DBNull.Value) continue;
-                NowePrzychodzace.Zapytanie("INSERT INTO spis_pozycje (id_spisu, pid_towaru, stan, stwierdzono) VALUES (@p0, @p1, @p2, @p3)", id, r["pid"], r["stan"], r["stwierdzono"]);
+                Faktura.Sql("INSERT INTO spis_pozycje (id_spisu, pid_towaru, stan, stwierdzono) VALUES (@p0, @p1, @p2, @p3)", id, r["pid"], r["stan"], r["stwierdzono"]);
                 mag.UstawStan(idMag, Convert.ToInt32(r["pid"]), Convert.ToDouble(r["stwierdzono"]));
             }
             saved = true;

@@ -107,7 +107,7 @@ namespace MiniMag
             if (!FTD.SqlDB.InsertToDB("kasy")) return;
             FTD.SqlDB.LinkToDB("select @@identity from kasy", ref m_pid);
             if (PIDKasy < 0)
-                FTD.DB.SQLCmd("update polaczenia_kas set pid_kasy=" + m_pid + " where pid_kasy=" + PIDKasy);
+                Faktura.Sql("update polaczenia_kas set pid_kasy=@p0 where pid_kasy=@p1", m_pid, PIDKasy);
             MainForm.MForm.RefreshTreeView();
             DialogResult = DialogResult.OK;
         }
