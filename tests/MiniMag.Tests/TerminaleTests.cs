@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using API_Private;
 using API_ServerTerm;
@@ -36,7 +37,8 @@ namespace MiniMag.Tests
 
         /// <summary>
         /// Program za oknem licencji, z serwerem terminali utworzonym jak w konstruktorze MainForm. Klucze rejestru jak
-        /// w start.sh (terminal_pc.sdf w katalogu bazy), usuwane na końcu; serwer terminali pracuje, więc zgłasza is_active
+        /// w start.sh (terminal_pc.sdf w katalogu bazy, serverWiFi.exe w katalogu programu), usuwane na końcu; program
+        /// uruchamia zastępnik serwera, który zgłasza w is_active, że jest aktywny, i zatrzymuje go na końcu
         /// </summary>
         class ProgramZSerwerem : IDisposable
         {
@@ -47,12 +49,17 @@ namespace MiniMag.Tests
                 using (RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\Telnelix Soft\Telnelix kolektor"))
                 {
                     k.SetValue("dir", baza.Katalog);
-                    k.SetValue("DirServerWiFi", baza.Katalog);
+                    k.SetValue("DirServerWiFi", Path.GetDirectoryName(typeof(MainForm).Assembly.Location));
                 }
-                new Int32Shared("is_active").WriteVar((int)StatusSerwera.Aktywny);
                 using (new Zamykacz(f => f is Licencja))
                     mf = new MainForm();
                 MainForm.SerTerm = new ServerTerminal((StatusStrip)mf.Controls.Find("statusStrip1", true)[0]);
+                Stopwatch czas = Stopwatch.StartNew();
+                while (MainForm.SerTerm.ST.AktywnyServer() != StatusSerwera.Aktywny)
+                {
+                    Assert.True(czas.Elapsed.TotalSeconds < 60, "serwer terminali nie zgłosił się jako aktywny");
+                    Thread.Sleep(100);
+                }
             }
 
             public ToolStripItem Etykieta(string nazwa)
@@ -62,6 +69,12 @@ namespace MiniMag.Tests
 
             public void Dispose()
             {
+                // serwer kończy pracę, gdy zeruje znacznik zatrzymania
+                MainForm.SerTerm.StopServer();
+                Int32Shared stop = new Int32Shared("st_stop_serv_term");
+                for (Stopwatch czas = Stopwatch.StartNew(); stop.ReadVar() != 0 && czas.Elapsed.TotalSeconds < 60; )
+                    Thread.Sleep(100);
+                MainForm.SerTerm.ST.AktywnyServer();
                 MainForm.SerTerm.ST.Zamknij();
                 MainForm.SerTerm = null;
                 mf.Dispose();

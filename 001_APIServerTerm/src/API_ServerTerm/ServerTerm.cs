@@ -125,22 +125,22 @@ namespace API_ServerTerm
         {
             System.Diagnostics.Process P = new System.Diagnostics.Process();
             string DirS = GetExeDir(Dir);
-            if (!File.Exists(DirS + "\\serverWiFi.exe"))
+            if (!File.Exists(Path.Combine(DirS, "serverWiFi.exe")))
             {
                 string DirS2 = Application.StartupPath ;
-                if (!File.Exists(DirS2 + "\\serverWiFi.exe"))
+                if (!File.Exists(Path.Combine(DirS2, "serverWiFi.exe")))
                 {
                     MessageBox.Show("Brak serwera terminali w:\n\n" + DirS + "\n\n" + DirS2 + "\n\nZainstaluj Serwer ponownie");
                 }
                 else
                 {
-                    P.StartInfo.FileName = DirS2 + "\\serverWiFi.exe";
+                    P.StartInfo.FileName = Path.Combine(DirS2, "serverWiFi.exe");
                     P.StartInfo.WorkingDirectory = DirS2;
                 }
             }
             else
             {
-                P.StartInfo.FileName = DirS + "\\serverWiFi.exe";
+                P.StartInfo.FileName = Path.Combine(DirS, "serverWiFi.exe");
                 P.StartInfo.WorkingDirectory = DirS;
             }
                 
