@@ -25,6 +25,8 @@ namespace MiniMag
         int pidFaktury;
         public bool end;
         public bool saved;
+        // dokument z terminala, z którego wypełniono fakturę (FillFV); usuwany z serwera po zapisie
+        int pidDok;
 
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label5;
@@ -212,6 +214,7 @@ namespace MiniMag
                     UstawKontrahenta(Doc.id_kontrahe, false);
                 lbPowiazana.Text = "Dokument z terminala: " + Doc.symbol_dok;
                 lbPowiazana.Visible = true;
+                pidDok = Doc.pid;
                 Poz_Dok p = Doc.DajPozyDok();
                 while (!p.Koniec)
                 {
@@ -1085,6 +1088,8 @@ namespace MiniMag
                 Faktura.Sql("INSERT INTO parag_fv (pid_fv, pid_parag) VALUES (@p0, @p1)", pid, p);
             pidFaktury = pid;
             saved = true;
+            if (pidDok > 0 && MainForm.SerTerm.ZnajdzDokument(pidDok))
+                MainForm.SerTerm.Doc.Usun();
             return true;
         }
 

@@ -49,6 +49,7 @@ namespace MiniMag
             if (drPoz == null)
             {
                 p = Doc.DajPozyDok();
+                pidDok = Doc.pid;
                 // The document symbol shown here is later printed as "Dokument zakupu" on type 2
                 // receipts.
                 textBox2.Text = Doc.symbol_dok;

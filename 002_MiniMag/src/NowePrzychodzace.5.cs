@@ -36,7 +36,7 @@ namespace MiniMag
                         // skips this prompt.
                         clickEndButt = true;
                         // baza serwera terminali mogła być już zamknięta (UpdateArticle przy zmianie stanów)
-                        if(Doc != null && MainForm.SerTerm.ST.Otworz(null))
+                        if(Doc != null && MainForm.SerTerm.ZnajdzDokument(pidDok))
                             Doc.Usun();
                         Close();
                     }

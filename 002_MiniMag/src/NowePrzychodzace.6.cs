@@ -18,6 +18,8 @@ namespace MiniMag
         int pid_k = -1;
         int pid_dokumentu = -1;
         public Dokumenty Doc;
+        // dokument z terminala, którego pozycje wczytano (FillItems)
+        int pidDok;
         public bool saved;
         bool err;
         bool edycja;
@@ -246,7 +248,7 @@ namespace MiniMag
             {
                 clickEndButt = true;
                 // baza serwera terminali mogła być już zamknięta (UpdateArticle przy zmianie stanów)
-                if (Doc != null && MainForm.SerTerm.ST.Otworz(null))
+                if (Doc != null && MainForm.SerTerm.ZnajdzDokument(pidDok))
                     Doc.Usun();
                 Close();
             }

@@ -475,7 +475,7 @@ namespace MiniMag
                     break;
                 case "MM": Doc.id_typu_dok = 3;
                     break;
-                case "KODY": ZrobKody();
+                case "KODY": ZrobKody(pid);
                     return;
                 default:
                     Doc.id_typu_dok = 2;// domyślnie przyjęcie zewnętrzne
@@ -545,6 +545,17 @@ namespace MiniMag
                     (DocForm as NowePrzychodzace).FillKontrahe(Doc.id_kontrahe);
                 }              
             }
+        }
+
+        /// <summary>
+        /// Ustawia Doc na dokumencie pid odczytanym na nowo z otwartej bazy serwera: zegar (Triger) odświeża Doc
+        /// i zamyka bazę także wtedy, gdy okno dokumentu jest otwarte
+        /// </summary>
+        public bool ZnajdzDokument(int pid)
+        {
+            if (ST == null || Doc == null || !ST.Otworz(null)) return false;
+            Doc.Odswiez();
+            return Doc.ZnajdzDok(pid);
         }
 
         bool isc;
@@ -821,12 +832,12 @@ namespace MiniMag
                             }
         }
         
-        void ZrobKody()
+        void ZrobKody(int pid)
         {
             var gsp = new GridSuport();
             var et = new Etykiety();
             et.ShowDialog();
-            if (!et.ok) return;
+            if (!et.ok || !ZnajdzDokument(pid)) return;
             int id;
             int _id;
             // An existing label base is emptied of products and reuses its VAT row. A new base

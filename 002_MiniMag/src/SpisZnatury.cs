@@ -15,6 +15,8 @@ namespace MiniMag
         public int idMag = -1;
         public bool saved;
         public TextBox textMagazyn;
+        // dokument z terminala, z którego policzono spis (FillPoz); usuwany z serwera po zapisie
+        int pidDok;
 
         private Label label1;
         private Button buttonMagazyn;
@@ -51,6 +53,7 @@ namespace MiniMag
             if (DT == null) Wczytaj();
             if (drPoz == null)
             {
+                pidDok = Doc.pid;
                 Poz_Dok p = Doc.DajPozyDok();
                 while (!p.Koniec)
                 {
@@ -100,6 +103,8 @@ namespace MiniMag
                 mag.UstawStan(idMag, Convert.ToInt32(r["pid"]), Convert.ToDouble(r["stwierdzono"]));
             }
             saved = true;
+            if (pidDok > 0 && MainForm.SerTerm.ZnajdzDokument(pidDok))
+                MainForm.SerTerm.Doc.Usun();
             Close();
         }
 

@@ -246,10 +246,14 @@ namespace MiniMag
                 int id_mag = (int)dr["id"];
                 string nazwa_mag = dr["nazwa"].ToString();
                 string nazwa_dok = "";
+                // wiersz tabeli dokumentów, do której podpięta jest lista: usunięty z tabeli znika z listy
+                // (pod Mono usunięcie wiersza siatki zostawia tabelę i lista pokazuje jej pierwsze wiersze)
+                DataRowView wiersz = null;
 
                 if (dg != null)
                 {
                     // dokument z MinimagaD
+                    wiersz = (DataRowView)dg.CurrentRow.DataBoundItem;
                     nazwa_dok = dg.CurrentRow.Cells["nazwa"].Value.ToString();
                 }
 
@@ -297,7 +301,7 @@ namespace MiniMag
                         if (ei != null)
                         {
                             ei.DeleteDoc(nazwa_dok);
-                            dg.Rows.RemoveAt(dg.CurrentRow.Index);
+                            wiersz.Delete();
                         }
                         else
                             DeleteKody();
@@ -329,7 +333,7 @@ namespace MiniMag
                         if (ei != null)
                         {
                             ei.DeleteDoc(nazwa_dok);
-                            dg.Rows.RemoveAt(dg.CurrentRow.Index);
+                            wiersz.Delete();
                         }
                         else
                             DeleteKody();
@@ -359,7 +363,7 @@ namespace MiniMag
                         if (ei != null)
                         {
                             ei.DeleteDoc(nazwa_dok);
-                            dg.Rows.RemoveAt(dg.CurrentRow.Index);
+                            wiersz.Delete();
                         }
                         else
                             DeleteKody();

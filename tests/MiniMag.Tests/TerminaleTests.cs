@@ -107,7 +107,7 @@ namespace MiniMag.Tests
         }
 
         /// <summary>
-        /// Zamykacz, który w oknie serwera terminali wybiera pierwszy dokument, a inne okna oddaje obsłudze dalej
+        /// Zamykacz, który w oknie serwera terminali wybiera ostatni dokument, a inne okna oddaje obsłudze dalej
         /// (okno modalne otwarte wprost z zegara zatrzymałoby jego kolejne takty, stąd BeginInvoke)
         /// </summary>
         static Zamykacz WyborDokumentu(Func<Form, bool> dalej)
@@ -120,7 +120,7 @@ namespace MiniMag.Tests
                 if (!wybrany && lista.Rows.Count > 0)
                 {
                     wybrany = true;
-                    lista.CurrentCell = lista[0, 0];
+                    lista.CurrentCell = lista[0, lista.Rows.Count - 1];
                     f.BeginInvoke((Action)((Button)f.Controls[1]).PerformClick);
                 }
                 return false;
@@ -302,9 +302,9 @@ namespace MiniMag.Tests
         }
 
         [Fact]
-        public void FakturaZTerminalaWypelniona()
+        public void FakturaZTerminalaZapisanaIUsunietaZSerwera()
         {
-            using (Baza b = new Baza(Magazyn))
+            using (Baza b = new Baza(Magazyn.Concat(new[] { "insert into kontrahenci (pid, nazwa, nip) values(1, 'Hurtownia Pol', '5250000001')" }).ToArray()))
             using (ProgramZSerwerem p = new ProgramZSerwerem(b))
             {
                 Terminal(b, "DOK;FV;FV/1/T1;1", "5901234123457;2");
@@ -315,12 +315,18 @@ namespace MiniMag.Tests
                 DataGridView dg = (DataGridView)fv.Controls.Find("dgFaktura", true)[0];
                 Assert.Equal("Cukier", dg["nazwa", 0].Value);
                 Assert.Equal(2m, Convert.ToDecimal(dg["ilosc", 0].Value));
-                fv.Close();
+                // nabywca z listy kontrahentów i zapis
+                using (new Okno<Units>(u => Przycisk(u, "Wybierz").PerformClick()))
+                    ((Button)fv.Controls.Find("button1", true)[0]).PerformClick();
+                ((Button)fv.Controls.Find("button4", true)[0]).PerformClick();
+                Assert.Equal(6.98m, Convert.ToDecimal(MainForm.DB.GetValueSQL("select brutto from faktura where k_nazwa='Hurtownia Pol'")));
+                MainForm.SerTerm.ST.Otworz(null);
+                Assert.Equal(0, Convert.ToInt32(MainForm.SerTerm.ST.sql("select count(*) from dokumenty")));
             }
         }
 
         [Fact]
-        public void SpisZTerminalaPoliczony()
+        public void SpisZTerminalaPoliczonyIZapisany()
         {
             using (Baza b = new Baza(Magazyn))
             using (ProgramZSerwerem p = new ProgramZSerwerem(b))
@@ -333,7 +339,10 @@ namespace MiniMag.Tests
                 Assert.Equal(1, spis.idMag);
                 DataRowView cukier = ((DataTable)((DataGridView)spis.Controls.Find("dataGridView1", true)[0]).DataSource).DefaultView[0];
                 Assert.Equal("Cukier 8", cukier["nazwa"] + " " + cukier["stwierdzono"]);
-                spis.Close();
+                ((Button)spis.Controls.Find("buttonZapisz", true)[0]).PerformClick();
+                Assert.Equal(8, Convert.ToDouble(MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where id_mag=1 and pid_towaru=1")));
+                MainForm.SerTerm.ST.Otworz(null);
+                Assert.Equal(0, Convert.ToInt32(MainForm.SerTerm.ST.sql("select count(*) from dokumenty")));
             }
         }
 
@@ -343,11 +352,20 @@ namespace MiniMag.Tests
             using (Baza b = new Baza(Magazyn))
             using (ProgramZSerwerem p = new ProgramZSerwerem(b))
             {
-                Terminal(b, "DOK;KODY;KODY/1;1", "5901234123457;1;3,49;Cukier", "5900000000002;1;1,99;Kawa");
+                // przed kodami inny dokument: Triger odświeża dokumenty od pierwszego
+                Terminal(b, "DOK;PZ;PZ/9/T1;1", "5901234123457;5",
+                    "DOK;KODY;KODY/1;1", "5901234123457;1;3,49;Cukier", "5900000000002;1;1,99;Kawa");
                 MainForm.SerTerm.Triger();
+                // okno główne pokazane: jego zegar (Triger) biegnie, także gdy okno etykiet jest otwarte
+                p.mf.Show();
+                int takty = 0, przyOknie = -1;
+                ((System.Windows.Forms.Timer)typeof(MainForm).GetField("timer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p.mf)).Tick += delegate { takty++; };
                 using (WyborDokumentu(f =>
                 {
                     if (!(f is Etykiety)) return true;
+                    if (przyOknie < 0) przyOknie = takty;
+                    // trzy takty zegara przy otwartym oknie: Triger odświeża dokumenty i zamyka bazę serwera
+                    if (takty < przyOknie + 3) return false;
                     ((RadioButton)f.Controls.Find("rbNowa", true)[0]).Checked = true;
                     f.Controls.Find("tbNazwa", true)[0].Text = "Półka 3";
                     f.BeginInvoke((Action)((Button)f.Controls.Find("btOK", true)[0]).PerformClick);
@@ -360,7 +378,8 @@ namespace MiniMag.Tests
                     MainForm.DB.GetDTFromDB("select nazwa, plu, cena, ean from produkty where pid_bazy=" + baza + " order by plu").Select()
                         .Select(r => r["nazwa"] + " " + r["plu"] + " " + r["cena"] + " " + r["ean"]).ToArray());
                 MainForm.SerTerm.ST.Otworz(null);
-                Assert.Equal(0, Convert.ToInt32(MainForm.SerTerm.ST.sql("select count(*) from dokumenty")));
+                Assert.Equal(1, Convert.ToInt32(MainForm.SerTerm.ST.sql("select count(*) from dokumenty")));
+                Assert.Equal("PZ/9/T1", MainForm.SerTerm.ST.sql("select nazwa from dokumenty"));
             }
         }
 
@@ -371,12 +390,13 @@ namespace MiniMag.Tests
             string dokumenty = Path.Combine(ekp, "kolektor", "dokumenty");
             Directory.CreateDirectory(dokumenty);
             File.WriteAllLines(Path.Combine(dokumenty, "PZ1.txt"), new[] { "5901234123457\t3" });
+            File.WriteAllLines(Path.Combine(dokumenty, "SPIS2.txt"), new[] { "5901234123457\t9" });
             try
             {
                 using (Baza b = new Baza(Magazyn))
                 using (ProgramZSerwerem p = new ProgramZSerwerem(b))
                 {
-                    List<string> pozycje = new List<string>(), pobrane = new List<string>();
+                    List<string> pozycje = new List<string>(), pobrane = new List<string>(), zostaly = new List<string>();
                     using (Zamykacz z = new Zamykacz(f =>
                     {
                         if (f is Zebex)
@@ -396,7 +416,9 @@ namespace MiniMag.Tests
                                 ((ComboBox)f.Controls.Find("cbTypy", true)[0]).SelectedIndex = 1;
                                 f.BeginInvoke((Action)((Button)f.Controls.Find("btWykonaj", true)[0]).PerformClick);
                             }
-                            return pozycje.Count > 0 && !new List<Form>(Application.OpenForms.Cast()).Exists(o => o is NowePrzychodzace);
+                            bool zapisany = pozycje.Count > 0 && !new List<Form>(Application.OpenForms.Cast()).Exists(o => o is NowePrzychodzace);
+                            if (zapisany) zostaly.AddRange(lista);
+                            return zapisany;
                         }
                         if (!(f is NowePrzychodzace)) return true;
                         if (pozycje.Count > 0) return false;
@@ -408,11 +430,12 @@ namespace MiniMag.Tests
                         StartTests.Pozycja(p.mf.MainMenuStrip.Items, "zebex9000ToolStripMenuItem").PerformClick();
                         Assert.Equal(new[] { "Zebex" }, z.Zamkniete);
                     }
-                    Assert.Equal(new[] { "PZ1" }, pobrane);
+                    Assert.Equal(new[] { "PZ1", "SPIS2" }, pobrane);
                     Assert.Equal(new[] { "5901234123457 Cukier 3" }, pozycje);
                     Assert.Equal(15, Convert.ToDouble(MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where id_mag=1 and pid_towaru=1")));
-                    // dokument zapisany zostaje usunięty z pobranych z kolektora
-                    Assert.Empty(Directory.GetFiles(Path.Combine(ekp, "dokumenty")));
+                    // dokument zapisany zostaje usunięty z pobranych z kolektora i z listy
+                    Assert.Equal(new[] { "SPIS2.txt" }, Directory.GetFiles(Path.Combine(ekp, "dokumenty")).Select(Path.GetFileName));
+                    Assert.Equal(new[] { "SPIS2" }, zostaly);
                 }
             }
             finally
