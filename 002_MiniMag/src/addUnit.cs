@@ -76,7 +76,7 @@ namespace MiniMag
             {
                 EcrStruct.Def d = FTD.ES.GetDef(Table, i);
                 if (d.Name == "") break;
-                if (d.Name == "pid" || d.Name == "pid_bazy") continue;
+                if (d.Name == "pid" || d.Name == "pid_bazy" && PIDBazy > 0) continue;
                 Label l = new Label();
                 l.Text = d.FullName + ":";
                 l.Location = new Point(10, y + 3);
