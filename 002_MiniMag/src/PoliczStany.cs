@@ -144,19 +144,20 @@ namespace MiniMag
             // a document stamped exactly at the baseline time is left out. Incoming transfers
             // count pid_towaru_p and outgoing ones count pid_towaru_w. Invoice kind 6 adds its
             // signed roznica instead of subtracting ilosc.
-            DataTable dtS = DB.db.GetDTFromDB("SELECT SUM(ilosc) AS ilosc, pid_towaru FROM ("
+            DataTable dtS = Faktura.Tabela("SELECT SUM(ilosc) AS ilosc, pid_towaru FROM ("
                 + "SELECT ilosc, pid_towaru FROM produkty_bom WHERE pid_bom = " + idBom + " "
                 + "UNION ALL SELECT stwierdzono AS ilosc, pid_towaru FROM spis_pozycje WHERE id_spisu = " + idSpis + " "
                 + "UNION ALL SELECT ilosc, pid_towaru FROM produkty_pz, pz WHERE produkty_pz.pid_pz = pz.pid_pz AND pz.pid_mag = " + idMag + " AND data_utw > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM produkty_rw, rw WHERE produkty_rw.pid_rw = rw.pid AND rw.pid_mag = " + idMag + " AND data_utw > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM produkty_zwrot, zwrot WHERE produkty_zwrot.pid_zwrot = zwrot.pid_zwrot AND zwrot.pid_mag = " + idMag + " AND data_utw > '" + dt_od + "' "
+                + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM produkty_wz, wz WHERE produkty_wz.pid_wz = wz.pid_wz AND wz.pid_mag = @p0 AND data_utw > @p1 "
                 + "UNION ALL SELECT ilosc, pid_towaru_p FROM produkty_mm, mm WHERE mm.m_save = 'true' AND produkty_mm.pid_mm = mm.pid_mm AND mm.pid_mag_doc = " + idMag + " AND data_save > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru_w FROM produkty_mm, mm WHERE mm.m_save = 'true' AND produkty_mm.pid_mm = mm.pid_mm AND mm.pid_mag_zrod = " + idMag + " AND data_save > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM sprzedaz, kasy, magazyn WHERE sprzedaz.zwrot = 'false' AND sprzedaz.pid_kasy = kasy.pid AND kasy.pid_sklepu = magazyn.pid_sklepu AND kasy.pid_bazy = magazyn.pid_bazy AND magazyn.id = " + idMag + " AND data > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM sprzedaz, kasy, magazyn WHERE sprzedaz.zwrot = 'true' AND sprzedaz.pid_kasy = kasy.pid AND kasy.pid_sklepu = magazyn.pid_sklepu AND kasy.pid_bazy = magazyn.pid_bazy AND magazyn.id = " + idMag + " AND data > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM produkty_faktury, faktura WHERE faktura.pid = produkty_faktury.pid_faktury AND (faktura.rodzaj = 0 OR  faktura.rodzaj = 5 OR faktura.rodzaj = 8) AND zmienia_stan_mag = 'true' AND produkty_faktury.id_magazynu = " + idMag + " AND data_wystawienia > '" + dt_od + "' "
                 + "UNION ALL SELECT roznica AS ilosc, pid_towaru FROM produkty_faktury, faktura WHERE faktura.pid = produkty_faktury.pid_faktury AND faktura.rodzaj = 6 AND zmienia_stan_mag = 'true' AND produkty_faktury.id_magazynu = " + idMag + " AND data_wystawienia > '" + dt_od + "' "
-                + ") AS x GROUP BY pid_towaru");
+                + ") AS x GROUP BY pid_towaru", idMag, dt_od);
             // This only updates rows already in magazyn_produkty for this warehouse, so a product
             // with no such row gets no stock.
             for (int i = 0; i < dtS.Rows.Count; i++)

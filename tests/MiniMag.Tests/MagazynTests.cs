@@ -232,8 +232,12 @@ namespace MiniMag.Tests
                 Assert.Equal(5, Stan(1, 2));
                 Assert.Equal(8m, MainForm.DB.GetValueSQL("select stwierdzono from spis_pozycje where pid_towaru = 1"));
                 MainForm.DB.SQLCmd("update magazyn_produkty set ilosc = 99");
+                // wydanie zewnętrzne po spisie zdejmuje towar ze stanu
+                MainForm.DB.SQLCmd("insert into wz (pid_wz, nr_dok, data_utw, pid_mag, k_nazwa, k_adres, k_miasto, k_kod, k_nip) values(1, 'WZ/1', '"
+                    + DateTime.Now.AddMinutes(1).ToString("yyyy-MM-dd HH:mm:ss") + "', 1, '', '', '', '', '')");
+                MainForm.DB.SQLCmd("insert into produkty_wz (pid_wz, pid_towaru, ilosc) values(1, 1, 3)");
                 StartTests.Pozycja(mf.MainMenuStrip.Items, "tsPrzeliczStany").PerformClick();
-                Assert.Equal(8, Stan(1, 1));
+                Assert.Equal(5, Stan(1, 1));
                 Assert.Equal(0, Stan(1, 2));
                 Assert.Equal(99, Stan(2, 1));
                 mf.Dispose();
