@@ -466,6 +466,10 @@ namespace MiniMag
             db.SQLCmd(String.Concat(obj));
 
             int pid = (int)db.GetValueSQL("SELECT TOP (1) pid FROM faktura ORDER BY pid DESC");
+            // sumy korekty jak na wydruku: netto i VAT według stawek, brutto to razem po rabacie
+            decimal sumaNetto, sumaVat;
+            SumyVAT(new DataRap1(), out sumaNetto, out sumaVat);
+            Faktura.Sql("UPDATE faktura SET netto = @p0, vat = @p1, brutto = @p2 WHERE pid = @p3", sumaNetto, sumaVat, tbRazemPoRab.ToDecimal(), pid);
 
             if (pidFK > 0)
                 db.SQLCmd("DELETE FROM produkty_faktury WHERE pid_faktury = " + pidFK);
@@ -522,7 +526,7 @@ namespace MiniMag
 
                 if (PP.r < 2)
                     db.SQLCmd("INSERT INTO produkty_faktury (pid_faktury, ilosc, cena_brutto, vat, nazwa, jm, pkwiu, pid_towaru, wart_netto, wart_vat, wart_brutto," +
-                       "id_magazynu, roznica) VALUES (" + pid + ",'" + strpola + id_magazynu + "'," + różnicaCena.ToString().Replace(',', '.') + ")");
+                       "id_magazynu, roznica) VALUES (" + pid + ",'" + strpola.Remove(strpola.Length - 1) + id_magazynu + "," + różnicaCena.ToString().Replace(',', '.') + ")");
               
 
                 //Edycja danych magazynu
@@ -558,38 +562,9 @@ namespace MiniMag
                 Close();
         }
 
-        private void btDrukuj_Click(object sender, EventArgs e)
+        // różnice brutto według stawek VAT (wiersze VatFK wydruku) i ich sumy netto i VAT
+        private void SumyVAT(DataRap1 ds, out decimal vatSumNetto, out decimal vatSum)
         {
-            if(sender!=null)btZapisz_Click(null, null);
-            Application.DoEvents();
-            DataRap1 ds = new DataRap1();
-
-            for (int i = 0; i < pozFV.Rows.Count; i++)
-            {
-                string rabatPoz="";
-                if(Convert.ToDecimal(pozFV.Rows[i]["rabat_procent"])>0)
-                    rabatPoz=pozFV.Rows[i]["rabat_procent"].ToString()+"%";
-                if (Convert.ToDecimal(pozFV.Rows[i]["rabat_kwota"]) > 0)
-                    rabatPoz = pozFV.Rows[i]["rabat_kwota"].ToString();
-
-                ds.DataFaktura.Rows.Add(i + 1, pozFV.Rows[i]["nazwa"], pozFV.Rows[i]["pkwiu"]
-                    , pozFV.Rows[i]["jm"], pozFV.Rows[i]["ilosc"]
-                    , pozFV.Rows[i]["cena_brutto"]
-                    , pozFV.Rows[i]["vat"]
-                    , pozFV.Rows[i]["wart_brutto"]
-                    , pozFV.Rows[i]["wart_netto"], pozFV.Rows[i]["wart_vat"],rabatPoz);
-            }
-
-            for (int i = 0; i < dgFK.Rows.Count; i++)
-            {
-                ds.DataFaktura2.Rows.Add(i + 1, dgFK.Rows[i].Cells["nazwa2"].Value,
-                    dgFK.Rows[i].Cells["pkwiu2"].Value,  dgFK.Rows[i].Cells["jm2"].Value, dgFK.Rows[i].Cells["ilosc2"].Value
-                    , dgFK.Rows[i].Cells["cena2"].Value
-                    , dgFK.Rows[i].Cells["vat2"].Value
-                    , dgFK.Rows[i].Cells["wart_brutto2"].Value
-                    , dgFK.Rows[i].Cells["wart_netto2"].Value, dgFK.Rows[i].Cells["wart_vat2"].Value);
-            }
-
             var vat = dgFV.Rows.Cast<DataGridViewRow>().GroupBy(r => r.Cells["vat1"].Value)
                 .Select(g => new
                 {
@@ -608,7 +583,7 @@ namespace MiniMag
             if (tbRabatKwot.ToDecimal() > 0)
                 rabat = Math.Abs(tbRabatKwot.ToDecimal() / tbRazemPrzedRab.ToDecimal()*100);
                 
-            decimal vatSumNetto = 0, vatSum = 0;
+            vatSumNetto = 0; vatSum = 0;
             foreach (var a in vat)
             {
                 try
@@ -658,6 +633,42 @@ namespace MiniMag
                     vatSumNetto += (a.brutto - vat2i); vatSum += vat2i;
                 }
             }
+        }
+
+        private void btDrukuj_Click(object sender, EventArgs e)
+        {
+            if(sender!=null)btZapisz_Click(null, null);
+            Application.DoEvents();
+            DataRap1 ds = new DataRap1();
+
+            for (int i = 0; i < pozFV.Rows.Count; i++)
+            {
+                string rabatPoz="";
+                if(Convert.ToDecimal(pozFV.Rows[i]["rabat_procent"])>0)
+                    rabatPoz=pozFV.Rows[i]["rabat_procent"].ToString()+"%";
+                if (Convert.ToDecimal(pozFV.Rows[i]["rabat_kwota"]) > 0)
+                    rabatPoz = pozFV.Rows[i]["rabat_kwota"].ToString();
+
+                ds.DataFaktura.Rows.Add(i + 1, pozFV.Rows[i]["nazwa"], pozFV.Rows[i]["pkwiu"]
+                    , pozFV.Rows[i]["jm"], pozFV.Rows[i]["ilosc"]
+                    , pozFV.Rows[i]["cena_brutto"]
+                    , pozFV.Rows[i]["vat"]
+                    , pozFV.Rows[i]["wart_brutto"]
+                    , pozFV.Rows[i]["wart_netto"], pozFV.Rows[i]["wart_vat"],rabatPoz);
+            }
+
+            for (int i = 0; i < dgFK.Rows.Count; i++)
+            {
+                ds.DataFaktura2.Rows.Add(i + 1, dgFK.Rows[i].Cells["nazwa2"].Value,
+                    dgFK.Rows[i].Cells["pkwiu2"].Value,  dgFK.Rows[i].Cells["jm2"].Value, dgFK.Rows[i].Cells["ilosc2"].Value
+                    , dgFK.Rows[i].Cells["cena2"].Value
+                    , dgFK.Rows[i].Cells["vat2"].Value
+                    , dgFK.Rows[i].Cells["wart_brutto2"].Value
+                    , dgFK.Rows[i].Cells["wart_netto2"].Value, dgFK.Rows[i].Cells["wart_vat2"].Value);
+            }
+
+            decimal vatSumNetto, vatSum;
+            SumyVAT(ds, out vatSumNetto, out vatSum);
             decimal razemKomb=Math.Abs(Convert.ToDecimal(tbRazemPoRab.Text));
             decimal zaplaconoKomb = 0;
             try

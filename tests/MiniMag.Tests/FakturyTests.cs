@@ -251,6 +251,7 @@ namespace MiniMag.Tests
                 Assert.Equal("FKOR/1/" + DateTime.Today.Year, MainForm.DB.GetValueSQL("select nr_faktury from faktura where rodzaj = 6 and pid_fv = 1"));
                 Assert.Equal(2m, MainForm.DB.GetValueSQL("select roznica from produkty_faktury where pid_faktury = 2 and pid_towaru = 1"));
                 Assert.Equal(12m, MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where pid_towaru = 1"));
+                Assert.Equal("-20,00|-4,60|-24,60", OknaProgramu.Wiersze("select netto, vat, brutto from faktura where pid = 2"));
 
                 // wydruk korekty z listy korekt: różnice według stawek
                 using (Okno<FK> fk = new Okno<FK>(f => { korekta = f; Kliknij(f, "btDrukuj"); }))
@@ -264,6 +265,33 @@ namespace MiniMag.Tests
                 string pdf = System.IO.File.ReadAllText(plik);
                 Assert.Contains("(23   -20,00   -4,60   -24,60)", pdf);
                 Assert.Contains("razemTekst=Razem do zwrotu:", pdf);
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void KorektaFakturyZBazyTowarowejZapisujePozycjeBezMagazynu()
+        {
+            using (new Baza(Faktury(DateTime.Today).Concat(new[] { "update faktura set zmienia_stan_mag = 0", "update produkty_faktury set id_magazynu = null" }).ToArray()))
+            using (Komunikaty())
+            {
+                MainForm mf = new MainForm();
+                using (Okno<ListaFaktur> lista = new Okno<ListaFaktur>(l => Przycisk(l, "Wybierz").PerformClick()))
+                using (Okno<FK> fk = new Okno<FK>(f =>
+                {
+                    DataGridView dg = Kontrolka<DataGridView>(f, "dgFK");
+                    dg.CurrentCell = dg["ilosc2", 0];
+                    dg.BeginEdit(true);
+                    dg.EditingControl.Text = "3";
+                    dg.EndEdit();
+                    Kliknij(f, "btZapisz");
+                }))
+                {
+                    StartTests.Pozycja(mf.MainMenuStrip.Items, "toolStripIloscowaKor").PerformClick();
+                    lista.Sprawdz();
+                    fk.Sprawdz();
+                }
+                Assert.Equal("Cukier|3,000||2,000\nChleb|2,000||0,000", OknaProgramu.Wiersze("select nazwa, ilosc, id_magazynu, roznica from produkty_faktury where pid_faktury = 2"));
                 mf.Dispose();
             }
         }
