@@ -289,7 +289,7 @@ namespace MiniMag
             string kto = str.ReadLine();
             try
             {
-                if (isKeyValid(Encoding.Unicode.GetString(Convert.FromBase64String(key))))
+                if (isKeyValid(key))
                 {
                     Preferencje.Licencja.mg248h = reg1;
                     Preferencje.Licencja.mg250h = reg2;
@@ -313,10 +313,11 @@ namespace MiniMag
                     Preferencje.Licencja.mg254h = kto;
                     Preferencje.SaveOption(new Opcja_mg254h<string>(Preferencje.Licencja.mg254h));
                 }
+                else return false;
             }
             catch
             {
-                if (isKeyValid(Encoding.Unicode.GetString(Convert.FromBase64String(key))))
+                if (isKeyValid(key))
                 {
                     Preferencje.Licencja.mg248h = reg1;
                     Preferencje.SaveOption(new Opcja_mg248h<string>(Preferencje.Licencja.mg248h));
@@ -414,10 +415,11 @@ namespace MiniMag
             }
         }
 
-        private bool isKeyValid(String str)
+        private bool isKeyValid(String key)
         {
             try
             {
+                String str = Encoding.Unicode.GetString(Convert.FromBase64String(key));
                 if (str[3] == 'x' | str[3] == 'y' | str[3] == 'z')
                 {
                     if (str[11] == 't' | str[11] == '7' | str[11] == 'r')
