@@ -1320,8 +1320,13 @@ namespace MiniMag
             SetMessage("Zapis towarów do bazy ...");
             FTD.SqlDB.CopyTable(ProtoProduktyDT, "produkty", 'D', SqlDB.ValidateKey.None, pidBazaTo, "pid_bazy");
             
-            // Przepisywanie wielokodów
+            // Przepisywanie wielokodów przepisanych towarów, z ich PLU w nowej bazie
             DataTable DTMulti = FTD.DB.GetDTFromDB("select * from wielokody where pid_bazy=" + pidBazaFrom);
+            if (TablePLUChanges != null)
+                foreach (DataRow WR in DTMulti.Select()) {
+                    DataRow[] plDR = TablePLUChanges.Select("plu_old=" + WR["plu"]);
+                    if (plDR.Length == 0) DTMulti.Rows.Remove(WR); else WR["plu"] = plDR[0]["plu_new"];
+                }
             if (DTMulti.Rows.Count > 0) {
                 Txt txt = new Txt(pidBazaTo, false);
                 HandleEcr EH = new HandleEcr();

@@ -125,6 +125,8 @@ namespace MiniMag.Tests
                 Assert.Equal("11|Chleb żytni|1|2|1\n17|Ser gouda|3|1|2", OknaProgramu.Wiersze("select plu, nazwa, id_grupy, id_vat, id_jm from produkty where pid_bazy=2 order by plu"));
                 Assert.Equal("Pieczywo,Nabiał żółty", OknaProgramu.Wiersze("select group_concat(grupa) from grupy where pid_bazy=2"));
                 Assert.Equal("1|23,00\n2|8,00\n4|0,00", OknaProgramu.Wiersze("select id, vat from vat where pid_bazy=2 order by id"));
+                // wielokod idzie za swoim towarem na jego nowe PLU
+                Assert.Equal("11|2000000000015|Chleb żytni", OknaProgramu.Wiersze("select w.plu, w.ean, p.nazwa from wielokody w join produkty p on p.pid = w.pid_towaru where w.pid_bazy=2"));
                 mf.Dispose();
             }
         }
