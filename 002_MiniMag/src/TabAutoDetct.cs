@@ -142,7 +142,7 @@ namespace MiniMag
 
         private void kasyDataGridView_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            FTD.SqlDB.LinkToDB((int)FTD.GetCurrentPID("pid_sklepu", true), "sklepy", nazwa);
+            FTD.SqlDB.LinkToDB((int)FTD.GetCurrentPID("pid_sklepu", false), "sklepy", nazwa);
  
         }
 
