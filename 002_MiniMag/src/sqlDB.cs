@@ -242,7 +242,7 @@ namespace MiniMag
                 pierwszy = false;
             }
 
-            cmd += " where pid = " + Convert.ToString(PID);
+            cmd += " where " + (Table == "magazyn" ? "id" : "pid") + " = " + Convert.ToString(PID);    // klucz magazynu to id
 
             if (VK != ValidateKey.None)
                 return FTD.DB.SQLCmd(cmd, Table, VK);
@@ -259,7 +259,7 @@ namespace MiniMag
                 return false;
             }
             int PID = Convert.ToInt32(((DataRowView)FTD.BS.Current).Row["pid"].ToString());
-            string cmd = "delete from " + FTD.Table + " where pid = " + Convert.ToString(PID);
+            string cmd = "delete from " + FTD.Table + " where " + (FTD.Table == "magazyn" ? "id" : "pid") + " = " + Convert.ToString(PID);
             return FTD.DB.SQLCmd(cmd);
         }
         #endregion
