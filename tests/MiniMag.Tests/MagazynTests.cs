@@ -161,6 +161,7 @@ namespace MiniMag.Tests
             Func<string, object> pole = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
             ((ComboBox)pole("fileTypeComboBox")).SelectedIndex = filtr - 1;
             ((ComboBox)pole("fileNameComboBox")).Text = plik;
+            Odpowiedzi.KatalogWczytany(f);
             ((Button)pole("openSaveButton")).PerformClick();
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace MiniMag.Tests
@@ -61,8 +62,21 @@ namespace MiniMag.Tests
             {
                 System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
                 f.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = sciezka;
+                KatalogWczytany(f);
                 ((Button)f.AcceptButton).PerformClick();
             };
+        }
+
+        /// <summary>
+        /// Czeka, aż okno pliku Mono wczyta katalog: jego wątek kończy się wywołaniem okna (BeginInvoke), więc okno
+        /// zamknięte wcześniej przerywa proces testów wyjątkiem
+        /// </summary>
+        public static void KatalogWczytany(Form f)
+        {
+            const BindingFlags pole = BindingFlags.NonPublic | BindingFlags.Instance;
+            object vfs = typeof(FileDialog).GetField("vfs", pole).GetValue(f.GetType().GetField("owner", pole).GetValue(f));
+            System.Threading.Thread watek = (System.Threading.Thread)vfs.GetType().GetField("worker", pole).GetValue(vfs);
+            if (watek != null) watek.Join(60000);
         }
 
         public static Control Pole(Form f, string nazwa) { return f.Controls.Find(nazwa, true)[0]; }

@@ -62,6 +62,7 @@ namespace MiniMag.Tests
                         if (((ComboBox)c).Items.Count > 0 && ((ComboBox)c).Items[0].ToString().Contains("*.")) rodzaj = (ComboBox)c; else nazwa = (ComboBox)c;
                 rodzaj.SelectedIndex = typ - 1;
                 nazwa.Text = plik;
+                Odpowiedzi.KatalogWczytany(f);
                 f.BeginInvoke((MethodInvoker)((Button)f.AcceptButton).PerformClick);
                 return false;
             });
