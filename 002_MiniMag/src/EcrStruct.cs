@@ -124,7 +124,7 @@ namespace MiniMag
                 new Def("nazwa", "Nazwa", 'S', 1, 50, 0, 200),
                 new Def("pid_sklepu", "Sklep", 'I', 0, 0, 0, 0),
                 new Def("pid_bazy", "Baza", 'I', 0, 0, 0, 0) } },
-            // aliasy kolumn liczonych (... AS k1) w listach sklepów i baz, raportach i sprzedaży
+            // aliasy kolumn liczonych (... AS k1) w listach sklepów i baz, raportach i sprzedaży oraz w zakładce kas
             { "AS", new Def[] {
                 new Def("k1", "Kasy", 'I', 0, 0, 0, 50),
                 new Def("k2", "Towary", 'I', 0, 0, 0, 60),
@@ -139,7 +139,10 @@ namespace MiniMag
                 new Def("marza", "Marża [zł]", 'D', 0, 0, 0, 100),
                 new Def("zysk", "Zysk [zł]", 'D', 0, 0, 0, 100),
                 new Def("nazwa_plat", "Płatność", 'S', 0, 0, 0, 110),
-                new Def("cena_zak", "Cena zakupu", 'D', 0, 0, 0, 80) } },
+                new Def("cena_zak", "Cena zakupu", 'D', 0, 0, 0, 80),
+                new Def("n_bazy1", "Baza", 'S', 0, 0, 0, 120),
+                new Def("sklepnazwa", "Sklep", 'S', 0, 0, 0, 120),
+                new Def("aktywna1", "Aktywna", 'B', 0, 0, 0, 50) } },
             // tablice sterowników
             { "nrkasy", new Def[] {
                 new Def("nr_kasy", "Numer kasy", 'I', 1, 99, 1, 0) } },

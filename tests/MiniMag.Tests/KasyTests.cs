@@ -402,8 +402,11 @@ namespace MiniMag.Tests
                 object[] katalog = { null };
                 Assert.True((bool)typeof(TabKasa).GetMethod("GetDirSD", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(zakladka, katalog));
                 Assert.Equal(Path.Combine(Directory.GetCurrentDirectory(), "SD_backup", "ABC12345678", "karta"), katalog[0]);
-                // Usuń w zakładce kas: kasa i jej zaległe aktualizacje
-                Wywolaj(Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]), "button2_Click");
+                // Usuń w zakładce kas: kasa i jej zaległe aktualizacje; kolumny bazy, sklepu i aktywności pod swoimi nagłówkami
+                TabAutoDetct kasy = Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]);
+                DataGridView dg = (DataGridView)kasy.Controls.Find("kasyDataGridView", true)[0];
+                Assert.Equal(new[] { "Baza", "Sklep", "Aktywna" }, new[] { dg.Columns["n_bazy1"].HeaderText, dg.Columns["sklepnazwa"].HeaderText, dg.Columns["aktywna1"].HeaderText });
+                Wywolaj(kasy, "button2_Click");
                 Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from kasy"));
                 Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from aktualizacje"));
                 mf.Dispose();
