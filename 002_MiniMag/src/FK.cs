@@ -890,6 +890,7 @@ namespace MiniMag
                     id,
                     dr["pkwiu"]
                 );
+                Razem();
             }
         }
 

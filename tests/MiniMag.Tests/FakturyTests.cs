@@ -284,6 +284,9 @@ namespace MiniMag.Tests
                     dg.BeginEdit(true);
                     dg.EditingControl.Text = "3";
                     dg.EndEdit();
+                    // towar dodany przyciskiem Dodaj liczy się do sumy korekty
+                    using (new Okno<Units>(u => Przycisk(u, "Wybierz").PerformClick()))
+                        Kliknij(f, "btDodaj");
                     Kliknij(f, "btZapisz");
                 }))
                 {
@@ -291,7 +294,8 @@ namespace MiniMag.Tests
                     lista.Sprawdz();
                     fk.Sprawdz();
                 }
-                Assert.Equal("Cukier|3,000||2,000\nChleb|2,000||0,000", OknaProgramu.Wiersze("select nazwa, ilosc, id_magazynu, roznica from produkty_faktury where pid_faktury = 2"));
+                Assert.Equal("Cukier|3,000||2,000\nChleb|2,000||0,000\nCukier|1,000||-1,000", OknaProgramu.Wiersze("select nazwa, ilosc, id_magazynu, roznica from produkty_faktury where pid_faktury = 2"));
+                Assert.Equal("-10,00|-2,30|-12,30", OknaProgramu.Wiersze("select netto, vat, brutto from faktura where pid = 2"));
                 mf.Dispose();
             }
         }
