@@ -785,6 +785,11 @@ namespace MiniMag
             }
 
             FillItems(null);
+            // The warehouse name, the supplier and the total are filled as "Z terminala" fills them.
+            mag_textBox.Text = magazyn = mag_obsluga.NazwaMagPoId(id_mag);
+            if (Doc.id_kontrahe > 0)
+                FillKontrahe(Doc.id_kontrahe);
+            FillSum();
             return true;
         }
     }

@@ -262,10 +262,12 @@ namespace MiniMag.Tests
         [Fact]
         public void PrzyjecieZTerminalaZapisaneZeStanem()
         {
-            using (Baza b = new Baza(Magazyn))
+            using (Baza b = new Baza(Magazyn.Concat(new[] { "insert into kontrahenci (pid, nazwa, nip) values(1, 'Hurtownia Wisla', '5260000002')" }).ToArray()))
             using (ProgramZSerwerem p = new ProgramZSerwerem(b))
             {
-                Terminal(b, "DOK;PZ;PZ/7/T1;1", "5901234123457;10;2,80;Cukier");
+                // kontrahenci na serwerze jak po trzecim takcie zegara; terminal podaje NIP dostawcy
+                MainForm.SerTerm.SendKontraheAndType();
+                Terminal(b, "DOK;PZ;PZ/7/T1;1;5260000002", "5901234123457;10;2,80;Cukier");
                 MainForm.SerTerm.Triger();
                 ToolStripItem t2 = p.Etykieta("t2");
                 Assert.True(t2.Available);
@@ -294,7 +296,8 @@ namespace MiniMag.Tests
                 Assert.Equal(new[] { "5901234123457 Cukier 10" }, pozycje);
                 Assert.Equal(22, Convert.ToDouble(MainForm.DB.GetValueSQL("select ilosc from magazyn_produkty where id_mag=1 and pid_towaru=1")));
                 Assert.Equal(1, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from produkty_pz where pid_towaru=1")));
-                Assert.Equal("PZ/7/T1", MainForm.DB.GetValueSQL("select dok_powiazany from pz"));
+                // magazyn, dostawca i suma jak po przycisku "Z terminala"
+                Assert.Equal("1|Hurtownia Wisla|5260000002|28,00|PZ/7/T1", OknaProgramu.Wiersze("select pid_mag, k_nazwa, k_nip, suma_wartosci_pz, dok_powiazany from pz"));
                 // dokument z terminala usunięty z serwera po zapisie
                 MainForm.SerTerm.ST.Otworz(null);
                 Assert.Equal(0, Convert.ToInt32(MainForm.SerTerm.ST.sql("select count(*) from dokumenty")));
