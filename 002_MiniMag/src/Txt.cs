@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlServerCe;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
@@ -394,11 +393,9 @@ namespace MiniMag
                         FTD.SqlDB.CopyTable(dt, "produkty", 'D', SqlDB.ValidateKey.None,
                             PIDBazy, "pid_bazy");
                         // Słowniki zapisano przed towarami: towary dostają pid stawki, grupy i jednostki wg ich numerów
-                        SqlCeCommand pidy = new SqlCeCommand("update produkty set pid_vat = (select pid from vat where vat.id = produkty.id_vat and vat.pid_bazy = @baza),"
-                            + " pid_grupy = (select pid from grupy where grupy.id = produkty.id_grupy and grupy.pid_bazy = @baza),"
-                            + " pid_jm = (select pid from jm where jm.id = produkty.id_jm and jm.pid_bazy = @baza) where pid_bazy = @baza", (SqlCeConnection)DBSQL.ConnectionToDB);
-                        pidy.Parameters.AddWithValue("@baza", PIDBazy);
-                        pidy.ExecuteNonQuery();
+                        Faktura.Sql("update produkty set pid_vat = (select pid from vat where vat.id = produkty.id_vat and vat.pid_bazy = @p0),"
+                            + " pid_grupy = (select pid from grupy where grupy.id = produkty.id_grupy and grupy.pid_bazy = @p0),"
+                            + " pid_jm = (select pid from jm where jm.id = produkty.id_jm and jm.pid_bazy = @p0) where pid_bazy = @p0", PIDBazy);
                         // After the goods are written, every register on this base is flagged for
                         // initialisation, and duplicate barcodes are then cleared.
                         FTD.SqlDB.LinkToDB("update kasy set inicjalizacja='true' where pid_bazy=" + PIDBazy);
