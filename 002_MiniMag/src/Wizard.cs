@@ -9,7 +9,7 @@ namespace MiniMag
     /// Kreator nowej kasy wykrytej przy autodetekcji lub połączeniu zdefiniowanym: nazwa, sklep i numer kasy.
     /// Zapis uzupełnia wiersz kasy (dt, row) o parametry modelu i zapisuje go w tablicy kasy;
     /// m_pid - pid zapisanej kasy, 0 gdy nic nie zapisano. Połączenie zapisane pod tymczasowym
-    /// pid (pidKasy &lt; 0) przechodzi na nową kasę.
+    /// pid (pidKasy &lt; 0) jest kopiowane na nową kasę; tymczasowe wiersze usuwa wywołujący.
     /// </summary>
     public class Wizard : Form
     {
@@ -107,7 +107,7 @@ namespace MiniMag
             if (!FTD.SqlDB.InsertToDB("kasy")) return;
             FTD.SqlDB.LinkToDB("select @@identity from kasy", ref m_pid);
             if (PIDKasy < 0)
-                Faktura.Sql("update polaczenia_kas set pid_kasy=@p0 where pid_kasy=@p1", m_pid, PIDKasy);
+                new PolaczeniaKas().przepiszPolaczenie(PIDKasy, m_pid);
             MainForm.MForm.RefreshTreeView();
             DialogResult = DialogResult.OK;
         }
