@@ -218,6 +218,8 @@ namespace MiniMag
                 new Def("czas", "Czas zmiany", 'T', 0, 0, 0, 120),
                 new Def("attr", "Zmiana", 'S', 0, 1, 0, 50) } },
             { "komunikaty", new Def[] { new Def("tekst", "Opis zmiany", 'S', 0, 100, 0, 150) } },
+            // rodzaj połączenia kasy (zakładka kas)
+            { "polaczenia_kas", new Def[] { new Def("auto_detect", "Typ połączenia", 'S', 0, 0, 0, 100) } },
             { "ktowar", new Def[] { new Def("plu", "PLU", 'I', 1, 500000, 1, 0) } },
             { "owiaz", new Def[] {
                 new Def("plu1", "PLU", 'I', 1, 500000, 1, 0),
