@@ -564,11 +564,14 @@ namespace MiniMag
                     DTret = ecr.RunDriver(DT, "otypurz", 'O', pidKasy, out message, out returnValue, 0, 9600, 1, true);
                     int returnWart = returnValue;
                     // The line is hung up when detection failed or when only a check was asked
-                    // for. Otherwise the modem stays connected for the caller.
+                    // for. Otherwise the modem stays connected for the caller, and its number is
+                    // kept in parametry 'modem' until Rozłącz.
                     if (returnValue != 0 || OnlyCheck)
                     {
                         DT = ecr.RunDriver(DT, "modstop", 'O', pidKasy, out message, out returnValue, 0, 9600, 1, true);
                     }
+                    else
+                        wpiszNrModemuDoParametrow(pidKasy, true);
                     return returnWart;
                 }
                 else
