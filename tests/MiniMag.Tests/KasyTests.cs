@@ -386,6 +386,103 @@ namespace MiniMag.Tests
             }
         }
 
+        // Kasy > Nowa: połączenie ustawione w oknie "Nowe połączenie zdefiniowane", Połącz z kasą, kreator najpierw
+        // bez nazwy (odmowa), potem z nazwą; okno połączenia modemowego dostaje swoją obsługę, komunikaty są zapisywane.
+        // Okna programu obsługiwane poza taktem zegara (BeginInvoke), więc okna, które otwierają, też są obsłużone
+        static void NowaKasa(MainForm mf, List<string> komunikaty, Action<Form> polaczenie, string nazwa, Action<Form> modem)
+        {
+            HashSet<Form> widziane = new HashSet<Form>();
+            using (new Zamykacz(f =>
+            {
+                if (f is MainForm || !widziane.Add(f)) return false;
+                if (f is ZdefiniowanePol)
+                    f.BeginInvoke((Action)delegate
+                    {
+                        polaczenie(f);
+                        MiniMag.Tests.Odpowiedzi.Klik(f, "buttonSprawdzPol");
+                    });
+                else if (f is Wizard)
+                    f.BeginInvoke((Action)delegate
+                    {
+                        foreach (string n in new[] { "", nazwa })
+                        {
+                            foreach (Control c in f.Controls)
+                                if (c is TextBox) c.Text = n;
+                                else if (c is ComboBox) c.Text = "Sklep Dworzec";
+                            ((Button)((Wizard)f).AcceptButton).PerformClick();
+                        }
+                    });
+                else if (f is Message)
+                    f.BeginInvoke((Action)delegate { modem(f); });
+                else
+                {
+                    komunikaty.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) ?? f.Text);
+                    return true;
+                }
+                return false;
+            }))
+                Wywolaj(Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]), "buttonNowa_Click");
+        }
+
+        [Fact]
+        public void NowaKasaZPolaczeniemZdefiniowanymJestAktywna()
+        {
+            List<string> komunikaty = new List<string>();
+            using (Baza b = new Baza(Dane()))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                Kasa(b, "dworzec", "COM1:9600:", "NEW22222222\t2\ttelnelix k10\tII\t1\t0\t5000");
+                NowaKasa(mf, komunikaty, f =>
+                {
+                    ((RadioButton)MiniMag.Tests.Odpowiedzi.Pole(f, "pol0")).Checked = true;
+                    ((NumericUpDown)MiniMag.Tests.Odpowiedzi.Pole(f, "numericUpDown1")).Value = 1;
+                }, "Kasa Dworzec", null);
+                Assert.Equal(new[] { "Podaj nazwę kasy i sklep.", "Przypisz bazę towarową do nowej kasy wybierając odczyt bazy towarowej lub inicjalizację." }, komunikaty);
+                int pid = (int)MainForm.DB.GetValueSQL("select pid from kasy");
+                Assert.Equal("Kasa Dworzec|NEW22222222|2|True|Sklep Dworzec", Wiersze("select kasy.nazwa, nr_fiskalny, nr_kasy, aktywna, sklepy.nazwa from kasy, sklepy where pid_sklepu = sklepy.pid"));
+                Assert.Equal(pid + "|False|1|9600", Wiersze("select pid_kasy, auto_detect, port, szybkosc from polaczenia_kas"));
+                // powrót z otwartej zakładki nowej kasy do zakładki kas (Enter odświeża listę): rodzaj połączenia widoczny
+                TabAutoDetct kasy = Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]);
+                Assert.Equal(typeof(TabKasa), ((TabControl)mf.Controls.Find("tabControl1", true)[0]).TabPages[1].GetType());
+                Wywolaj(kasy, "TabAutoDetct_Enter");
+                DataGridView dg = (DataGridView)kasy.Controls.Find("kasyDataGridView", true)[0];
+                Assert.Equal("Typ połączenia", dg.Columns["auto_detect"].HeaderText);
+                Assert.True(dg.Columns["auto_detect"].Visible);
+                Assert.Equal("Zdefiniowane", dg.Rows[0].Cells["auto_detect"].Value);
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
+        public void NowaKasaPrzezModemZostawiaLinieDoRozlaczenia()
+        {
+            List<string> komunikaty = new List<string>();
+            string wOknie = null;
+            using (Baza b = new Baza(Dane()))
+            using (new Zamykacz(f => f is Licencja))
+            {
+                MainForm mf = new MainForm();
+                Kasa(b, "modem", "500600700:", "NEW33333333\t1\ttelnelix k10\tII\t1\t0\t5000");
+                NowaKasa(mf, komunikaty, f =>
+                {
+                    ((RadioButton)MiniMag.Tests.Odpowiedzi.Pole(f, "pol2")).Checked = true;
+                    MiniMag.Tests.Odpowiedzi.Pole(f, "textBox1").Text = "500600700";
+                    ((NumericUpDown)MiniMag.Tests.Odpowiedzi.Pole(f, "numericUpDown1")).Value = 3;
+                }, "Kasa Modem", f =>
+                {
+                    foreach (Control c in f.Controls)
+                        if (c is Label) wOknie = MainForm.DB.GetValueSQL("select wartosc from parametry where nazwa = 'modem'") + ": " + c.Text;
+                    foreach (Control c in f.Controls)
+                        if (c.Text == "Rozłącz") ((Button)c).PerformClick();
+                });
+                Assert.Equal("500600700: Połączenie modemowe z nr 500600700 jest nadal aktywne.\nCzy rozłączyć połączenie?", wOknie);
+                Assert.Equal("Kasa Modem|2|500600700|True", Wiersze("select nazwa, muxt, nr_tel, aktywna from kasy, polaczenia_kas where pid_kasy = kasy.pid"));
+                Assert.Equal("-1", MainForm.DB.GetValueSQL("select wartosc from parametry where nazwa = 'modem'"));
+                mf.Dispose();
+            }
+        }
+
         [Fact]
         public void KopiaKartySDIUsuniecieKasy()
         {
@@ -405,7 +502,7 @@ namespace MiniMag.Tests
                 // Usuń w zakładce kas: kasa i jej zaległe aktualizacje; kolumny bazy, sklepu i aktywności pod swoimi nagłówkami
                 TabAutoDetct kasy = Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]);
                 DataGridView dg = (DataGridView)kasy.Controls.Find("kasyDataGridView", true)[0];
-                Assert.Equal(new[] { "Baza", "Sklep", "Aktywna" }, new[] { dg.Columns["n_bazy1"].HeaderText, dg.Columns["sklepnazwa"].HeaderText, dg.Columns["aktywna1"].HeaderText });
+                Assert.Equal(new[] { "Baza", "Sklep", "Aktywna", "Typ połączenia" }, new[] { dg.Columns["n_bazy1"].HeaderText, dg.Columns["sklepnazwa"].HeaderText, dg.Columns["aktywna1"].HeaderText, dg.Columns["auto_detect"].HeaderText });
                 Wywolaj(kasy, "button2_Click");
                 Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from kasy"));
                 Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from aktualizacje"));
