@@ -325,7 +325,7 @@ namespace API_ServerTerm
 
             // DT still holds the deleted row here, because Usun removes it only after DelFromDB
             // returns.
-            DataRow[] RWS = DT.Select("kompletacja = 1 AND pid=" + this._pid.ToString());
+            DataRow[] RWS = DT.Select("kompletacja = true AND pid=" + this._pid.ToString());
             if (RWS.Length > 0)
             {
                 try
