@@ -389,6 +389,7 @@ namespace API_ServerTerm
                 DR["id"] = _pid;
                 DR["nazwa"] = _nazwa;
                 DR["id_bazy_api"] = _id_bazy;
+                DR["rodzaj"] = (int)_rodzaj;
                 DR["typ"] = _typ;
                 DR["id_kontrah"] = _id_kontrah;
 
@@ -589,6 +590,9 @@ namespace API_ServerTerm
                 T.ilosc = Convert.ToDouble(DR["ilosc"]);
                 T.cena = Convert.ToDouble(DR["cena"]);
                 T._db_null = false;
+                T.pole1 = DR["pole1"].ToString();
+                T.pole2 = DR["pole2"].ToString();
+                T.pole3 = DR["pole3"].ToString();
             }
             return T;
         }
