@@ -365,9 +365,9 @@ namespace MiniMag
 		}
 
 		/// <summary>
-		/// Records which mode was chosen and parses only the matching box. A parse failure is
-		/// swallowed and leaves the field at 0 from the constructor, so an unreadable entry means
-		/// no change.
+		/// Records which mode was chosen and parses only the matching box. A parse failure in the
+		/// percentage or amount box is swallowed and leaves the field at 0 from the constructor, so
+		/// an unreadable entry means no change; in set-to-value mode the dialog stays open instead.
 		/// </summary>
 		private void button1_Click(object sender, System.EventArgs e)
 		{
@@ -398,7 +398,7 @@ namespace MiniMag
 					// apart by wartosciowo and kwotowo.
 					kwota=decimal.Parse(myTextBox3.Text);
 				}
-				catch{}
+				catch{this.DialogResult=DialogResult.None;}
 			}
 			
 			

@@ -136,6 +136,19 @@ namespace MiniMag.Tests
                 MainForm mf;
                 TabArticle ta = Zakladka(b, out mf);
                 Zaznacz(ta, "Chleb żytni");
+                // nieczytelna nowa cena zostawia okno otwarte; Anuluj nie zmienia ceny
+                DialogResult poZatwierdz = DialogResult.OK;
+                using (OknaProgramu.Obsluz<CenaZmiana>(c =>
+                {
+                    ((RadioButton)c.Controls.Find("radioWartosc", true)[0]).Checked = true;
+                    c.Controls.Find("myTextBox3", true)[0].Text = "4,9x";
+                    OknaProgramu.Klik(c, "Zatwierdź");
+                    poZatwierdz = c.DialogResult;
+                    OknaProgramu.Klik(c, "Anuluj");
+                }))
+                    OknaProgramu.Klik(ta, "Zmiana ceny");
+                Assert.Equal(DialogResult.None, poZatwierdz);
+                Assert.Equal("4,49", OknaProgramu.Wiersze("select cena from produkty where pid=1"));
                 using (OknaProgramu.Obsluz<CenaZmiana>(c =>
                 {
                     ((RadioButton)c.Controls.Find("radioWartosc", true)[0]).Checked = true;
