@@ -866,9 +866,9 @@ namespace MiniMag
             // Zamknienie polaczenia z baza danych
             ConnectionToDB.Close();
 
-            // Only a cancelled table copy leads here. The working database is replaced by the
-            // backup, and the version is not written, so the next start tries the conversion
-            // again.
+            // Only a cancelled or failed table copy leads here. The working database is replaced
+            // by the backup, and the version is not written, so the next start tries the
+            // conversion again.
             if (!isCreateTable)
             {
                 Tools Tool = new Tools();
@@ -981,12 +981,13 @@ namespace MiniMag
             }
 
             SQLCmd += ")";
-            // After a failed create, a message is shown but the method still returns true, so only
-            // a Cancel answer stops the conversion.
+            // After a failed create, a message is shown and the method returns false, so the
+            // conversion stops as it does after a Cancel answer.
             if (FTD.DB.SQLCmd(SQLCmd) == false)
             {
                 MessageBox.Show("Błąd zakładania tablicy: " + Table.ToUpper() + "\nKonwersja bazy niemożliwa!",
                     MiniMag.Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
 
             return true;
