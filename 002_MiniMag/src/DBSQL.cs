@@ -433,7 +433,7 @@ namespace MiniMag
                     while (myReader.Read())
                         myObj = myReader[0];
                     myReader.Close();
-                    if (myObj == null) return false;
+                    if (myObj == null || myObj == DBNull.Value) return false;
                     if (Convert.ToDecimal(myObj) == 1) return true;
                     return false;
                 }
@@ -483,7 +483,7 @@ namespace MiniMag
                     SqlDataAdapter SQA = new SqlDataAdapter("select type_desc from MiniMag.sys.server_principals where name = '" + EscapeLiteral(userName) + "'", (SqlConnection)ConnectionToDB);
                     DataTable dt = new DataTable();
                     SQA.Fill(dt);
-                    if (Convert.ToString(dt.Rows[0][0]).Equals("WINDOWS_LOGIN")) return true;
+                    if (dt.Rows.Count > 0 && Convert.ToString(dt.Rows[0][0]).Equals("WINDOWS_LOGIN")) return true;
                     return false;
                 }
                 catch (SqlException)
@@ -635,7 +635,7 @@ namespace MiniMag
             string patt = culture.DateTimeFormat.ShortDatePattern;
             // The culture pattern is turned into a regex. For example, dd.MM.yyyy first becomes
             // [0-3][0-9].[01][0-9].\d{4}. The digit classes only narrow the match, and
-            // Convert.ToDateTime below still rejects values such as 39.19.2024.
+            // TryParse below still rejects values such as 39.19.2024, which then give "".
             patt = patt.Replace("dd", "[0-3][0-9]").Replace("MM", "[01][0-9]").Replace("yyyy", "\\d{4}").Replace("yy", "\\d{2}");
             string dateSeparator = culture.DateTimeFormat.DateSeparator;
             // These separators are regex metacharacters, so they are wrapped in a character class
@@ -651,7 +651,8 @@ namespace MiniMag
                 format.ShortDatePattern = culture.DateTimeFormat.ShortDatePattern;
                 format.LongDatePattern = culture.DateTimeFormat.LongDatePattern;
                 format.DateSeparator = culture.DateTimeFormat.DateSeparator;
-                DateTime data = Convert.ToDateTime(result.Value, format);
+                DateTime data;
+                if (!DateTime.TryParse(result.Value, format, DateTimeStyles.None, out data)) return dt;
                 string dt2 = data.ToString("yyyy-MM-dd"); //odpowiednia forma na datę
                 // The splice skips dt2.Length characters, so the matched text must also be exactly
                 // 10 characters long. For example, with the pattern dd.MM.yyyy, the text
