@@ -58,18 +58,24 @@ namespace MiniMag
             {
                 s += "milion ";
             }
-            // Amounts below 1000 run only pass 2. Larger ones run pass 1 for the thousands group
-            // (calosc / 1000), then pass 2 for the last three digits, using % 1000.
+            // Amounts below 1000 run only pass 2. Amounts above 1000000 start with pass 0 for the
+            // millions group (calosc / 1000000). Pass 1 handles the thousands group
+            // (calosc / 1000), then pass 2 the last three digits, using % 1000.
             if (zl < 1000)
             {
                 jak = 2;
             }
 
-            else jak = 1;
+            else if (zl <= 1000000) jak = 1;
+            else jak = 0;
 
             for (ostap = jak; ostap <= 2; ostap++)
             {
-                if (ostap == 1)
+                if (ostap == 0)
+                {
+                    zl = calosc / 1000000;
+                }
+                else if (ostap == 1)
                 {
                     zl = calosc / 1000;
                 }
@@ -151,9 +157,9 @@ namespace MiniMag
                 s += "dziewiętnaście ";
             }
 
-            // The word for a ones digit of 1 is added only in pass 2. In pass 1 the thousands
-            // suffix writes "jeden tysiąc" itself.
-            if (ostap == 2)
+            // The word for a ones digit of 1 is added in pass 2, and in passes 0 and 1 unless the
+            // group is exactly 1, where the suffix ("milion", "jeden tysiąc") is written alone.
+            if (ostap == 2 || zl % 1000 != 1)
             {
                 if (zl % 10 == 1 && zl % 100 != 11)
                     s += "jeden ";
@@ -175,7 +181,23 @@ namespace MiniMag
                 if (zl % 10 == 9 && zl % 100 != 19)
                     s += "dzięwieć ";
 
-            if (ostap == 1 && calosc != 1000000)
+            if (ostap == 0)
+            {
+                if (zl % 1000 == 1)
+                {
+                    s += "milion ";
+                }
+                else if ((zl % 10 == 2 || zl % 10 == 3 || zl % 10 == 4) && (zl % 100 < 12 || zl % 100 > 14))
+                {
+                    s += "miliony ";
+                }
+                else
+                {
+                    s += "milionów ";
+                }
+            }
+
+            if (ostap == 1 && zl % 1000 != 0)
             {
                 // Polish plural form. A ones digit of 2 to 4 takes "tysiące" unless the last two
                 // digits are 12 to 14 (23000 gives "dwadzieścia trzy tysiące"). Other values take
@@ -184,7 +206,7 @@ namespace MiniMag
                 {
                     s += "tysiące ";
                 }
-                else if (zl % 10 == 1)
+                else if (zl % 1000 == 1)
                 {
                     s += "jeden tysiąc ";
                 }

@@ -123,6 +123,15 @@ namespace MiniMag.Tests
             }
         }
 
+        [Fact]
+        public void KwotaSlownieZTysiacamiIMilionami()
+        {
+            Func<string, object> slownie = k => typeof(MainForm).Assembly.GetType("MiniMag.DoubleToWorld").GetMethod("Change").Invoke(null, new object[] { k });
+            Assert.Equal("jedenaście tysięcy dwa zł 00/100", slownie("11002,00"));
+            Assert.Equal("dwadzieścia jeden tysięcy zł 00/100", slownie("21000,00"));
+            Assert.Equal("dwa miliony jeden tysiąc zł 50/100", slownie("2001000,50"));
+        }
+
         static string Dzien(DateTime d)
         {
             return d.ToString("yyyy-MM-dd");
