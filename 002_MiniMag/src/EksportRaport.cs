@@ -90,8 +90,8 @@ namespace MiniMag
             // Builds a column letter from the total column count, hidden ones included. Example:
             // 30 columns gives 'A' and 'D', so "AD"; 5 columns gives '@' and 'E', and '@' is then
             // removed, giving "E".
-            string maxCell = Convert.ToChar((dgv.Columns.Count / 26) + 64).ToString() +
-                             Convert.ToChar((dgv.Columns.Count % 26) + 'A' - 1).ToString();
+            string maxCell = Convert.ToChar(((dgv.Columns.Count - 1) / 26) + 64).ToString() +
+                             Convert.ToChar(((dgv.Columns.Count - 1) % 26) + 'A').ToString();
             maxCell = maxCell.Replace('@', ' ').Trim();
             string range1 = maxCell + maxRow;
             
@@ -113,7 +113,7 @@ namespace MiniMag
                     j = j + 1;
                     if (dgv.Columns[i].Name.ToLower().Contains("ean") || dgv.Columns[i].Name.ToLower().Contains("kod"))
                     {
-                        string c = Convert.ToChar((j / 26) + 64).ToString() + Convert.ToChar((j % 26) + 64).ToString();
+                        string c = Convert.ToChar(((j - 1) / 26) + 64).ToString() + Convert.ToChar(((j - 1) % 26) + 'A').ToString();
                         c = c.Replace('@', ' ').Trim();
                         formatRange = worksheet.get_Range(c + ":" + c, Type.Missing);
                         // Text format keeps leading zeros of codes and stops long numbers turning
@@ -122,10 +122,10 @@ namespace MiniMag
                     }
                     else if (dgv.Columns[i].Name.ToLower().Contains("data"))
                     {
-                        string c = Convert.ToChar((j / 26) + 64).ToString() + Convert.ToChar((j % 26) + 64).ToString();
+                        string c = Convert.ToChar(((j - 1) / 26) + 64).ToString() + Convert.ToChar(((j - 1) % 26) + 'A').ToString();
                         c = c.Replace('@', ' ').Trim();
                         formatRange = worksheet.get_Range(c + ":" + c, Type.Missing);
-                        formatRange.NumberFormat = "rrrr-mm-dd";
+                        formatRange.NumberFormat = "yyyy-mm-dd";
                     }
                 }
             }
@@ -289,11 +289,11 @@ namespace MiniMag
                         // rozwiązanie problemu z wartością i stwierdzono (w.c. grida, spis) wyświetlają się z przecinkiem 
                         // gdyż to komórka DataGridViewTextBox i powinna wyświetlić wartość z kropką
                         if ((grid == "spis_stan" || grid == "spis_bez_stanu") && (dgv.Columns[j].Name == "stwierdzono" || dgv.Columns[j].Name == "wartosc"))
-                                line += cell.Value.ToString().Replace(".", ",");
+                                line += Convert.ToString(cell.Value).Replace(".", ",");
                             else if ((grid == "rr-nadwyzki") && (dgv.Columns[j].Name == "dataGridViewTextBoxColumn17"))
-                                line += cell.Value.ToString().Replace(".", ",");
+                                line += Convert.ToString(cell.Value).Replace(".", ",");
                             else if ((grid == "rr-niedobory") && (dgv.Columns[j].Name == "dataGridViewTextBoxColumn6"))
-                                line += cell.Value.ToString().Replace(".", ",");
+                                line += Convert.ToString(cell.Value).Replace(".", ",");
                             else
                                 line += cell.Value;
                     }

@@ -252,7 +252,7 @@ namespace Microsoft.Office.Interop.Excel
             return o;
         }
 
-        // tekst komórki do pliku; daty w formacie kolumny (np. "rrrr-mm-dd")
+        // tekst komórki do pliku; daty w formacie kolumny (np. "yyyy-mm-dd")
         internal string Tekst(int w, int k)
         {
             object o = Daj(w, k);
@@ -260,7 +260,7 @@ namespace Microsoft.Office.Interop.Excel
                 return "";
             object f;
             if (o is DateTime && formatKolumn.TryGetValue(k, out f) && f != null && f.ToString() != "@")
-                return ((DateTime)o).ToString(f.ToString().Replace('r', 'y').Replace('m', 'M'));
+                return ((DateTime)o).ToString(f.ToString().Replace('m', 'M'));
             return o.ToString().Replace("\t", " ").Replace("\r", " ").Replace("\n", " ");
         }
     }
