@@ -94,7 +94,7 @@ namespace MiniMag
             this.NewButton = NewButton;
             this.SaveButton = SaveButton;
 
-            if(EventSuport)BS.ListChanged += new ListChangedEventHandler(BS_ListChanged);
+            BS.ListChanged += new ListChangedEventHandler(BS_ListChanged);
           
             // build-in-functions
             FF = new FormFill(this);
@@ -240,6 +240,7 @@ namespace MiniMag
 
         private void BS_ListChanged(object sender, ListChangedEventArgs e)
         {
+            if (!EventSuport) return;
             if (BS.Current == null) return;
 
             DataRow dr = (BS.Current as DataRowView).Row;
@@ -329,6 +330,17 @@ namespace MiniMag
 
 
 
+        internal static string EscapeLike(string s)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (char c in s)
+            {
+                if (c == '[' || c == ']' || c == '*' || c == '%') sb.Append('[').Append(c).Append(']');
+                else sb.Append(c);
+            }
+            return sb.ToString();
+        }
+
         public bool FindRecord(String Text,bool nazwa)
         {
            
@@ -355,14 +367,14 @@ namespace MiniMag
                 {//nazwy
                     // '*' on both sides matches the text anywhere in the field or in "opis".
                     // Single quotes are doubled so the text stays one literal.
-                    DV.RowFilter = string.Format("{0} LIKE '*{1}*' OR opis LIKE '*{1}*'", FieldName, Text.Trim().Replace("'", "''")); //ignorowanie wielkosci liter
+                    DV.RowFilter = string.Format("{0} LIKE '*{1}*' OR opis LIKE '*{1}*'", FieldName, EscapeLike(Text.Trim().Replace("'", "''"))); //ignorowanie wielkosci liter
                     }
                 else
                  {///barkody
                     // Brackets are removed because the filter syntax treats them as escape markers
                     // inside LIKE.
                     Text=Text.Replace("[","").Replace("]","");
-                    DV.RowFilter = string.Format(FieldName + " LIKE '*{0}*'", Text.Trim().Replace("'", "''")); //ignorowanie wielkosci liter
+                    DV.RowFilter = string.Format(FieldName + " LIKE '*{0}*'", EscapeLike(Text.Trim().Replace("'", "''"))); //ignorowanie wielkosci liter
                 }
 
                 BS.Sort = FieldName;
@@ -419,7 +431,7 @@ namespace MiniMag
                 {
                     // Only a leading match here ("abc*"), unlike FindRecord, which matches
                     // anywhere.
-                    BS.Filter = String.Format(FieldName + " LIKE '{0}*'", Text.Trim().Replace("'", "''")); //ignorowanie wielkosci liter
+                    BS.Filter = String.Format(FieldName + " LIKE '{0}*'", EscapeLike(Text.Trim().Replace("'", "''"))); //ignorowanie wielkosci liter
                 }
                 else
                 {

@@ -761,12 +761,12 @@ namespace MiniMag
                     {
                         // In the grid filter "*" is the wildcard, so this matches values that
                         // begin with the text; filtrPodsum keeps the SQL form using "%".
-                        FTD.BS.Filter = colu +" LIKE '" + textBox2.Text + "*'";
+                        FTD.BS.Filter = colu +" LIKE '" + GridSuport.EscapeLike(textBox2.Text) + "*'";
                         filtrPodsum = "produkty." + dataGridView1.Columns[(int)avi.Value].DataPropertyName + " LIKE '" + textBox2.Text + "%' and produkty.pid=sprzedaz.pid_towaru";
                     }
                     else
                     {
-                        FTD.BS.Filter = FTD.BS.Filter + " and " + colu + " LIKE '" + textBox2.Text + "*'";
+                        FTD.BS.Filter = FTD.BS.Filter + " and " + colu + " LIKE '" + GridSuport.EscapeLike(textBox2.Text) + "*'";
                         filtrPodsum = " and produkty." + dataGridView1.Columns[(int)avi.Value].DataPropertyName + " LIKE '" + textBox2.Text + "%' and produkty.pid=sprzedaz.pid_towaru";
 
                     }
@@ -779,12 +779,12 @@ namespace MiniMag
                         {
                             // Single quotes are doubled so a name containing an apostrophe still
                             // forms a valid filter string.
-                            FTD.BS.Filter = "nazwa LIKE '*" + textBox2.Text.Replace("'", "''") + "*'";
+                            FTD.BS.Filter = "nazwa LIKE '*" + GridSuport.EscapeLike(textBox2.Text.Replace("'", "''")) + "*'";
                             filtrPodsum = "produkty.nazwa LIKE '" + textBox2.Text.Replace("'", "''") + "%' and produkty.pid=sprzedaz.pid_towaru";
                         }
                         else
                         {
-                            FTD.BS.Filter = FTD.BS.Filter + " and nazwa LIKE '*" + textBox2.Text.Replace("'", "''") + "*'";
+                            FTD.BS.Filter = FTD.BS.Filter + " and nazwa LIKE '*" + GridSuport.EscapeLike(textBox2.Text.Replace("'", "''")) + "*'";
                             filtrPodsum = " and produkty.nazwa LIKE '" + textBox2.Text.Replace("'", "''") + "%' and produkty.pid=sprzedaz.pid_towaru";
                         }
                 }
@@ -794,12 +794,12 @@ namespace MiniMag
                     if (dataGridView1.RowCount > 0)
                         if (FTD.BS.Filter == null)
                         {
-                            FTD.BS.Filter = "grupa LIKE '*" + textBox2.Text.Replace("'", "''") + "*'";
+                            FTD.BS.Filter = "grupa LIKE '*" + GridSuport.EscapeLike(textBox2.Text.Replace("'", "''")) + "*'";
                             filtrPodsum = "grupy.grupa LIKE '%" + textBox2.Text.Replace("'", "''") + "%' and produkty.pid_grupy = grupy.pid";
                         }
                         else
                         {
-                            FTD.BS.Filter = FTD.BS.Filter + " and grupa LIKE '*" + textBox2.Text.Replace("'", "''") + "*'";
+                            FTD.BS.Filter = FTD.BS.Filter + " and grupa LIKE '*" + GridSuport.EscapeLike(textBox2.Text.Replace("'", "''")) + "*'";
                             filtrPodsum = " and grupy.grupa LIKE '%" + textBox2.Text.Replace("'", "''") + "%' and produkty.pid_grupy = grupy.pid";
                         }
                 }
