@@ -75,9 +75,10 @@ namespace MiniMag
                 index = fileName.IndexOf(prefixZW);
             string txt = fileName.Substring(index, fileName.Length - index);
             string[] buf = txt.Split(new char[2] { '_', '.' });
-            // A file name whose second part is not a number throws here and stops the whole scan
-            // loop.
-            int idMag_INTE = Convert.ToInt32(buf[1]);
+            // A file name whose second part is not a number is skipped.
+            int idMag_INTE;
+            if (!int.TryParse(buf[1], out idMag_INTE))
+                return false;
             MagazynObsluga m = new MagazynObsluga();
             //Czy mamy w bazie taki magazyn Inte
             if (m.idMagazynuFromInte(idMag_INTE) != null &&
