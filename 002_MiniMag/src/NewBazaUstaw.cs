@@ -267,8 +267,9 @@ namespace MiniMag
             sql += " where produkty.skasowany='false' and produkty.pid_bazy=" + nb.PIDBazy;
 
             object proba = DB.GetValueSQL(sql);
-            // The cast assumes MIN returns an int; it is a NULL value when the database has no
-            // undeleted products.
+            // MIN returns a NULL value when the database has no undeleted products, and then
+            // there is nothing to shift.
+            if (proba == null || proba == DBNull.Value) return;
             int minplu = (int)proba;
 
             #endregion
