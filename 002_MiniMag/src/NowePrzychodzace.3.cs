@@ -371,7 +371,7 @@ namespace MiniMag
 
             // When Doc is set, a miss in the source grid deletes the edited row instead of marking
             // it with pid -2.
-            if (Doc != null && DR == null)
+            if (Doc != null && DR == null && grid == 1)
             {
                 if (grid == 1) DTG.Rows.RemoveAt(row_idx);
                 return false;
