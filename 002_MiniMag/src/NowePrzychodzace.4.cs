@@ -680,22 +680,25 @@ namespace MiniMag
                     {//przesuniecia
                         if (!drugiDokPrzesuniecia)
                         {
-                            if (ReportLoad(nazwa_raportu + "-wydanie", 1))//1 grid
-                                if (!ExportPdf(saveFileDialog.FileName))
-                                    return;
+                            if (!ReportLoad(nazwa_raportu + "-wydanie", 1))//1 grid
+                                return;
+                            if (!ExportPdf(saveFileDialog.FileName))
+                                return;
                         }
                         else
                         {
-                            if (ReportLoad(nazwa_raportu + "-przyjęcie", 2))//2 grid
-                                if (!ExportPdf(saveFileDialog.FileName))
-                                    return;
+                            if (!ReportLoad(nazwa_raportu + "-przyjęcie", 2))//2 grid
+                                return;
+                            if (!ExportPdf(saveFileDialog.FileName))
+                                return;
                         }
                     }
                     else
                     {
-                        if (ReportLoad(nazwa_raportu, 1))//1 grid
-                            if (!ExportPdf(saveFileDialog.FileName))
-                                return;
+                        if (!ReportLoad(nazwa_raportu, 1))//1 grid
+                            return;
+                        if (!ExportPdf(saveFileDialog.FileName))
+                            return;
                     }
                 }
                 else if (saveFileDialog.FilterIndex == 2)
