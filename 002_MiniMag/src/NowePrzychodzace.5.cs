@@ -634,6 +634,8 @@ namespace MiniMag
                 }
                 catch
                 {
+                    if (Convert.ToString(dataGridView1["plu", e.RowIndex].Value) == "")
+                        return;
                     MessageBox.Show("Pole PLU jest wartością numeryczną.", Properties.Resources.Title);
                     // Setting the value raises this handler again for the same cell.
                     dataGridView1["plu", e.RowIndex].Value = "";
