@@ -32,9 +32,8 @@ namespace MiniMag {
             // literal in that form.
             String data = data_wystawienie.Value.ToString();
 
-            // Only for bom are quantities checked before anything is written; the other types
-            // check them row by row after the header insert.
-            if (r == 1)
+            // Quantities are checked for every document type before anything is written.
+            if (r == 1 || r == 2 || r == 3 || r == 4 || r == 6 || r == 7)
             {
                 // The last grid row is never read; with adding rows allowed in a DataGridView,
                 // that row is the blank new-row.

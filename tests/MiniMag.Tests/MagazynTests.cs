@@ -152,6 +152,20 @@ namespace MiniMag.Tests
             }
         }
 
+        [Fact]
+        public void PrzyjecieZPustaIlosciaNieZapisujeNiczego()
+        {
+            using (new Baza(Magazyny))
+            using (Okna o = new Okna())
+            {
+                MainForm mf = Start();
+                o.Gdy<Units>(WybierzPierwszy, true, "Wybierz kontrahenta");
+                NowyDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f => { Klik(f, "button7"); Klik(f, "button3"); f.Close(); }, "Cukier", "4", "Mąka", "");
+                Assert.Equal(0, Convert.ToInt32(MainForm.DB.GetValueSQL("select count(*) from pz")));
+                mf.Dispose();
+            }
+        }
+
         /// <summary>
         /// Okno zapisu pliku (pod Mono formularz okna FileDialog): nazwa pliku i numer filtra wpisane, Zapisz
         /// </summary>
