@@ -396,8 +396,8 @@ namespace MiniMag
             try
             {
                 // The identity column is the one with a non-zero AUTOINC_SEED. If no such column
-                // exists, indexing [0] throws IndexOutOfRangeException, which this catch does not
-                // handle; only SqlCeException is caught.
+                // exists, indexing [0] throws IndexOutOfRangeException and the identity reset is
+                // skipped.
                 identField = dtTableToImport.Select("AUTOINC_SEED <> 0")[0].Field<string>("column_name");
           
                 cmd.CommandText = "SELECT MAX( "+ identField+ ") FROM "+tableToImport;
@@ -425,6 +425,7 @@ namespace MiniMag
             catch (SqlCeException err){
                  MessageBox.Show(err.Message);
             }
+            catch (IndexOutOfRangeException) { }
 
 
             cmd.CommandText = "SELECT * FROM "+ tableToImport+"";
