@@ -142,7 +142,8 @@ namespace MiniMag
 
             // The baseline quantity is combined with every movement dated strictly after dt_od, so
             // a document stamped exactly at the baseline time is left out. Incoming transfers
-            // count pid_towaru_p and outgoing ones count pid_towaru_w. Invoice kind 6 adds its
+            // count pid_towaru_p and outgoing ones count pid_towaru_w. Till returns add their
+            // quantity whatever its sign, as DodajZwrotDoStanu does. Invoice kind 6 adds its
             // signed roznica instead of subtracting ilosc.
             DataTable dtS = Faktura.Tabela("SELECT SUM(ilosc) AS ilosc, pid_towaru FROM ("
                 + "SELECT ilosc, pid_towaru FROM produkty_bom WHERE pid_bom = " + idBom + " "
@@ -154,7 +155,7 @@ namespace MiniMag
                 + "UNION ALL SELECT ilosc, pid_towaru_p FROM produkty_mm, mm WHERE mm.m_save = 'true' AND produkty_mm.pid_mm = mm.pid_mm AND mm.pid_mag_doc = " + idMag + " AND data_save > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru_w FROM produkty_mm, mm WHERE mm.m_save = 'true' AND produkty_mm.pid_mm = mm.pid_mm AND mm.pid_mag_zrod = " + idMag + " AND data_save > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM sprzedaz, kasy, magazyn WHERE sprzedaz.zwrot = 'false' AND sprzedaz.pid_kasy = kasy.pid AND kasy.pid_sklepu = magazyn.pid_sklepu AND kasy.pid_bazy = magazyn.pid_bazy AND magazyn.id = " + idMag + " AND data > '" + dt_od + "' "
-                + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM sprzedaz, kasy, magazyn WHERE sprzedaz.zwrot = 'true' AND sprzedaz.pid_kasy = kasy.pid AND kasy.pid_sklepu = magazyn.pid_sklepu AND kasy.pid_bazy = magazyn.pid_bazy AND magazyn.id = " + idMag + " AND data > '" + dt_od + "' "
+                + "UNION ALL SELECT ABS(ilosc) AS ilosc, pid_towaru FROM sprzedaz, kasy, magazyn WHERE sprzedaz.zwrot = 'true' AND sprzedaz.pid_kasy = kasy.pid AND kasy.pid_sklepu = magazyn.pid_sklepu AND kasy.pid_bazy = magazyn.pid_bazy AND magazyn.id = " + idMag + " AND data > '" + dt_od + "' "
                 + "UNION ALL SELECT -ilosc AS ilosc, pid_towaru FROM produkty_faktury, faktura WHERE faktura.pid = produkty_faktury.pid_faktury AND (faktura.rodzaj = 0 OR  faktura.rodzaj = 5 OR faktura.rodzaj = 8) AND zmienia_stan_mag = 'true' AND produkty_faktury.id_magazynu = " + idMag + " AND data_wystawienia > '" + dt_od + "' "
                 + "UNION ALL SELECT roznica AS ilosc, pid_towaru FROM produkty_faktury, faktura WHERE faktura.pid = produkty_faktury.pid_faktury AND faktura.rodzaj = 6 AND zmienia_stan_mag = 'true' AND produkty_faktury.id_magazynu = " + idMag + " AND data_wystawienia > '" + dt_od + "' "
                 + ") AS x GROUP BY pid_towaru", idMag, dt_od);

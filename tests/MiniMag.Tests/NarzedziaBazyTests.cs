@@ -187,7 +187,9 @@ namespace MiniMag.Tests
                 "insert into magazyn_produkty (id_mag, pid_towaru, ilosc) values(1, 1, 99)",
                 "insert into pz (nr_dok, pid_mag, k_nazwa, k_adres, k_miasto, k_kod, k_nip, data_utw) values('PZ/1', 1, 'Dostawca', '', '', '', '', '2024-03-01 10:00:00')",
                 "insert into produkty_pz (pid_pz, pid_towaru, ilosc) values(1, 1, 5)",
-                "insert into sprzedaz (nr_raportu, nr_paragonu, lp, zwrot, plu, ilosc, wartosc, data, pid_kasy, pid_towaru) values(1, 1, 1, 0, 1, 2, 6.98, '2024-03-02 10:00:00', 1, 1)" }).ToArray();
+                "insert into sprzedaz (nr_raportu, nr_paragonu, lp, zwrot, plu, ilosc, wartosc, data, pid_kasy, pid_towaru) values(1, 1, 1, 0, 1, 2, 6.98, '2024-03-02 10:00:00', 1, 1)",
+                // zwrot na kasie dodaje do stanu
+                "insert into sprzedaz (nr_raportu, nr_paragonu, lp, zwrot, plu, ilosc, wartosc, data, pid_kasy, pid_towaru) values(1, 2, 1, 1, 1, 1, 3.49, '2024-03-02 11:00:00', 1, 1)" }).ToArray();
             using (new Baza(dane))
             {
                 MainForm mf = Start();
@@ -196,7 +198,7 @@ namespace MiniMag.Tests
                     Menu(mf, "tsPrzeliczStany");
                     Assert.Equal(new[] { "Policz Stany", "", "" }, o.Okna);
                 }
-                Assert.Equal(3m, (decimal)Wartosc("select ilosc from magazyn_produkty where id_mag = 1 and pid_towaru = 1"));
+                Assert.Equal(4m, (decimal)Wartosc("select ilosc from magazyn_produkty where id_mag = 1 and pid_towaru = 1"));
                 mf.Dispose();
             }
         }
