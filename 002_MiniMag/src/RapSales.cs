@@ -158,7 +158,6 @@ namespace MiniMag
             ht.Add("kasa", comboKasa.Text);
             ht.Add("baza", comboBaza.Text);
             ht.Add("grupa", comboGrupa.Text);
-            MessageBox.Show(comboSklep.Text);
 
             // Guard for the day-grouped reports (1, 5, 7): their queries drop the year, so a range
             // spanning two years would merge rows such as the 3rd of March from both years.

@@ -169,8 +169,8 @@ namespace MiniMag.Tests
                             dwuklik.Invoke(tv, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
                         Assert.Equal(tekst, zakladki.SelectedTab.Text.Trim());
                     }
-                    // jedyne okna: komunikat bez tytułu z nazwą sklepu, który RapSales pokazuje przy liczeniu raportu
-                    Assert.All(o.Okna, t => Assert.Equal("", t));
+                    // raport RapSales liczy się bez żadnego okna
+                    Assert.Empty(o.Okna);
                 }
                 Assert.Equal(przed + 6, zakladki.TabPages.Count);
                 StartTests.Pozycja(zakladki.ContextMenuStrip.Items, "zamknijZakładkęToolStripMenuItem").PerformClick();
