@@ -80,7 +80,7 @@ namespace MiniMag
 
         private void btZapiszTXT_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.OpenFileDialog szukaj = new System.Windows.Forms.OpenFileDialog();
+            System.Windows.Forms.SaveFileDialog szukaj = new System.Windows.Forms.SaveFileDialog();
             string s = Directory.GetCurrentDirectory();
 
             szukaj.Filter = "txt pliki (*.txt)|*.txt|Wszystkie pliki (*.*)|*.*";
@@ -149,14 +149,15 @@ var kkk = zzz.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<stri
  
 
                 string s = "";
+                int zachowany = 0;
                 foreach (var table in kkk)
                 {
                     // The first record of each trimmed code is kept and every later record with
                     // the same code is deleted, so one extra code per group survives. Each record
                     // appears once per other member of its group, so the same id can be deleted
                     // more than once.
-                    if (s != table.ean) s = table.ean;
-                    else
+                    if (s != table.ean) { s = table.ean; zachowany = table.pid; }
+                    else if (table.pid != zachowany)
                     {
                         DB.db.SQLCmd(String.Format("DELETE FROM wielokody WHERE pid={0}", table.pid));
                         UVERR = true;
