@@ -862,6 +862,7 @@ namespace MiniMag
                 _id = (int)gsp.DB.GetValueSQL("SELECT pid FROM vat WHERE pid_bazy='" + id + "'");
             }
             var dtT = gsp.DB.GetDTFromDB("select * from produkty where pid=0");
+            ST.Otworz(null);
             var pzdok = Doc.DajPozyDok();
             // PLU numbers run from 1 in document line order. The loop assumes the document has at
             // least one line.
@@ -889,6 +890,7 @@ namespace MiniMag
             // products have been written.
             Doc.Usun();
             ST.NoweTowary().Usun();
+            ST.Zamknij();
         }
     }
 }
