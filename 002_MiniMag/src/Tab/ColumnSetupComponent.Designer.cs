@@ -178,7 +178,7 @@ namespace MiniMag.Tab
             {
                 if (col.HeaderText == column.Text)
                 {
-                    if (ignoredColumns.Contains(col.Name))
+                    if (ignoredColumns != null && ignoredColumns.Contains(col.Name))
                     {
                         continue;
                     }
