@@ -2584,11 +2584,13 @@ namespace MiniMag
                 groupBox8.Visible = true;
                 if (pol1.Checked || pol5.Checked)
                 {
-                    if (k5.Checked || k6.Checked || k7.Checked || k8.Checked) k1.Checked = true;
                     panelKanal8.Visible = true;
                 }
                 else
+                {
+                    if (k5.Checked || k6.Checked || k7.Checked || k8.Checked) k1.Checked = true;
                     panelKanal8.Visible = false;
+                }
             }
             else if (pol0.Checked)
                 groupBox8.Visible = false;
@@ -2981,7 +2983,8 @@ namespace MiniMag
             int timeout = Convert.ToInt32(numericUpDown2.Value);
             int timeoutAT = Convert.ToInt32(numericTsAT.Value);
             int retransmisja = Convert.ToInt32(numericIret.Value);
-            int pinGSM = Convert.ToInt32(textBoxPIN.Text);
+            int pinGSM = 0;
+            if (textBoxPIN.Text != "") pinGSM = Convert.ToInt32(textBoxPIN.Text);
             int typModemu = Convert.ToInt32(comboBox2.SelectedValue);
             if (PK.zapisPolaczeniaKasy(pidKasy, radioButton1.Checked, szybkosc, port, kanal, numerPortu, haslo, nrTel,
                 typWyb, timeoutAT, typModemu, pinGSM, timeout, retransmisja, ip))
@@ -3144,7 +3147,7 @@ namespace MiniMag
             proc.StartInfo.FileName = "ejviewer2.exe";
             string[] dr = System.IO.Directory.GetDirectories(dir, "*");
             if(dr.Length > 0) dir = dr[0];
-            proc.StartInfo.Arguments = "-path="+dir;
+            proc.StartInfo.Arguments = "\"-path=" + dir + "\"";
             proc.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
             proc.Start();
         }
