@@ -35,7 +35,8 @@ namespace MiniMag
             // Only "sklep" or "kasa" preset a shop or till; any other text opens the tab with no
             // preset, as the parameterless constructor does.
             if (What == "sklep") InitSales(PID, 0);
-            if (What == "kasa") InitSales(0, PID);
+            else if (What == "kasa") InitSales(0, PID);
+            else InitSales(0, 0);
         }
 
         public TabSales()
