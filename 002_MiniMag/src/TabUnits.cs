@@ -286,7 +286,9 @@ namespace MiniMag
         {
             // Taken before the edit dialog and the refresh, because the current row may change
             // afterwards.
-            int tabupd = (int)FTD.GetCurrentPID();
+            object currentPid = FTD.GetCurrentPID();
+            if (currentPid == null) return;
+            int tabupd = (int)currentPid;
 
             // Tells BS_ListChanged that this change comes from the tab itself, so it skips its own
             // tab removal once.
