@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Data.SqlServerCe;
+using System.Globalization;
 namespace MiniMag{
     public partial class Tools{
         public static void Main2(string[] args){
@@ -16,10 +17,10 @@ namespace MiniMag{
                 SqlCeCommand cmd = sourceConn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.Parameters.AddWithValue("tableName", tableName);
-                sourceConn.ConnectionString = destPath;
+                sourceConn.ConnectionString = sourcePath;
                 sourceConn.Open();
                 using(SqlCeConnection destConn = new SqlCeConnection()){
-                    destConn.ConnectionString = sourcePath;
+                    destConn.ConnectionString = destPath;
                     destConn.Open();
                     DoesTableExist(tableName, destConn);
                     DataTable dt = GetDataFromTable(tableName, sourceConn);
@@ -78,10 +79,10 @@ namespace MiniMag{
                         }
                         else{
                             if ((++count) == v_len){
-                                colJoin += tabValues + " ";
+                                colJoin += ToSqlLiteral(tabValues) + " ";
                             }
                             else{
-                                colJoin += tabValues + ", ";
+                                colJoin += ToSqlLiteral(tabValues) + ", ";
                             }
                         }
                     }
@@ -92,6 +93,16 @@ namespace MiniMag{
                 cmd.ExecuteNonQuery();
             }
             Console.WriteLine("Data copy executed.");
+        }
+        private static string ToSqlLiteral(object value){
+            if (value is bool){
+                return (bool)value ? "1" : "0";
+            }
+            byte[] bytes = value as byte[];
+            if (bytes != null){
+                return "0x" + BitConverter.ToString(bytes).Replace("-", "");
+            }
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
         public static void DeleteTable(string tableName, SqlCeConnection pathConn){
             string strDelTable = "DROP TABLE " + tableName;
@@ -124,7 +135,7 @@ namespace MiniMag{
                     dataType = "tinyint";
                 }
                 else if (dataType == "byte[]"){
-                    dataType = "binary";
+                    dataType = "image";
                 }
                 else if (dataType == "char"){
                     dataType = "nchar";
