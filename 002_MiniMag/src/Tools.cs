@@ -610,10 +610,11 @@ namespace MiniMag
                                 da["nr_kasy"] = dt.Rows[colNr]["nr_kasy"];
                                 // Jezeli NIP z bazy jest pusty [''] to wpisz go
                                 if (da["nip"].ToString().Trim() == "") {
-                                    da["nip"] = MakeNIP(E, da, 0);
-                                    if (da["nip"] == null) {
+                                    string _nipDa = MakeNIP(E, da, 0);
+                                    if (_nipDa == null) {
                                         continue; // Wszelki błąd w uzyskaniu odpowiedzi NIP przenosi do następnej kasy.
                                     }
+                                    da["nip"] = _nipDa;
                                 }
                                 if ( !IsNIPOk(da)) {
                                     continue;
@@ -1769,7 +1770,7 @@ namespace MiniMag
             dtGoodBaseAll.Columns.Add("ok", System.Type.GetType("System.Boolean"));
             DataRow drKas = FTD.SqlDB.LinkToDBToDR("select * from kasy where pid=" + PIDKasy);
             // Wszystkie ok - procedura zwraca możliwe bazy do przypisania towarów
-            DataTable Temp = FTD.DB.GetDTFromDB("select bazy.pid,bazy.nazwa,pid_bazy from bazy left join produkty on produkty.pid_bazy=bazy.pid where skasowany='false' group by bazy.pid,bazy.nazwa,pid_bazy having pid_bazy is null or max(plu) <= " + drKas["max_towarow"] + " and max(len(produkty.nazwa)) <= " + drKas["max_litery"]);
+            DataTable Temp = FTD.DB.GetDTFromDB("select bazy.pid,bazy.nazwa,pid_bazy from bazy left join produkty on produkty.pid_bazy=bazy.pid and skasowany='false' group by bazy.pid,bazy.nazwa,pid_bazy having pid_bazy is null or max(plu) <= " + drKas["max_towarow"] + " and max(len(produkty.nazwa)) <= " + drKas["max_litery"]);
             int counter = Temp.Rows.Count;
             int ha;
             for (int i = counter - 1; i >= 0; i--) {
@@ -2559,6 +2560,7 @@ namespace MiniMag
             SetMessage("Odzyskiwanie bazy z archiwum MINIMAG.SDF ...");
             string BasePath = MainForm.m_basePath;
             GridSuport FTD = new GridSuport();
+            bool baseDeleted = false;
             try {
                 FTD.DB.CloseConnectionDB();
                 System.Threading.Thread.Sleep(1000);
@@ -2575,6 +2577,7 @@ namespace MiniMag
                 System.Threading.Thread.Sleep(300);
                 File.Delete(BasePath);
                 System.Threading.Thread.Sleep(300);
+                baseDeleted = !File.Exists(BasePath);
                 if (File.Exists(BasePath)) {
                     MessageBox.Show("Błąd kasowania bazy: " + BasePath, MiniMag.Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -2596,6 +2599,10 @@ namespace MiniMag
             }
             catch (Exception e) {
                 MessageBox.Show(e.Message, MiniMag.Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if (baseDeleted) {
+                    try { File.Copy(MainForm.m_basePath.Replace("minimag.sdf", "$bakup$minimag$.sdf"), BasePath, true); }
+                    catch { }
+                }
                 EndMessage();
                 return false;
             }

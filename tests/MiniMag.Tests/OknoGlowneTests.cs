@@ -151,9 +151,9 @@ namespace MiniMag.Tests
         {
             // kasa z danymi, które zapisuje autodetekcja (zakładka kasy je pokazuje)
             using (new Baza(StartTests.Sklep[0], StartTests.Sklep[1], "insert into kasy (nazwa, model, opis, nr_fiskalny, nr_kasy, gen, "
-                + "max_towarow, max_grupy, max_litery, max_poz_wielokod, prima, czy_ean, liczniki, wolne_rek_fiskalne, pid_sklepu, pid_bazy, "
+                + "max_towarow, max_grupy, max_litery, max_poz_wielokod, max_cyfr_wielokod, prima, czy_ean, liczniki, wolne_rek_fiskalne, pid_sklepu, pid_bazy, "
                 + "aktywna, inicjalizacja, data_ost_aktual, data_ost_rej_sprz) values('Kasa 1', 'Mini', 'kasa', 'ABC12345678', 1, 'I', "
-                + "1000, 16, 18, 0, 0, 1, 0, 100, 1, 1, 1, 0, '2024-03-01 10:00:00', '2024-03-01 10:00:00')"))
+                + "1000, 16, 18, 0, 0, 0, 1, 0, 100, 1, 1, 1, 0, '2024-03-01 10:00:00', '2024-03-01 10:00:00')"))
             {
                 MainForm mf = Start();
                 TreeView tv = (TreeView)Pole(mf, "treeView1");
@@ -168,6 +168,9 @@ namespace MiniMag.Tests
                         for (int i = 0; i < 2; i++)
                             dwuklik.Invoke(tv, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
                         Assert.Equal(tekst, zakladki.SelectedTab.Text.Trim());
+                        // baza bez towarów pasuje do kasy
+                        if (tekst == "Kasa 1")
+                            Assert.Equal(new[] { "Baza główna" }, ((System.Collections.ArrayList)((ComboBox)zakladki.SelectedTab.Controls.Find("comboBazy", true)[0]).DataSource).Cast<AddValue>().Select(b => b.Display));
                     }
                     // raport RapSales liczy się bez żadnego okna
                     Assert.Empty(o.Okna);
