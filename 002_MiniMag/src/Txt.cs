@@ -700,15 +700,16 @@ namespace MiniMag
         {
             string oneline;
             int sum = 0;
+            StreamWriter fod = null;
             try
             {
                 using (StreamReader sr = new StreamReader(myTextBox1.Text.Trim(), System.Text.Encoding.GetEncoding(852)))
                 {
                     String fname = "0.$$$";
                     // Part 0 (goods) has no opening marker and takes every line before the first
-                    // '%'. The writer is opened outside a using block, so an exception leaves it
-                    // open.
-                    StreamWriter fod = new StreamWriter(fname, false, System.Text.Encoding.GetEncoding(852));
+                    // '%'. The writer is opened outside a using block, so an exception closes it
+                    // in the catch.
+                    fod = new StreamWriter(fname, false, System.Text.Encoding.GetEncoding(852));
                     while ((oneline = sr.ReadLine()) != null)
                     {
                         // A line starting with '%' closes the current part and starts writing to
@@ -731,6 +732,7 @@ namespace MiniMag
             }
             catch
             {
+                if (fod != null) fod.Dispose();
                 MessageBox.Show("Błędny format pliku!", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             // A file exported as "Wszystko" ends its parts with %1, %2, %3, %4 and %5, and
@@ -901,23 +903,27 @@ namespace MiniMag
                 bool pyt = false;
                 // Existing rows are cleared before reading, so rows from the file replace the
                 // query result instead of being added to it.
+                DataTable kopia = dtSQL.Copy();
                 dtSQL.Rows.Clear();
 
                 while ((line = sr.ReadLine()) != null)
                 {
                     string[] lineSplit = line.Split(separator);
-                    int ile = lineSplit.Length;
+                    int ile = Math.Min(lineSplit.Length, dtSQL.Columns.Count);
 
                     // The column mismatch is asked about only on the first line that differs. Each
                     // line is then filled up to its own length or the column count, whichever is
-                    // smaller. A line that is too long after that point can throw on lineSplit[i]
-                    // beyond the column count.
+                    // smaller. Fields beyond the column count are ignored.
                     if (lineSplit.Length != dtSQL.Columns.Count && !pyt)
                     {
                         pyt = true;
                         if (MessageBox.Show("W pliku jest inna ilość kolumn niż w zapytaniu SQL\n\n" +
                             "W pliku: " + lineSplit.Length + "\n\nW zapytaniu SQL: " + dtSQL.Columns.Count + "\n\nCzy kontynuować?", "", MessageBoxButtons.YesNo) == DialogResult.No)
+                        {
+                            dtSQL.Rows.Clear();
+                            dtSQL.Merge(kopia);
                             break;
+                        }
 
                         ile = Math.Min(lineSplit.Length, dtSQL.Columns.Count);
                     }
