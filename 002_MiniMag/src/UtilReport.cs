@@ -48,7 +48,8 @@ namespace MiniMag
 				// A shop or till filter needs the join of sales to tills, added once.
 				if(!WhereBlok && (Field.IndexOf("pid_sklepu")!=-1 || Field.IndexOf("pid_kasy")!=-1))
 				{
-					Where+=" where sprzedaz.pid_kasy=kasy.pid and ";
+					if(Where=="") Where=" where ";
+					Where+="sprzedaz.pid_kasy=kasy.pid and ";
 					WhereBlok=true;
 				}
 				// A form with a group, base or VAT control also needs the join to products, set or
@@ -56,6 +57,7 @@ namespace MiniMag
 				// join and no condition of its own.
 				if(!Produkty && (Field.IndexOf("pid_grupy")!=-1 || Field.IndexOf("pid_bazy")!=-1 || Field.IndexOf("is_vat") != -1))
 				{
+					if(Where=="") Where=" where ";
 					Where+="sprzedaz.pid_kasy=kasy.pid and sprzedaz.pid_towaru=produkty.pid and ";
 					Produkty=true;
 					if(Field.IndexOf("is_vat") != -1) continue;
@@ -221,8 +223,8 @@ namespace MiniMag
 
 			if(Def.Type=='D' || Def.Type == 'F')
 			{
-				Value=Value.Replace('.',',');
-				decimal d=Convert.ToDecimal(Value);
+				Value=Value.Replace(',','.');
+				decimal d=Convert.ToDecimal(Value,CultureInfo.InvariantCulture);
 				if (Def.Type=='D')d/=100;
 				DR[FieldName]=d;
 			}
