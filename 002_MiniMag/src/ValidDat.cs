@@ -140,15 +140,16 @@ namespace MiniMag
                           MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
-                    if (Def.Lenght == 2 && (value.Length == 0 || Convert.ToDecimal(value) == 0))
+                    decimal kwota;
+                    if (Def.Lenght == 2 && (value.Length == 0 || !decimal.TryParse(Regex.Replace(value, "[^0-9,-]", ""), out kwota) || kwota == 0))
                     {
                         MessageBox.Show("Pole: " + Def.FullName.ToUpper() + " musi być większe od 0!",
                             Properties.Resources.Title,
                           MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
-                    // Stripping happens after the checks, so the checks see the trimmed text as
-                    // typed. Only digits, comma and minus survive, with comma as the decimal
+                    // The stored value is stripped here, as the non-zero check above strips its
+                    // copy. Only digits, comma and minus survive, with comma as the decimal
                     // separator. For example, "1 234,50 zł" becomes "1234,50".
                     value = Regex.Replace(value, "[^0-9,-]", "");
                     FTD.ES.SetValue(Table, Def.Name, value);
@@ -230,7 +231,7 @@ namespace MiniMag
                                 // Def.Min and so passes the lower bound.
                                 if (Def.Name == "id_vat" || Def.Name == "mp" || Def.Name == "nr_wagi") min = -100;
                                 int liczba = min;
-                                if (value.Length > 0) liczba = Convert.ToInt32(value);
+                                if (value.Length > 0 && !int.TryParse(value, out liczba)) liczba = int.MinValue;
                                 int max = Def.Max;
                                 if (Table == "grupy")
                                 {
@@ -260,7 +261,8 @@ namespace MiniMag
                                         myTextBox.Focus();
                                         return false;
                                     }
-                                if (Validate) if (Def.Lenght == 2 && (value.Length == 0 || Convert.ToDecimal(value) == 0))
+                                decimal kwota;
+                                if (Validate) if (Def.Lenght == 2 && (value.Length == 0 || !decimal.TryParse(Regex.Replace(value, "[^0-9,-]", ""), out kwota) || kwota == 0))
                                     {
                                         MessageBox.Show("Pole: " + Def.FullName.ToUpper() + " musi być większe od 0!",
                                             Properties.Resources.Title,
@@ -349,7 +351,7 @@ namespace MiniMag
                                             min = Def.Min;
                                             if (Def.Name == "id_vat" || Def.Name == "mp" || Def.Name == "nr_wagi") min = -100;
                                             int liczba = min;
-                                            if (value.Length > 0) liczba = Convert.ToInt32(value);
+                                            if (value.Length > 0 && !int.TryParse(value, out liczba)) liczba = int.MinValue;
                                             int max = Def.Max;
                                             if (Table == "grupy")
                                             {
@@ -377,7 +379,8 @@ namespace MiniMag
                                                     myTextBox.Focus();
                                                     return false;
                                                 }
-                                            if (Validate) if (Def.Lenght == 2 && (value.Length == 0 || Convert.ToDecimal(value) == 0))
+                                            decimal kwota;
+                                            if (Validate) if (Def.Lenght == 2 && (value.Length == 0 || !decimal.TryParse(Regex.Replace(value, "[^0-9,-]", ""), out kwota) || kwota == 0))
                                                 {
                                                     MessageBox.Show("Pole: " + Def.FullName.ToUpper() + " musi być większe od 0!",
                                                         Properties.Resources.Title,
