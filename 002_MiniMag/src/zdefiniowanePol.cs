@@ -1159,9 +1159,10 @@ namespace MiniMag
 					dtrow["nr_kasy"] = dts.Rows[num]["nr_kasy"];
 					if (dtrow["nip"].ToString().Trim() == "")
 					{
-						dtrow["nip"] = T.MakeNIP(tmpEcr, dtrow, pidKasy);
-						if (dtrow["nip"] == null)
+						string _nip = T.MakeNIP(tmpEcr, dtrow, pidKasy);
+						if (_nip == null)
 							return -1;
+						dtrow["nip"] = _nip;
 					}
 
 					//sprawdzenie nip'u
