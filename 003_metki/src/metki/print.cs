@@ -77,8 +77,8 @@ namespace metki
             int yy = per_page / xx;
             // The sheet is centred by splitting the space left by the labels, less half the hard
             // margin, between both sides.
-            float marginaly = (297 - (yy * wys_metki) - e.PageSettings.HardMarginY / 2) / 2;
-            float marginalx = (210 - (xx * szer_metki) - e.PageSettings.HardMarginX / 2 - (xx - 1) * 2.4f) / 2;
+            float marginaly = (297 - (yy * wys_metki) - e.PageSettings.HardMarginY * 0.254f / 2) / 2;
+            float marginalx = (210 - (xx * szer_metki) - e.PageSettings.HardMarginX * 0.254f / 2 - (xx - 1) * 2.4f) / 2;
             curx = marginalx; cury = marginaly;
             // Adhesive sheets have a fixed left offset instead of a centred one. Labels there are
             // spaced 0.11 mm apart, not 2.4 mm.
@@ -267,6 +267,8 @@ namespace metki
                             ileJuzWydrukowano = 0;
                             lastINDEX++;    page_num++;
                             e.HasMorePages = lastINDEX <= f.towaryDoDruku.Rows.Count - 1;
+                            if (!e.HasMorePages)
+                                lastINDEX = 0;
                             return;
                         }
                     }
