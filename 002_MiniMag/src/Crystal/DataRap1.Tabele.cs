@@ -1,6 +1,6 @@
 // Brakująca część typowanego zbioru DataRap1 (wzorem kodu generowanego): klasa zbioru z tabelami,
 // które wypełnia program, oraz klasy tabel i kolumn, do których odwołują się klasy wierszy
-// z DataRap1.Designer.cs i DataRap1.2.Designer.cs.
+// z DataRap1.Designer.cs i DataRap1.SpisIFK.Designer.cs.
 namespace MiniMag.Crystal {
 
     public partial class DataRap1 : global::System.Data.DataSet {
