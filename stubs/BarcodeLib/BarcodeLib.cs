@@ -1,5 +1,5 @@
 // Zastępnik biblioteki kodów kreskowych BarcodeLib (brak jej w rejestrze pakietów), z tymi składowymi, których
-// używa moduł etykiet (003_metki: Etykietka, print). Kodowanie i rysowanie kodu przekazuje pakietowi ZXing.Net.
+// używa moduł etykiet (metki: Etykietka, print). Kodowanie i rysowanie kodu przekazuje pakietowi ZXing.Net.
 // Dla EAN-13 sprawdza najpierw prefiks GS1 (kod kraju) i rzuca wyjątek z komunikatem, który obsługuje print.cs.
 using System;
 using System.Drawing;

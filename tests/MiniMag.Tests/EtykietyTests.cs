@@ -8,7 +8,7 @@ using ZXing;
 namespace MiniMag.Tests
 {
     /// <summary>
-    /// Etykiety: moduł etykiet (003_metki) za sprawdzeniem licencji i okno wyboru bazy etykiet (ServerTerminal.ZrobKody)
+    /// Etykiety: moduł etykiet (metki) za sprawdzeniem licencji i okno wyboru bazy etykiet (ServerTerminal.ZrobKody)
     /// </summary>
     [Collection("MainForm")]
     public class EtykietyTests

@@ -4,12 +4,12 @@
 set -e
 cd "$(dirname "$0")/.."
 bash .ci/install
-exe=002_MiniMag/bin/Debug/net48/MiniMag.exe
-[ -f "$exe" ] && [ -f "$(dirname "$exe")/serverWiFi.exe" ] || dotnet build 002_MiniMag/MiniMag.csproj -nologo -v q
+exe=MiniMag/bin/Debug/net48/MiniMag.exe
+[ -f "$exe" ] && [ -f "$(dirname "$exe")/serverWiFi.exe" ] || dotnet build MiniMag/MiniMag.csproj -nologo -v q
 ini=$(dirname "$exe")/basePath.ini
 [ -f "$ini" ] || echo "${MINIMAG_BAZA:-$HOME/MiniMAG/minimag.sdf}" > "$ini"
 baza=$(head -1 "$ini")
-if [ ! -f "$baza" ]; then mkdir -p "$(dirname "$baza")"; sqlite3 "$baza" < 002_MiniMag/minimag.sql; fi
+if [ ! -f "$baza" ]; then mkdir -p "$(dirname "$baza")"; sqlite3 "$baza" < MiniMag/minimag.sql; fi
 # Serwer terminali (zastępnik serverWiFi.exe obok programu) i jego baza terminal_pc.sdf w katalogu terminal obok bazy:
 # klucze rejestru dir i DirServerWiFi, które czyta API_ServerTerm; rejestr Mono to pliki w ~/.mono/registry
 term=$(cd "$(dirname "$baza")" && pwd)/terminal
