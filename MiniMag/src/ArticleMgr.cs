@@ -691,10 +691,10 @@ namespace MiniMag
             int NewPid_bazy=Convert.ToInt32(T.pid_bazy.Text);
             string New_cena = "0,00";
             if (T.cena.Text.Trim() != "") New_cena = T.cena.Text.Trim();
-            decimal ilosc_przecinkow_cena = Convert.ToDecimal(New_cena);
-            New_cena = ilosc_przecinkow_cena.ToString().Replace(',', '.');
+            decimal nowaCena = Convert.ToDecimal(New_cena);
+            New_cena = nowaCena.ToString().Replace(',', '.');
             if (PrevCena != null) if (PrevCena.Trim() == string.Empty) PrevCena = "0";
-            if (ilosc_przecinkow_cena == Convert.ToDecimal(PrevCena)) return;
+            if (nowaCena == Convert.ToDecimal(PrevCena)) return;
 
             string columns = "bazy.nazwa,produkty.plu, produkty.nazwa, produkty.ean, produkty.cena";
             DataTable PCTable = FTD.DB.GetDTFromDB("select " + columns + " from produkty,bazy where produkty.pid_bazy=bazy.pid and skasowany='false' and ean='" + EANStr + "' and pid_bazy<>" + NewPid_bazy+
@@ -708,7 +708,7 @@ namespace MiniMag
             U.Extra2Button.Text = "NIE";
             U.Extra1Button.Left = 430;
             U.Extra2Button.Left = 510;
-            U.TextLabel.Text = "Czy tym towarom również zmienić cenę na : " + ilosc_przecinkow_cena + " ?";
+            U.TextLabel.Text = "Czy tym towarom również zmienić cenę na : " + nowaCena + " ?";
             U.ShowDialog();
             if (U.NoOfExtraButton == 1)
             {

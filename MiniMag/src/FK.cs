@@ -494,7 +494,7 @@ namespace MiniMag
             string[] pola = { "ilosc2", "cena2", "vat2", "nazwa2", "jm2", "pkwiu2", "pid_towaru2", "wart_netto2", "wart_vat2", "wart_brutto2" };
             foreach (var PP in dane)
             {
-                decimal różnicaCena = 0;
+                decimal roznicaIlosci = 0;
                 string strpola = "";
                 int pidTow = 0;
 
@@ -504,7 +504,7 @@ namespace MiniMag
                         {
                             var FV = dgFV.Rows.Cast<DataGridViewRow>().Where(p => (int)p.Cells["pid1"].Value == PP.pid1).First();
                             var FK = dgFK.Rows.Cast<DataGridViewRow>().Where(p => (int)p.Cells["pid2"].Value == PP.pid2).First();
-                            różnicaCena = (decimal)FV.Cells["ilosc1"].Value - (decimal)FK.Cells["ilosc2"].Value;
+                            roznicaIlosci = (decimal)FV.Cells["ilosc1"].Value - (decimal)FK.Cells["ilosc2"].Value;
                             pidTow = (int)FK.Cells["pid_towaru2"].Value;
 
                             foreach (string s in pola)
@@ -515,7 +515,7 @@ namespace MiniMag
                         }
                     case 1:
                         var FK2 = dgFK.Rows.Cast<DataGridViewRow>().Where(p => (int)p.Cells["pid2"].Value == PP.pid2).First();
-                        różnicaCena = -Convert.ToDecimal(FK2.Cells["ilosc2"].Value);
+                        roznicaIlosci = -Convert.ToDecimal(FK2.Cells["ilosc2"].Value);
                         pidTow = Convert.ToInt32(FK2.Cells["pid_towaru2"].Value);
                         foreach (string s in pola)
                         {
@@ -526,22 +526,22 @@ namespace MiniMag
 
                 if (PP.r < 2)
                     db.SQLCmd("INSERT INTO produkty_faktury (pid_faktury, ilosc, cena_brutto, vat, nazwa, jm, pkwiu, pid_towaru, wart_netto, wart_vat, wart_brutto," +
-                       "id_magazynu, roznica) VALUES (" + pid + ",'" + strpola.Remove(strpola.Length - 1) + id_magazynu + "," + różnicaCena.ToString().Replace(',', '.') + ")");
+                       "id_magazynu, roznica) VALUES (" + pid + ",'" + strpola.Remove(strpola.Length - 1) + id_magazynu + "," + roznicaIlosci.ToString().Replace(',', '.') + ")");
               
 
                 //Edycja danych magazynu
                 if ((bool)fv["zmienia_stan_mag"] && pidFK == 0)
                 {
-                    if (różnicaCena != 0)
+                    if (roznicaIlosci != 0)
                     {
                         try
                         {
                             int pidmagprod = (int)db.GetValueSQL("SELECT pid FROM magazyn_produkty WHERE id_mag = " + id_magazynu + " AND pid_towaru = " + pidTow);
-                            db.SQLCmd("UPDATE magazyn_produkty SET ilosc = ilosc + " + różnicaCena.ToString().Replace(",", ".") + " WHERE id_mag = " + id_magazynu + " AND pid_towaru = " + pidTow);
+                            db.SQLCmd("UPDATE magazyn_produkty SET ilosc = ilosc + " + roznicaIlosci.ToString().Replace(",", ".") + " WHERE id_mag = " + id_magazynu + " AND pid_towaru = " + pidTow);
                         }
                         catch
                         {
-                            db.SQLCmd(string.Format("INSERT INTO magazyn_produkty (id_mag, ilosc, pid_towaru) VALUES({0},{1},{2})", id_magazynu, różnicaCena.ToString().Replace(",", "."), pidTow));
+                            db.SQLCmd(string.Format("INSERT INTO magazyn_produkty (id_mag, ilosc, pid_towaru) VALUES({0},{1},{2})", id_magazynu, roznicaIlosci.ToString().Replace(",", "."), pidTow));
                         }
                     }
                 }

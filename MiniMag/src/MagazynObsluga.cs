@@ -173,13 +173,13 @@ namespace MiniMag
             string sqlcmd = "SELECT magazyn.id "
                         + "FROM magazyn, (select pid_bazy, pid_sklepu from kasy where pid = " + pid_kasy + ") AS kasa "
                          + "where magazyn.pid_sklepu = kasa.pid_sklepu and magazyn.pid_bazy = kasa.pid_bazy";
-            int nazwa = -1;
+            int idMag = -1;
             try
             {
-                nazwa = (int)gd.SqlDB.LinkToDB(sqlcmd);
+                idMag = (int)gd.SqlDB.LinkToDB(sqlcmd);
             }
             catch { };
-            return nazwa;
+            return idMag;
         }
         public string NazwaMagPoId(int id_mag)
         {

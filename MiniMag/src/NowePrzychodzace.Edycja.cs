@@ -517,8 +517,8 @@ namespace MiniMag
         private void button1_Click(object sender, EventArgs e)
         {
             if (id_mag == -1) { MessageBox.Show("Musisz wybrać magazyn.", Resources.Title); return; }
-            DB aa = new DB();
-            object o = aa.GetValueSQL("SELECT bazy.pid FROM bazy INNER JOIN  magazyn ON bazy.pid = magazyn.pid_bazy WHERE (magazyn.id = " + this.id_mag + ")");
+            DB db = new DB();
+            object o = db.GetValueSQL("SELECT bazy.pid FROM bazy INNER JOIN  magazyn ON bazy.pid = magazyn.pid_bazy WHERE (magazyn.id = " + this.id_mag + ")");
             if (o == null) { MessageBox.Show("Wybrany magazyn nie ma przypisanej bazy towarowej.", Resources.Title); return; }
 
             // Reset before the dialog so that a dialog that returns no selection leaves it null,

@@ -89,10 +89,10 @@ namespace MiniMag
         /// </summary>
         private void makeButton(int row)
         {
-            DataGridViewButtonCell couponClick = new DataGridViewButtonCell();
-            couponClick.Value = "Wybierz";
-            couponClick.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            dataGridView2["plu2", row] = couponClick;
+            DataGridViewButtonCell przyciskWybierz = new DataGridViewButtonCell();
+            przyciskWybierz.Value = "Wybierz";
+            przyciskWybierz.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            dataGridView2["plu2", row] = przyciskWybierz;
         }
 
         /// <summary>
@@ -101,11 +101,11 @@ namespace MiniMag
         /// </summary>
         private bool addFullRow(int plu, int pid_towaru, int id_mag, int grid, bool uzupelnijZerami)
         {
-            bool err = false;
+            bool dodano = false;
 
-            if (pid_towaru == -1) err = addRowPlu(plu, id_mag, -1, 1);
-            else err = addRowPid(pid_towaru, -1, 1, uzupelnijZerami, -1);
-            return err;
+            if (pid_towaru == -1) dodano = addRowPlu(plu, id_mag, -1, 1);
+            else dodano = addRowPid(pid_towaru, -1, 1, uzupelnijZerami, -1);
+            return dodano;
         }
 
         /// <summary>

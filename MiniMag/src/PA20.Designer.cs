@@ -33,12 +33,12 @@ namespace MiniMag
             this.btWyslij = new System.Windows.Forms.Button();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.label3 = new System.Windows.Forms.Label();
-            this.gb2323 = new System.Windows.Forms.GroupBox();
+            this.gbPobieranie = new System.Windows.Forms.GroupBox();
             this.cbTypy = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
             this.btPobierz = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();
-            this.gb2323.SuspendLayout();
+            this.gbPobieranie.SuspendLayout();
             this.SuspendLayout();
             // 
             // cbMagazyny
@@ -91,17 +91,17 @@ namespace MiniMag
             this.label3.TabIndex = 3;
             this.label3.Text = "Wejdź do opcji 2. Transmisja / 2. Odbieranie na kolektorze";
             // 
-            // gb2323
+            // gbPobieranie
             // 
-            this.gb2323.Controls.Add(this.cbTypy);
-            this.gb2323.Controls.Add(this.label2);
-            this.gb2323.Controls.Add(this.btPobierz);
-            this.gb2323.Location = new System.Drawing.Point(4, 171);
-            this.gb2323.Name = "gb2323";
-            this.gb2323.Size = new System.Drawing.Size(217, 113);
-            this.gb2323.TabIndex = 4;
-            this.gb2323.TabStop = false;
-            this.gb2323.Text = " Pobieranie z kolektora ";
+            this.gbPobieranie.Controls.Add(this.cbTypy);
+            this.gbPobieranie.Controls.Add(this.label2);
+            this.gbPobieranie.Controls.Add(this.btPobierz);
+            this.gbPobieranie.Location = new System.Drawing.Point(4, 171);
+            this.gbPobieranie.Name = "gbPobieranie";
+            this.gbPobieranie.Size = new System.Drawing.Size(217, 113);
+            this.gbPobieranie.TabIndex = 4;
+            this.gbPobieranie.TabStop = false;
+            this.gbPobieranie.Text = " Pobieranie z kolektora ";
             // 
             // cbTypy
             // 
@@ -144,7 +144,7 @@ namespace MiniMag
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(224, 286);
-            this.Controls.Add(this.gb2323);
+            this.Controls.Add(this.gbPobieranie);
             this.Controls.Add(this.groupBox1);
             this.Icon = global::MiniMag.Properties.Resources.valnolia;
             this.MaximizeBox = false;
@@ -156,8 +156,8 @@ namespace MiniMag
             this.Load += new System.EventHandler(this.PA20_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
-            this.gb2323.ResumeLayout(false);
-            this.gb2323.PerformLayout();
+            this.gbPobieranie.ResumeLayout(false);
+            this.gbPobieranie.PerformLayout();
             this.ResumeLayout(false);
 
         }
@@ -168,7 +168,7 @@ namespace MiniMag
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button btWyslij;
         private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.GroupBox gb2323;
+        private System.Windows.Forms.GroupBox gbPobieranie;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button btPobierz;
         private System.Windows.Forms.Label label3;

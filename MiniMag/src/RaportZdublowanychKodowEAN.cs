@@ -29,13 +29,13 @@ namespace MiniMag
                 dt2 = DB.db.GetDTFromDB("SELECT wielokody.plu, wielokody.ean, nazwa, pid_towaru, wielokody.pid_bazy, wielokody.pid FROM wielokody INNER JOIN produkty ON pid_towaru=produkty.pid WHERE skasowany='false'");
                 // Full cross join of products and extra codes; the pairs are narrowed by the
                 // filter below.
-                var dddd = from r1 in dt1.AsEnumerable()
+                var pary = from r1 in dt1.AsEnumerable()
                            from r2 in dt2.AsEnumerable()
                            select new { r1, r2 };
                 // Codes match when equal after dropping leading zeros and in the same base, so
                 // "0590123" and "590123" count as one code. Every product is compared with every
                 // extra code, which is why the load can take minutes.
-                var ddd = dddd.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<string>("ean").TrimStart(new char[] { '0' }) == a.r2.Field<string>("ean").TrimStart(new char[] { '0' })) &&
+                var zdublowane = pary.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<string>("ean").TrimStart(new char[] { '0' }) == a.r2.Field<string>("ean").TrimStart(new char[] { '0' })) &&
                                 a.r1.Field<int>("pid_bazy") == a.r2.Field<int>("pid_bazy"))
                            .Select(a => new 
                            {
@@ -52,7 +52,7 @@ namespace MiniMag
                                );
 
         // The query runs here; a list, because the binding source under Mono resets the enumerator.
-        bs.DataSource = ddd.ToList();
+        bs.DataSource = zdublowane.ToList();
 
         dgLista.DataSource = bs;
       }
@@ -121,7 +121,7 @@ namespace MiniMag
 
         private void btUsun_Click(object sender, EventArgs e)
         {
-            bool UVERR = false;
+            bool zmieniono = false;
             if (MessageBox.Show("Program usunie wszystkie powtarzające się kody dodatkowe.\n\nCzy kontynuować?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 foreach (DataGridViewRow row in dgLista.Rows)
@@ -130,18 +130,18 @@ namespace MiniMag
                     // exactly, so stored variants that differ only in leading zeros are not
                     // removed by this step.
                     DB.db.SQLCmd(String.Format("DELETE FROM wielokody WHERE ean='{0}' AND pid_bazy={1}", Convert.ToString(row.Cells["ean"].Value).Replace("'", "''"), row.Cells["pid_bazy"].Value));
-                    UVERR = true;
+                    zmieniono = true;
                 }
                 var dt = DB.db.GetDTFromDB("SELECT wielokody.ean, wielokody.pid, wielokody.pid_bazy FROM wielokody INNER JOIN produkty ON pid_towaru=produkty.pid WHERE skasowany='false'");
                 var dt2 = DB.db.GetDTFromDB("SELECT wielokody.ean, wielokody.pid, wielokody.pid_bazy FROM wielokody INNER JOIN produkty ON pid_towaru=produkty.pid WHERE skasowany='false'");
 
-                var zzz = from r1 in dt.AsEnumerable()
+                var paryKodow = from r1 in dt.AsEnumerable()
                                        from r2 in dt2.AsEnumerable()
                                        select new { r1, r2 };
 
 // Second pass pairs extra codes of the same base that match after trimming but have different ids;
 // sorting by trimmed code groups them.
-var kkk = zzz.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<string>("ean").TrimStart(new char[] { '0' }) == a.r2.Field<string>("ean").TrimStart(new char[] { '0' })) &&
+var zdublowaneKody = paryKodow.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<string>("ean").TrimStart(new char[] { '0' }) == a.r2.Field<string>("ean").TrimStart(new char[] { '0' })) &&
                                             a.r1.Field<int>("pid_bazy") == a.r2.Field<int>("pid_bazy") &&
                                             a.r1.Field<int>("pid") != a.r2.Field<int>("pid"))
                                             .OrderBy(a => a.r1.Field<string>("ean").TrimStart(new char[] { '0' }))
@@ -150,7 +150,7 @@ var kkk = zzz.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<stri
 
                 string s = "";
                 int zachowany = 0;
-                foreach (var table in kkk)
+                foreach (var table in zdublowaneKody)
                 {
                     // The first record of each trimmed code is kept and every later record with
                     // the same code is deleted, so one extra code per group survives. Each record
@@ -160,11 +160,11 @@ var kkk = zzz.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<stri
                     else if (table.pid != zachowany)
                     {
                         DB.db.SQLCmd(String.Format("DELETE FROM wielokody WHERE pid={0}", table.pid));
-                        UVERR = true;
+                        zmieniono = true;
                     }
                 }                
 
-                if (UVERR)
+                if (zmieniono)
                 {
                     MessageBox.Show("Kody usunięte.");
                     // The form is closed after deleting because the listed rows no longer reflect
@@ -178,7 +178,7 @@ var kkk = zzz.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<stri
         private void btUsunZera_Click(object sender, EventArgs e)
         {
             String ean;
-            bool UVERR = false;
+            bool zmieniono = false;
             if (MessageBox.Show("Ta funkcja usunie lewe zera dla wszystkich kodów EAN13/12/8 we wszystkich bazach.\n\nZaleca się wykonanie kopii bezpieczeństwa bazy.\n\nCzy kontynuować?", "", MessageBoxButtons.YesNo) == DialogResult.No) { return; }
 
             // Works on the rows loaded when the form opened, so products edited since then are
@@ -211,7 +211,7 @@ var kkk = zzz.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<stri
                     if (ean.Length != 8 && ean.Length != 12) continue;                   
 
                     DB.db.SQLCmd(String.Format("UPDATE produkty SET ean='{0}' WHERE pid={1}", ean.Replace("'", "''"), row.pid));
-                    UVERR = true;
+                    zmieniono = true;
                 }
             }
 
@@ -236,11 +236,11 @@ var kkk = zzz.Where(a => (a.r1.Field<string>("ean") != null) && (a.r1.Field<stri
                     if (ean.Length != 8 && ean.Length != 12 && ean.Length != 13) continue;
 
                     DB.db.SQLCmd(String.Format("UPDATE wielokody SET ean='{0}' WHERE pid={1}", ean.Replace("'", "''"), table.pid));
-                    UVERR = true;
+                    zmieniono = true;
                 }
             }
 
-            if (UVERR) MessageBox.Show("Zera usunięte.");
+            if (zmieniono) MessageBox.Show("Zera usunięte.");
             else MessageBox.Show("Nie ma kodów EAN13/12/8 z zerami z lewej");
         }
     }

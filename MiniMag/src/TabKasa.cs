@@ -2750,7 +2750,7 @@ namespace MiniMag
                 // Speed is set before mode, so the pol2 handler sees the stored speed and turns
                 // down modem mode at 28800 or 57600.
                 int szybk = Convert.ToInt32(dt.Rows[0]["szybkosc"]);
-                int port = Convert.ToInt32(dt.Rows[0]["muxt"]);
+                int muxt = Convert.ToInt32(dt.Rows[0]["muxt"]);
                 switch (szybk)
                 {
                     case 9600:
@@ -2769,7 +2769,7 @@ namespace MiniMag
                         p9600.Checked = true;
                         break;
                 }
-                switch (port)
+                switch (muxt)
                 {
                     case 0:
                         pol0.Checked = true;
@@ -2793,7 +2793,7 @@ namespace MiniMag
                         pol0.Checked = true;
                         break;
                 }
-                if (port != 5)
+                if (muxt != 5)
                 {
                     try
                     {
@@ -2802,7 +2802,7 @@ namespace MiniMag
                     }
                     catch { }
                 }
-                if (port != 0)
+                if (muxt != 0)
                 {
                     try
                     {
@@ -2840,7 +2840,7 @@ namespace MiniMag
                     }
                     catch { }
                 }
-                if (port == 2 || port == 5)
+                if (muxt == 2 || muxt == 5)
                 {
                     String Haslo = "";
                     try
@@ -2854,7 +2854,7 @@ namespace MiniMag
                     }
                     catch { }
 
-                    if (port == 2)
+                    if (muxt == 2)
                     {
                         try
                         {
@@ -2959,12 +2959,12 @@ namespace MiniMag
             if (p19200.Checked) szybkosc = 19200;
             else if (p28800.Checked) szybkosc = 28800;
             else if (p57600.Checked) szybkosc = 57600;
-            int port = 0;
-            if (pol1.Checked) port = 1;
-            else if (pol2.Checked) port = 2;
-            else if (pol3.Checked) port = 3;
-            else if (pol4.Checked) port = 4;
-            else if (pol5.Checked) port = 5;
+            int muxt = 0;
+            if (pol1.Checked) muxt = 1;
+            else if (pol2.Checked) muxt = 2;
+            else if (pol3.Checked) muxt = 3;
+            else if (pol4.Checked) muxt = 4;
+            else if (pol5.Checked) muxt = 5;
             int kanal = 1;
             if (k2.Checked) kanal = 2;
             else if (k3.Checked) kanal = 3;
@@ -2975,7 +2975,7 @@ namespace MiniMag
             else if (k8.Checked) kanal = 8;
             int numerPortu = Convert.ToInt32(numericUpDown1.Value);
             string haslo = textBoxHaslo.Text;
-            if (port == 5) haslo = textBoxHasloMux.Text;
+            if (muxt == 5) haslo = textBoxHasloMux.Text;
             string nrTel = textBox1.Text;
             string ip = textBox2.Text;
             char typWyb = 'P';
@@ -2986,7 +2986,7 @@ namespace MiniMag
             int pinGSM = 0;
             if (textBoxPIN.Text != "") pinGSM = Convert.ToInt32(textBoxPIN.Text);
             int typModemu = Convert.ToInt32(comboBox2.SelectedValue);
-            if (PK.zapisPolaczeniaKasy(pidKasy, radioButton1.Checked, szybkosc, port, kanal, numerPortu, haslo, nrTel,
+            if (PK.zapisPolaczeniaKasy(pidKasy, radioButton1.Checked, szybkosc, muxt, kanal, numerPortu, haslo, nrTel,
                 typWyb, timeoutAT, typModemu, pinGSM, timeout, retransmisja, ip))
             {
                 return true;

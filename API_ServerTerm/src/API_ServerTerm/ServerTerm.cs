@@ -696,18 +696,18 @@ namespace API_ServerTerm
                 s_id_bazy.WriteVar(0);
                 s_flaga.WriteVar(-2); // Czekanie na zwrotną z gm
 
-                int nn;
+                int wynik;
                 CoOdswiezyc C =(CoOdswiezyc)flaga;
                 if (_Delegate_OdswiezBazeTow != null)
                 {
-                    nn = _Delegate_OdswiezBazeTow(id_bazy, C);
+                    wynik = _Delegate_OdswiezBazeTow(id_bazy, C);
                 }
                 else
                 {
                     Delegate_OdswiezBazeTow D = (Delegate_OdswiezBazeTow)Marshal.GetDelegateForFunctionPointer(_Event_OdswiezBazeTow, typeof(Delegate_OdswiezBazeTow));
-                    nn = D(id_bazy, C);
+                    wynik = D(id_bazy, C);
                 }
-                s_flaga.WriteVar(nn);
+                s_flaga.WriteVar(wynik);
             }
             else
             {
