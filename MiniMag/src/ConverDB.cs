@@ -23,8 +23,8 @@ namespace MiniMag
             // works whether or not the verDB row already exists, and the unique index on
             // parametry.nazwa keeps it to one row.
             FTD.SqlDB.LinkToDB("update parametry set wartosc='" + VerNew + "' where nazwa='verDB'");
-            object aqa = (object)FTD.SqlDB.LinkToDB("select wartosc from parametry where nazwa='verDB'");
-            if (aqa == null)
+            object dbver = FTD.SqlDB.LinkToDB("select wartosc from parametry where nazwa='verDB'");
+            if (dbver == null)
             {
                 FTD.SqlDB.LinkToDB("insert into parametry (nazwa,wartosc) values('verDB','" + VerNew + "')");
             }

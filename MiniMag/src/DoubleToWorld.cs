@@ -222,8 +222,7 @@ namespace MiniMag
             s +="zł ";
             // With no separator, gr stays empty and the fraction is printed as "00/100". Example:
             // "150" gives "sto pięćdziesiąt zł 00/100".
-            string cos = (gr == "") ? "00/100" : "/100";
-            return s + gr +cos ;
+            return s + gr + ((gr == "") ? "00/100" : "/100");
         }
 
         /// <summary>
@@ -246,13 +245,13 @@ namespace MiniMag
             lista.Add("osiem");
             lista.Add("dziewięć");
             int temp;
-            string xx = " zł ";
+            string jednostka = " zł ";
             for (int i = 0; i < val.Length; i++)
             {
                 if (val[i] == ',' || val[i] == '.')
                 {
-                    wynik += xx;
-                    xx = " gr ";
+                    wynik += jednostka;
+                    jednostka = " gr ";
                 }
                 else
                 {
@@ -280,7 +279,7 @@ namespace MiniMag
                     }
                 }
             }
-            wynik += xx;
+            wynik += jednostka;
             return wynik;
         }
     }

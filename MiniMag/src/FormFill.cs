@@ -27,8 +27,7 @@ namespace MiniMag
 
         public int FillGridDB(string Columns, string Table, string Where, string Order)
         {
-            string SQLCommandFill = "";
-            return FillGridDB(SQLCommandFill, true, Columns, Table, Where, Order, null, false);
+            return FillGridDB("", true, Columns, Table, Where, Order, null, false);
         }
         private int FillGridDB(string SQLCommandFill, bool BuildGrid, string Columns, string Table, string Where, string Order, string SortField, bool Desc)
         {
@@ -270,7 +269,7 @@ namespace MiniMag
                 {
                     foreach (object On in (O as GroupBox).Controls) 
                     {
-                        Ob = (object)On;
+                        Ob = On;
                         if(Ob.GetType().ToString() == "MiniMag.MyTextBox")
                         {
                             MT = (MyTextBox)Ob;
@@ -333,7 +332,7 @@ namespace MiniMag
                             {
                                 foreach (object On in (O3 as GroupBox).Controls)
                                 {
-                                    Ob = (object)On;
+                                    Ob = On;
                                     if (Ob.GetType().ToString() == "MiniMag.MyTextBox")
                                     {
                                         MT = (MyTextBox)Ob;
@@ -443,7 +442,7 @@ namespace MiniMag
                         {
                             foreach (object On in (O2 as GroupBox).Controls)
                             {
-                                Ob = (object)On;
+                                Ob = On;
                                 I++;
 
                                 if (!StepByControls(Ob, I, out ControlName, out ControlType, out ControlValue, ref Enabled, out Control))
@@ -457,7 +456,7 @@ namespace MiniMag
                 {
                     foreach (object On in (O as GroupBox).Controls)
                     {
-                        Ob = (object)On;
+                        Ob = On;
                         I++;
 
                         if (!StepByControls(Ob, I, out ControlName, out ControlType, out ControlValue, ref Enabled, out Control))
@@ -475,7 +474,7 @@ namespace MiniMag
                             {
                                 foreach (object On in (O3 as GroupBox).Controls)
                                 {
-                                    Ob = (object)On;
+                                    Ob = On;
                                     I++;
                                     if (!StepByControls(Ob, I, out ControlName, out ControlType, out ControlValue, ref Enabled, out Control))
                                         continue;
@@ -504,13 +503,13 @@ namespace MiniMag
             Control = O;
             if (O.GetType().ToString() == "System.Windows.Forms.CheckBox")
             {
-                CheckBox MT = (CheckBox)O;
-                ControlName = MT.Name.Trim();
+                CheckBox CB = (CheckBox)O;
+                ControlName = CB.Name.Trim();
                 ControlType = "CheckBox";
 
                 // Check boxes report "1" or "0" instead of True/False.
-                ControlValue = MT.Checked ? "1" : "0";
-                Enabled = MT.Enabled;
+                ControlValue = CB.Checked ? "1" : "0";
+                Enabled = CB.Enabled;
             }
             if (O.GetType().ToString() == "MiniMag.MyTextBox")
             {

@@ -20,16 +20,14 @@ namespace MiniMag
 
         public DataTable GetMultiEan(int PIDTowaru)
         {
-           DataTable DT = FTD.DB.GetDTFromDB("select ean,pid from wielokody where pid_towaru=" + PIDTowaru);
-           
-           return DT;
+           return FTD.DB.GetDTFromDB("select ean,pid from wielokody where pid_towaru=" + PIDTowaru);
         }
         ///------------------------
         public bool DeleteEan(int PID)
         {
-            object T = FTD.SqlDB.LinkToDB("select pid_towaru from wielokody where pid=" + PID);
+            object PIDTowaru = FTD.SqlDB.LinkToDB("select pid_towaru from wielokody where pid=" + PID);
 
-            if (T == null)
+            if (PIDTowaru == null)
             {
                 MessageBox.Show("Wybierz wielokod do usunięcia!", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
@@ -41,7 +39,7 @@ namespace MiniMag
 
             // The log entry is written only when the deleted row was attached to a product; rows
             // with -1 are not sent to the registers.
-            if ((int)T > 0)
+            if ((int)PIDTowaru > 0)
                 AM.WriteToLogEcr("M", (int)DR["pid_towaru"], (int)DR["plu"], null);
        
             return true;
@@ -56,25 +54,25 @@ namespace MiniMag
             }
 
             /// sprawdzam czy nie zaszliśmy limitu wielokodów dla bazy danych
-            List<int> Lp = T.GetMaxParamEcr(PIDBazy);
+            List<int> MaxParam = T.GetMaxParamEcr(PIDBazy);
             Int32 Param = 0;
             // Param receives the number of extra codes already in this base.
             FTD.SqlDB.LinkToDB("select count(pid) from wielokody where pid_bazy=" + PIDBazy, ref Param);
 
-            // Lp[5] is the register's limit on extra codes per base; zero means no limit. The
+            // MaxParam[5] is the register's limit on extra codes per base; zero means no limit. The
             // count is taken before the insert, so the message appears only once the count already
             // exceeds the limit.
-            if (Lp[5] > 0 && Lp[5] < Param)
+            if (MaxParam[5] > 0 && MaxParam[5] < Param)
             {
-                MessageBox.Show("W tej bazie towarowej maksymalna ilość wielokodow to: " + Lp[5] + "\nDalsze zakładanie nowych jest niemożliwe!", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("W tej bazie towarowej maksymalna ilość wielokodow to: " + MaxParam[5] + "\nDalsze zakładanie nowych jest niemożliwe!", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
 
-            // Lp[6] is the maximum code length, checked on the trimmed text before any padding is
+            // MaxParam[6] is the maximum code length, checked on the trimmed text before any padding is
             // applied.
-            if (Lp[6] > 0 && Lp[6] < Ean.Trim().Length)
+            if (MaxParam[6] > 0 && MaxParam[6] < Ean.Trim().Length)
             {
-                MessageBox.Show("W tej bazie towarowej maksymalna ilość cyfr w wielokodzie to: " + Lp[6] + "\nZmniejsz długość do wymaganej wartości!", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("W tej bazie towarowej maksymalna ilość cyfr w wielokodzie to: " + MaxParam[6] + "\nZmniejsz długość do wymaganej wartości!", Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
             

@@ -352,12 +352,12 @@ namespace MiniMag
             string sp_miasto = "";
             string sp_kod = "";
             string sp_nip = "";
-            string paben1 = "", paben2 = "",
+            string stopka2 = "", stopka3 = "",
                 magazyn = "", magazyn_docelowy = "";
             bool pobierz_nadawce = false,
                 pobierz_docelowy = false;
             string doc_dostawa = "";
-            string power = "";
+            string stopka1 = "";
 
             sp_nazwa = MainForm.MForm.m_licencja.getCompanyName();
             sp_nip = "NIP: " + MainForm.MForm.m_licencja.getNIP();
@@ -368,7 +368,7 @@ namespace MiniMag
             typ_dok = nazwa_dokumentu;
             cp = new CrystalPrzyjecia();
 
-            DataRap1 manme = new DataRap1();
+            DataRap1 dane = new DataRap1();
             DataRow dRow;
             // The method returns false when a line blocks the document, either because its
             // quantity is empty or because the goods are not in the warehouse. Callers then skip
@@ -380,7 +380,7 @@ namespace MiniMag
                 {
                     try
                     {
-                        dRow = manme.raportPZ.NewRow();
+                        dRow = dane.raportPZ.NewRow();
                         if (dataGridView1["ilosc", row].Value.ToString() == "")
                         {
                             MessageBox.Show("Dla towaru " + dataGridView1["nazwa", row].Value +
@@ -420,7 +420,7 @@ namespace MiniMag
                         dRow["wartosc"] = wartosc.ToString("N2");
                     }
                     catch { }
-                    manme.raportPZ.Rows.Add(dRow);
+                    dane.raportPZ.Rows.Add(dRow);
                 }
             }
             else
@@ -431,7 +431,7 @@ namespace MiniMag
                 {
                     try
                     {
-                        dRow = manme.raportPZ.NewRow();
+                        dRow = dane.raportPZ.NewRow();
                         if (dataGridView2["pid_towaru2", row].Value.ToString() == "" &&
                                (dataGridView2["plu2", row].Value.ToString() != "" ||
                                dataGridView2["kod_towaru2", row].Value.ToString() != ""))
@@ -458,10 +458,10 @@ namespace MiniMag
                     dRow["jm"] = dataGridView2["jm2", row].Value;
                     dRow["ilosc"] = String.Format("{0:0.00}", dataGridView2["ilosc2", row].Value);
                     dRow["plu"] = dataGridView2["plu2", row].Value;
-                    manme.raportPZ.Rows.Add(dRow);
+                    dane.raportPZ.Rows.Add(dRow);
                 }
             }
-            ((ReportDocument)cp).SetDataSource((DataSet)manme);
+            ((ReportDocument)cp).SetDataSource((DataSet)dane);
 
             // The sender block appears only on type 2 documents.
             if (rodzaj == 2)
@@ -471,7 +471,7 @@ namespace MiniMag
 
             if (rodzaj == 1)//PZ
             {
-                power = "Wystawił";
+                stopka1 = "Wystawił";
                 pobierz_nadawce = false;
                 pobierz_docelowy = false;
                 magazyn = "Magazyn: " + this.magazyn;
@@ -480,9 +480,9 @@ namespace MiniMag
             }
             else if (rodzaj == 2)//widmo
             {
-                power = "Podpis osoby uprawnionej do przyjęcia towaru";
+                stopka1 = "Podpis osoby uprawnionej do przyjęcia towaru";
                 pobierz_nadawce = true;
-                paben1 = "Data przyjęcia towaru";
+                stopka2 = "Data przyjęcia towaru";
                 pobierz_docelowy = false;
                 magazyn = "Magazyn: " + this.magazyn;
                 if (this.textBox2.Text.Trim() != "")
@@ -495,11 +495,11 @@ namespace MiniMag
             {
                 AddParamField(fields, "p_sp", "");
                 ((ReportDocument)cp).SetParameterValue("p_sp", "");
-                power = "Wystawił";
+                stopka1 = "Wystawił";
                 pobierz_nadawce = true;
-                paben1 = "Data przesunięcia towaru";
+                stopka2 = "Data przesunięcia towaru";
                 pobierz_docelowy = true;
-                paben2 = "Podpis osoby odbierającej towar";
+                stopka3 = "Podpis osoby odbierającej towar";
                 // In transfers grid 1 is the issue document for the source warehouse and grid 2
                 // the receipt for the target.
                 if (grid == 1)
@@ -510,7 +510,7 @@ namespace MiniMag
             }
             else if (rodzaj == 4)//braki
             {
-                power = "Wystawił";
+                stopka1 = "Wystawił";
                 pobierz_nadawce = false;
                 pobierz_docelowy = false;
                 magazyn = "Magazyn: " + this.magazyn;
@@ -519,7 +519,7 @@ namespace MiniMag
             }
             else if (rodzaj == 6 || rodzaj == 7)//zwroty, wydanie zewnętrzne
             {
-                power = "Wystawił";
+                stopka1 = "Wystawił";
                 pobierz_nadawce = false;
                 pobierz_docelowy = false;
                 magazyn = "Magazyn: " + this.magazyn;
@@ -554,9 +554,9 @@ namespace MiniMag
             AddParamField(fields, "p_wersja", Assembly.GetExecutingAssembly().GetName().Version.ToString());
             AddParamField(fields, "p_magazyn", magazyn);
             AddParamField(fields, "p_magazyn_doc", magazyn_docelowy);
-            AddParamField(fields, "p_stopka1", power);
-            AddParamField(fields, "p_stopka2", paben1);
-            AddParamField(fields, "p_stopka3", paben2);
+            AddParamField(fields, "p_stopka1", stopka1);
+            AddParamField(fields, "p_stopka2", stopka2);
+            AddParamField(fields, "p_stopka3", stopka3);
             AddParamField(fields, "p_dok_powiazany", doc_dostawa);
             AddParamField(fields, "p_suma", suma.ToString("N2"));
             // Each value is given both to the viewer and to the report document itself.
@@ -577,10 +577,10 @@ namespace MiniMag
             ((ReportDocument)cp).SetParameterValue("p_wersja", Assembly.GetExecutingAssembly().GetName().Version.ToString());
             ((ReportDocument)cp).SetParameterValue("p_magazyn", magazyn);
             ((ReportDocument)cp).SetParameterValue("p_magazyn_doc", magazyn_docelowy);
-            ((ReportDocument)cp).SetParameterValue("p_stopka1", power);
+            ((ReportDocument)cp).SetParameterValue("p_stopka1", stopka1);
 
-            ((ReportDocument)cp).SetParameterValue("p_stopka2", paben1);
-            ((ReportDocument)cp).SetParameterValue("p_stopka3", paben2);
+            ((ReportDocument)cp).SetParameterValue("p_stopka2", stopka2);
+            ((ReportDocument)cp).SetParameterValue("p_stopka3", stopka3);
             ((ReportDocument)cp).SetParameterValue("p_dok_powiazany", doc_dostawa);
             ((ReportDocument)cp).SetParameterValue("p_suma", suma.ToString("N2"));
             crystalReportViewer1.ReportSource = cp;
@@ -725,8 +725,7 @@ namespace MiniMag
                     {
                         Cursor.Current = Cursors.WaitCursor;
                         EksportRaport ekstraRap = new EksportRaport();
-                        bool step2 = ekstraRap.makeExcelFile(saveFileDialog.FileName, dataGridView1, "nowe_przychodzace");
-                        if (!step2)
+                        if (!ekstraRap.makeExcelFile(saveFileDialog.FileName, dataGridView1, "nowe_przychodzace"))
                         {
                             Cursor.Current = Cursors.Default;
                             return;

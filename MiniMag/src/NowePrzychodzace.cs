@@ -252,30 +252,30 @@ namespace MiniMag {
                     for (int j = 0; j < dataGridView1.RowCount - 1; j++)
                     {
 
-                        var asss = dataGridView1[12, j].Value.ToString();
+                        var vat1 = dataGridView1[12, j].Value.ToString();
 
                         // A mark with a letter is upper-cased and gets no "%". For example, "zw"
                         // becomes "ZW" and "23" becomes "23%".
-                        if (Regex.IsMatch(asss, @"\p{L}"))
+                        if (Regex.IsMatch(vat1, @"\p{L}"))
                         {
                             a = true;
-                            dataGridView1[12, j].Value = asss.ToUpper();
+                            dataGridView1[12, j].Value = vat1.ToUpper();
                         }
 
-                        if (asss.Contains("ZW"))
+                        if (vat1.Contains("ZW"))
                         {
                             a = true;
                         }
 
-                        if (asss.Contains("%"))
+                        if (vat1.Contains("%"))
                         {
                         }
                         else
                         {
                             if (a == false)
                             {
-                                asss = asss + "%";
-                                dataGridView1[12, j].Value = asss;
+                                vat1 = vat1 + "%";
+                                dataGridView1[12, j].Value = vat1;
                             }
                         }
                       
@@ -283,9 +283,9 @@ namespace MiniMag {
                     }
                 }
 
-                String sss = "SELECT pid_bazy FROM magazyn WHERE (id = " + id_mag + ")";
+                String sql_id_baza = "SELECT pid_bazy FROM magazyn WHERE (id = " + id_mag + ")";
                 // A magazyn row for id_mag must exist, or the cast fails.
-                int pid_bazy = (int)DB.GetValueSQL(sss);
+                int pid_bazy = (int)DB.GetValueSQL(sql_id_baza);
 
                 String sql = "SELECT DISTINCT vat.vat, vat.pid, vat.symbol " +
                      "FROM produkty INNER JOIN vat ON produkty.pid_vat = vat.pid " +
@@ -308,7 +308,7 @@ namespace MiniMag {
                 for (int j = 0; j < dataGridView1.RowCount - 1; j++)
                 {
                     int pid = Convert.ToInt32(dataGridView1["pid_towaru", j].Value);
-                    int pasek = Convert.ToInt32(dataGridView1["plu", j].Value);
+                    int pluTowaru = Convert.ToInt32(dataGridView1["plu", j].Value);
 
                     String text1 = "SELECT DISTINCT vat.vat, vat.pid, vat.symbol " +
                            "FROM produkty INNER JOIN vat ON produkty.pid_vat = vat.pid " +
@@ -331,7 +331,7 @@ namespace MiniMag {
 
                         String linkToDBVat = "SELECT * FROM produkty WHERE pid = " + pid + " AND skasowany = 0";
                         this.amgr.SqlDB.LinkToDB(linkToDBVat);
-                        ArtMgr.WriteToLogEcr("E", pid, pasek, null);
+                        ArtMgr.WriteToLogEcr("E", pid, pluTowaru, null);
                     }
                 }
 
@@ -360,15 +360,13 @@ namespace MiniMag {
                                 {
                                     // Only non-deleted products are changed. If several VAT rows
                                     // match, the last one wins.
-                                    string aa = "update produkty set id_vat = " + dataTable22.Rows[k][1].ToString() + ", pid_vat = " + dataTable22.Rows[k][2].ToString() + " where skasowany = 0 AND pid =" + pid;
-                                    DB.SQLCmd(aa);
+                                    DB.SQLCmd("update produkty set id_vat = " + dataTable22.Rows[k][1].ToString() + ", pid_vat = " + dataTable22.Rows[k][2].ToString() + " where skasowany = 0 AND pid =" + pid);
                                 }
                             }
 
                             else if (Convert.ToDecimal(dataGridView1[12, j].Value.ToString().Replace("%", "").Replace(".", ",")) == Convert.ToDecimal(dataTable22.Rows[k][3].ToString().Replace("%", "").Replace(".", ",")))
                             {
-                                string cxz = "update produkty set id_vat = " + dataTable22.Rows[k][1].ToString() + ", pid_vat = " + dataTable22.Rows[k][2].ToString() + " where skasowany = 0 AND pid =" + pid;
-                                DB.SQLCmd(cxz);
+                                DB.SQLCmd("update produkty set id_vat = " + dataTable22.Rows[k][1].ToString() + ", pid_vat = " + dataTable22.Rows[k][2].ToString() + " where skasowany = 0 AND pid =" + pid);
                             }
                         }
                     }

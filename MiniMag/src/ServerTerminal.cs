@@ -521,9 +521,9 @@ namespace MiniMag
                 {
                     if(id_mag > 0 && (DocForm as NowePrzychodzace).id_mag != id_mag)
                     {
-                        string btn = (DocForm as NowePrzychodzace).mag_textBox.Text;
+                        string wybranyMag = (DocForm as NowePrzychodzace).mag_textBox.Text;
                         string dok = magObsluga.NazwaMagPoId(Doc.id_bazy);
-                        if (MessageBox.Show("Wybrałeś: " + btn + " a dokument jest na: " + dok + "\nZmienić magazyn?",
+                        if (MessageBox.Show("Wybrałeś: " + wybranyMag + " a dokument jest na: " + dok + "\nZmienić magazyn?",
                             MiniMag.Properties.Resources.Title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
                             DialogResult.Yes)
                         {
@@ -678,8 +678,7 @@ namespace MiniMag
                 else
                     pid = pidBazy;
                 if (pid == 0) return;
-                var operat = Towary.Operation.New;
-                var newTow = new Towar(grs, operat, pid, (TabArticle)null){Terminal = true};
+                var newTow = new Towar(grs, Towary.Operation.New, pid, (TabArticle)null){Terminal = true};
                 newTow.ean.Text = ntow.ean;
                 newTow.nazwa.Text = ntow.nazwa;               
                 newTow.cena.Text = ntow.cena.ToString();

@@ -1239,8 +1239,8 @@ namespace MiniMag
             int pidBazaFrom = (int)ObjPidBaza;
             // Przepisz wszystkie vat'y do nowej bazy
             InitMessage( 8 );
-            CreateUnitDB("vat", (int)pidBazaFrom, (int)pidBazaTo, 'D');
-            CreateUnitDB("jm", (int)pidBazaFrom, (int)pidBazaTo, 'D');
+            CreateUnitDB("vat", pidBazaFrom, pidBazaTo, 'D');
+            CreateUnitDB("jm", pidBazaFrom, pidBazaTo, 'D');
 
             // Wybór grup towarowych dla towarów ze zaznaczonych tylko
             SetMessage("zakładanie grup towarowych ...");
@@ -2713,7 +2713,7 @@ namespace MiniMag
                     (int)DR["nr_kasy"], true, DR["model"].ToString().ToLower());
             }
             else {
-                dt = E.RunDriver((DataTable)null, "odaneuz", 'O', pidKasy, out ss, out z, 0, 0, (int)DR["nr_kasy"], true, DR["model"].ToString().ToLower());
+                dt = E.RunDriver(null, "odaneuz", 'O', pidKasy, out ss, out z, 0, 0, (int)DR["nr_kasy"], true, DR["model"].ToString().ToLower());
             }
             if (DR["model"].ToString().ToLower().Contains("sklep") && dt == null) {
                 dt = new DataTable();

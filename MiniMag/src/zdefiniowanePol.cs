@@ -1060,7 +1060,6 @@ namespace MiniMag
 					if (dts.Rows[num]["nr_fiskalny"].ToString().Trim().Substring(0, 3) == "CCA")
 						dts.Rows[num]["liczniki"] = false;
 
-					int pid_im = MainForm.MForm.toolProgressBar1.Value;
 					Wizard wiz = new Wizard(FTD, dts, num, pidKasy);
 					wiz.ShowDialog();
 					// The wizard's m_pid is the new register's pid. A value of 0 or less means
@@ -1260,8 +1259,7 @@ namespace MiniMag
 					if (!(bool)dtrow["inicjalizacja"])
 					{
 						//sprawdzanie czy jest log blêdu lub zamêczenia
-						bool temp = HE.IsLogEcr((int)dtrow["pid"]);
-						if (temp)
+						if (HE.IsLogEcr((int)dtrow["pid"]))
 						{
 							if (MessageBox.Show(
 								"Kasa nr: " + dtrow["nr_kasy"] + " ma zaległą aktualizację. "
@@ -1272,11 +1270,11 @@ namespace MiniMag
 								// The progress bar value is saved before sending and restored
 								// afterwards, because SendArticle and SetProgressBarSettings
 								// change it.
-								int pid_im = MainForm.MForm.toolProgressBar1.Value;
+								int wartoscPaska = MainForm.MForm.toolProgressBar1.Value;
 								HE.SendArticle((int)dtrow["pid"], true, true, true);
 								MainForm.MForm.toolProgressBar1.Visible = true;
 								MainForm.MForm.SetProgressBarSettings(8);
-								MainForm.MForm.toolProgressBar1.Value = pid_im;
+								MainForm.MForm.toolProgressBar1.Value = wartoscPaska;
 							}
 						}
 					}
@@ -1290,8 +1288,7 @@ namespace MiniMag
 
 			// Removes any link rows still under a temporary negative pid. These are left behind
 			// when detection failed or a branch returned early before the move.
-			string deleteSql = "delete from polaczenia_kas where pid_kasy < 0";
-			DB.SQLCmd(deleteSql);
+			DB.SQLCmd("delete from polaczenia_kas where pid_kasy < 0");
 
 			if (PK.nrTelParametry() != "-1")
 			{

@@ -238,7 +238,7 @@ namespace metki
                         {
                             curx += szer_metki + 0.11f;
                         }
-                        else curx += (float)szer_metki + 2.4f;
+                        else curx += szer_metki + 2.4f;
                         // If another label fits to the right, the next label goes in the same row.
                         if (curx + szer_metki <= 210 - (int)marginalx)
                         {
