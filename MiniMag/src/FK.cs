@@ -459,7 +459,7 @@ namespace MiniMag
                 fv["nr_paragonu"].ToString() == "" ? "null" : fv["nr_paragonu"], ",",
                 fv["pid_kasy"].ToString() == "" ? "null" : fv["pid_kasy"], ",",
                 fv["nr_raportu"].ToString() == "" ? "null" : fv["nr_raportu"], ",",
-                fv["pid_kontrahenta"].ToString() == "" ? "null" : fv["pid_kontrahenta"], ",", 6, ",'",
+                fv["pid_kontrahenta"].ToString() == "" ? "null" : fv["pid_kontrahenta"], ",", (int)RodzFaktur.fakturaKorygujaca, ",'",
                 Esc(cbPrzyczynaKorekty.Text), "',",
                 tbZaplacono.Text.Trim() == "" ? "0" : decimal.Parse(tbZaplacono.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture), ",", fv["pid"], ")"
             };

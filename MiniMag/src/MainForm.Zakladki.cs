@@ -363,18 +363,18 @@ namespace MiniMag
 
         private void utargDziennyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			// In view 0 the report entries sit under the fourth root node. In every other view the
-			// tree is rebuilt as view 4, where they sit under the first root. The child index must
-			// match the order in which the report nodes are added.
-			if (m_widok == 0)
+			// In view ALL_SUBJECT the report entries sit under the fourth root node. In every other
+			// view the tree is rebuilt as view REPORT_SUBJ, where they sit under the first root. The
+			// child index must match the order in which the report nodes are added.
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				treeView1.SelectedNode = treeView1.Nodes[3].Nodes[0];
 			}
 			else
 			{
 				// The tree is rebuilt before selecting so that Nodes[0] is the report group of
-				// view 4.
-				m_widok = 4;
+				// view REPORT_SUBJ.
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[0];
 			}
@@ -391,13 +391,13 @@ namespace MiniMag
 
         private void utargMiesęcznyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			if (m_widok == 0)
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				treeView1.SelectedNode = treeView1.Nodes[3].Nodes[1];
 			}
 			else
 			{
-				m_widok = 4;
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[1];
 			}
@@ -407,13 +407,13 @@ namespace MiniMag
 
         private void bestselleryToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			if (m_widok == 0)
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				treeView1.SelectedNode = treeView1.Nodes[3].Nodes[2];
 			}
 			else
 			{
-				m_widok = 4;
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[2];
 			}
@@ -423,7 +423,7 @@ namespace MiniMag
 
         private void sprzedazSumarycznaToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			if (m_widok == 0)
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				// Summary sales is the ninth report child (index 8), after the buyer-count entries
 				// at 6 and 7.
@@ -431,7 +431,7 @@ namespace MiniMag
 			}
 			else
 			{
-				m_widok = 4;
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[8];
 			}
@@ -441,13 +441,13 @@ namespace MiniMag
 
         private void towaryNiechodliweToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			if (m_widok == 0)
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				treeView1.SelectedNode = treeView1.Nodes[3].Nodes[3];
 			}
 			else
 			{
-				m_widok = 4;
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[3];
 			}
@@ -457,13 +457,13 @@ namespace MiniMag
 
         private void średniKoszykToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			if (m_widok == 0)
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				treeView1.SelectedNode = treeView1.Nodes[3].Nodes[4];
 			}
 			else
 			{
-				m_widok = 4;
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[4];
 			}
@@ -473,13 +473,13 @@ namespace MiniMag
 
         private void średniKoszykMiesięcznyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			if (m_widok == 0)
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				treeView1.SelectedNode = treeView1.Nodes[3].Nodes[5];
 			}
 			else
 			{
-				m_widok = 4;
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[5];
 			}
@@ -489,13 +489,13 @@ namespace MiniMag
 
         private void dziennaIlośćKupujacychToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			if (m_widok == 0)
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				treeView1.SelectedNode = treeView1.Nodes[3].Nodes[6];
 			}
 			else
 			{
-				m_widok = 4;
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[6];
 			}
@@ -505,13 +505,13 @@ namespace MiniMag
 
         private void miesięcznaIlośćKupujacychToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			if (m_widok == 0)
+			if (m_widok == (int)TypeView.ALL_SUBJECT)
 			{
 				treeView1.SelectedNode = treeView1.Nodes[3].Nodes[7];
 			}
 			else
 			{
-				m_widok = 4;
+				m_widok = (int)TypeView.REPORT_SUBJ;
 				RefreshTreeView();
 				treeView1.SelectedNode = treeView1.Nodes[0].Nodes[7];
 			}

@@ -544,7 +544,7 @@ namespace MiniMag
                     plu1 = Convert.ToInt32(((DataRowView)row.DataBoundItem).Row["plu"]);
                     badRow = addFullRow(-1, Convert.ToInt32(pid), id_mag, 1, true);
 
-                    if ((rodzaj != 3) && (badRow)) DodajPustyWiersz();//przguzik plus jakby ktoś chciał wprowadzić wiersz ręcznie
+                    if ((rodzaj != (int)(DLFMode.MM)) && (badRow)) DodajPustyWiersz();//przguzik plus jakby ktoś chciał wprowadzić wiersz ręcznie
                     // Linked products are added after each chosen product, except for BOM and MM
                     // documents.
                     if ((rodzaj != (int)(DLFMode.BOM)) && (rodzaj != (int)(DLFMode.MM)))
@@ -556,7 +556,7 @@ namespace MiniMag
                     // For MM, the target row is added at the index of the row just added to
                     // dataGridView1. The EAN is passed in pid, or "-1" when the row has no ean
                     // column.
-                    if ((rodzaj == 3) && (badRow))
+                    if ((rodzaj == (int)(DLFMode.MM)) && (badRow))
                     {
                         try
                         {

@@ -151,7 +151,7 @@ namespace MiniMag
                     // For a kind 6 correction, t is loaded with the referenced invoice's items.
                     // Rates present there but absent from the correction are written with a
                     // negated gross, cancelling those rates completely.
-                    if (s.rodzaj == 6)
+                    if (s.rodzaj == (int)RodzFaktur.fakturaKorygujaca)
                     {
                         t = DB.db.GetDTFromDB(string.Format("SELECT wart_brutto, vat FROM produkty_faktury WHERE pid_faktury = {0}", s.pid_fv));
                         var sv = t.AsEnumerable().Select(q => q.Field<string>("vat"));
@@ -187,7 +187,7 @@ namespace MiniMag
 
                 decimal netto = s.suma_brutto - vat;
                 //jeżeli korekta to dodaj korektę vatu jeżeli stawki są takie same
-                if (s.rodzaj == 6)
+                if (s.rodzaj == (int)RodzFaktur.fakturaKorygujaca)
                 {
                     // The amount reported for a correction is the difference against the
                     // referenced invoice at the same rate: tax and net of the referenced gross are
