@@ -389,13 +389,13 @@ namespace MiniMag
                 if (O == Towary.Operation.New || O == Towary.Operation.Copy)
                 {
                     if (!makeNew) T.operacja.Text = "N"; else T.operacja.Text = "M";
-                    if (!FTD.SqlDB.InsertToDB("produkty", SqlDB.ValidateKey.Critical)) return false;
                     object newPLU = FTD.DB.GetValueSQL(string.Format("SELECT aktualizacje.plu FROM aktualizacje INNER JOIN kasy ON kasy.pid=aktualizacje.pid_kasy AND attr='D' WHERE aktualizacje.plu={0} AND kasy.pid_bazy={1}", T.plu.Text, PIDBazy ));
                     if (newPLU != null)
                     {
                         MessageBox.Show("To PLU jest jeszcze zajęte przez skasowany towar ale nie wysłany jeszcze na kasę.\n\nAby je odblokować wyślij najpierw na kasę skasowane towary");
                         return false;
                     }
+                    if (!FTD.SqlDB.InsertToDB("produkty", SqlDB.ValidateKey.Critical)) return false;
                     FTD.SqlDB.LinkToDB("select @@identity from produkty", T.pid);
                     MultiEan myMultiEan = new MultiEan();
                     myMultiEan.RecoverMultiEan(Convert.ToInt32(T.pid.Text));

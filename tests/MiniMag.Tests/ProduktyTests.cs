@@ -55,7 +55,14 @@ namespace MiniMag.Tests
         {
             Komunikaty k = new Komunikaty();
             using (Baza b = new Baza(Dane()))
-            using (new Zamykacz(f => k.Zamknij(f, typeof(Towar))))
+            using (new Zamykacz(f =>
+            {
+                if (!k.Zamknij(f, typeof(Towar))) return false;
+                // towar zamykany po odmowie zapisu: bez zapisu
+                if (k.Count == 0 || k[k.Count - 1] != "Czy zapisać dane?") return true;
+                f.DialogResult = DialogResult.No;
+                return false;
+            }))
             {
                 MainForm mf;
                 TabArticle ta = Zakladka(b, out mf);
@@ -83,6 +90,18 @@ namespace MiniMag.Tests
                 Assert.Contains("Czy usunąć towar?", k);
                 Assert.Equal("True", OknaProgramu.Wiersze("select skasowany from produkty where pid=5"));
                 Assert.Equal("2|4|N\n2|4|E\n3|5|D", OknaProgramu.Wiersze("select plu, pid_towaru, attr from aktualizacje order by pid"));
+                // PLU skasowanego towaru, jeszcze niewysłanego na kasę, nie trafia do nowego towaru
+                using (OknaProgramu.Obsluz<Towar>(t =>
+                {
+                    t.nazwa.Text = "Rogal"; t.cena.Text = "1,20"; t.id_grupy.Text = "1"; t.id_jm.Text = "1";
+                    t.ValidateChildren();
+                    t.plu.Text = "3";
+                    t.button1.PerformClick();
+                    OknaProgramu.Klik(t, "Anuluj");
+                }))
+                    OknaProgramu.Klik(ta, "Dodaj");
+                Assert.Contains(k, m => m.StartsWith("To PLU jest jeszcze zajęte przez skasowany towar"));
+                Assert.Equal("True", OknaProgramu.Wiersze("select skasowany from produkty where plu=3"));
                 Zamknij(mf);
             }
         }
