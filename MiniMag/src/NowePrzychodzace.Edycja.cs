@@ -30,6 +30,21 @@ namespace MiniMag
             GridSuport amgr = new GridSuport();
             string sSql = "";
             DateTime czas = DateTime.Parse(data_wystawienie.Value.ToString());
+            // Quantities, and for PZ the products, are checked before the old rows are removed and
+            // the header is updated, so a refused save leaves the stored document as it was.
+            for (int k = 0; k < dataGridView1.RowCount - 1; k++)
+            {
+                if (String.IsNullOrEmpty(dataGridView1["ilosc", k].Value.ToString()))
+                {
+                    MessageBox.Show("ilość nie może być pusta");
+                    return false;
+                }
+                if (rodzaj == 2 && String.IsNullOrEmpty(Convert.ToString(Faktura.Sql("SELECT nazwa FROM produkty WHERE pid = @p0 AND skasowany = 0", dataGridView1["pid_towaru", k].Value))))
+                {
+                    MessageBox.Show("Produkt o pidzie " + Faktura.Sql("SELECT plu FROM produkty WHERE pid = @p0", dataGridView1["pid_towaru", k].Value) + " nie istnieje już w magazynie.");
+                    return false;
+                }
+            }
             // Must run before the header update below: the reversal reads pid_mag, pid_mag_zrod,
             // pid_mag_doc and m_save from the stored header, so the stock is undone against the
             // old warehouse and the old saved flag.
@@ -266,8 +281,8 @@ namespace MiniMag
                     // false.
                     if (err == false)
                     {
-                        vat = "SELECT DISTINCT vat.vat, vat.id, vat.pid,vat.symbol FROM vat";
-                        DataTable vat_tab = this.DB.GetDTFromDB(vat);
+                        vat = "SELECT DISTINCT vat.vat, vat.id, vat.pid,vat.symbol FROM vat WHERE vat.pid_bazy = @p0";
+                        DataTable vat_tab = Faktura.Tabela(vat, id_baza);
                         for (v = 0; v < vat_tab.Rows.Count; v++)
                         {
                             for (j = 0; j < dataGridView1.RowCount - 1; j++)

@@ -311,6 +311,41 @@ namespace MiniMag.Tests
         }
 
         [Fact]
+        public void PoprawaPrzyjeciaSprawdzaPozycjePrzedZapisemIBierzeStawkeSwojejBazy()
+        {
+            List<string> dane = new List<string>(Magazyny);
+            // ta sama stawka w innej bazie towarowej
+            dane.Add("insert into vat (pid, id, vat, symbol, pid_bazy) values(2, 1, 23, 'A', 2)");
+            dane.Add("insert into pz (pid_pz, nr_dok, data_utw, pid_mag, k_nazwa, k_adres, k_miasto, k_kod, k_nip) values(1, 'P/1', '2024-01-02 10:00:00', 1, '', '', '', '', '')");
+            dane.Add("insert into produkty_pz (pid_pz, pid_towaru, ilosc, cena_zak) values(1, 1, 4, 3), (1, 2, 2, 2.5)");
+            using (new Baza(dane.ToArray()))
+            {
+                MainForm mf = Start();
+                using (Okna o = new Okna())
+                    OtworzDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f => { Ilosci(f, "Cukier", "6", "Mąka", ""); Klik(f, "button3"); f.Close(); });
+                Assert.Equal(new[] { 10.0, 5.0 }, new[] { Stan(1, 1), Stan(1, 2) });
+                Assert.Equal("1|4,000\n2|2,000", OknaProgramu.Wiersze("select pid_towaru, ilosc from produkty_pz order by pid_towaru"));
+                // Mąka skasowana w bazie, gdy dokument jest otwarty
+                using (Okna o = new Okna())
+                    OtworzDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f =>
+                    {
+                        MainForm.DB.SQLCmd("update produkty set skasowany = 1 where pid = 2");
+                        Ilosci(f, "Cukier", "6", "Mąka", "3");
+                        Klik(f, "button3");
+                        f.Close();
+                    });
+                Assert.Equal(new[] { 10.0, 5.0 }, new[] { Stan(1, 1), Stan(1, 2) });
+                Assert.Equal("1|4,000\n2|2,000", OknaProgramu.Wiersze("select pid_towaru, ilosc from produkty_pz order by pid_towaru"));
+                MainForm.DB.SQLCmd("update produkty set skasowany = 0");
+                using (Okna o = new Okna())
+                    OtworzDokument(o, "przyjęciaZewnętrzneToolStripMenuItem", f => { Ilosci(f, "Cukier", "6", "Mąka", "3"); Klik(f, "button3"); });
+                Assert.Equal(new[] { 12.0, 6.0 }, new[] { Stan(1, 1), Stan(1, 2) });
+                Assert.Equal("1\n1", OknaProgramu.Wiersze("select pid_vat from produkty"));
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
         public void RozchodWewnetrznyOdejmujeZeStanu()
         {
             using (new Baza(Magazyny))
