@@ -477,10 +477,10 @@ namespace MiniMag
 
                 Thread.Sleep(500);
         			// A failed silent print is retried once with dialogs shown. A second failure
-        			// ends the update without setting stan and without a log line.
+        			// ends the update with stan 500 and without a log line.
         			if (PrintFiskalRaport(PIDKasy, false, E, false, 0) == false)
 				if (PrintFiskalRaport(PIDKasy, false, E, true, 0) == false)
-				{T.EndMessage(); return;}
+				{T.EndMessage(); stan=500; return;}
 			}
 
 			if (tempDel2 && delAllButD)
@@ -1145,9 +1145,12 @@ namespace MiniMag
                     return;
                 }
                 FTD.SqlDB.CopyTable(DT, "platnosci", 'D');
-                // Unlike the interactive read, cash is added here even for "opsproz5".
-                FTD.DB.SQLCmd("UPDATE platnosci SET nr = nr + 1");
-                FTD.DB.SQLCmd("INSERT into platnosci (nr,nazwa) VALUES(1,'GOTÓWKA')");
+                // As in the interactive read, "opsproz5" models already include cash.
+                if (Ospopmax != "opsproz5")
+                {
+                    FTD.DB.SQLCmd("UPDATE platnosci SET nr = nr + 1");
+                    FTD.DB.SQLCmd("INSERT into platnosci (nr,nazwa) VALUES(1,'GOTÓWKA')");
+                }
 			}
 
             // The result is not used; it only mirrors the interactive read.

@@ -80,9 +80,8 @@ namespace MiniMag
             // The pid is read before DeleteRecord, because afterwards the current row points at
             // another register or at none.
             int pid = (int)FTD.GetCurrentPID();
-            FTD.DeleteRecord();
-            // These child deletes run even when the user declines the confirmation set in
-            // MessageDelete, because the return value of DeleteRecord is not checked.
+            // A declined confirmation leaves the register and its child rows in place.
+            if (!FTD.DeleteRecord()) return;
             FTD.DB.SQLCmd("delete from aktualizacje where pid_kasy=" + pid);
             FTD.DB.SQLCmd("delete from wiazania where pid_kasy=" + pid);
             FTD.DB.SQLCmd("delete from sprzedaz where pid_kasy=" + pid);
@@ -352,8 +351,10 @@ namespace MiniMag
             if(MessageBox.Show("Program zapisze preferencje do kasy (bity konfiguracji kasy)", Properties.Resources.Title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                 return;
             
-            // Indexing Rows[0] throws when aktualnyPid is -1 or the register no longer exists.
-            DataRow dr = FTD.DB.GetDTFromDB("SELECT * FROM kasy WHERE pid = " + aktualnyPid).Rows[0];
+            // Nothing is written when no row was clicked (aktualnyPid -1) or the register no longer exists.
+            DataTable kasa = FTD.DB.GetDTFromDB("SELECT * FROM kasy WHERE pid = " + aktualnyPid);
+            if (kasa.Rows.Count == 0) return;
+            DataRow dr = kasa.Rows[0];
             Tools tools = new Tools();
             // A return of 0 is taken as success; no message is shown for any other value.
             if (tools.WriteConfigBit(dr, new Ecr(FTD), aktualnyPid) == 0)

@@ -311,6 +311,15 @@ namespace MiniMag.Tests
                 Assert.StartsWith("Kasa 1 [1]: " + DateTime.Today.ToShortDateString(), komunikaty[1]);
                 Assert.EndsWith("Odczyt sprzedaży zakończony niepowodzeniem.\n", komunikaty[1]);
                 Assert.False(mf.m_OdczytwTle);
+                // kasa, której lista płatności ma już gotówkę (opsproz5): lista zapisana bez zmian
+                MainForm.DB.SQLCmd("update kasy set model = 'telnelix sigma'");
+                File.WriteAllText(Path.Combine(kasa, "polaczenie.txt"), "COM1:9600:");
+                File.WriteAllText(Path.Combine(kasa, "typ.txt"), TypK10.Replace("k10", "sigma"));
+                File.WriteAllText(Path.Combine(kasa, "plat.txt"), "1\tGOTOWKA\n2\tKARTA\n");
+                MainForm.DB.SQLCmd("update harmonogram_pozycje set ostatni_odczyt = null");
+                Wywolaj(mf, "timerListaOdczytow_Tick");
+                Wywolaj(mf, "timerRobOdczyt_Tick");
+                Assert.Equal("1|GOTOWKA\n2|KARTA", Wiersze("select nr, nazwa from platnosci order by nr"));
                 mf.Dispose();
             }
         }
@@ -486,8 +495,17 @@ namespace MiniMag.Tests
         [Fact]
         public void KopiaKartySDIUsuniecieKasy()
         {
+            bool odmowa = true;
             using (Baza b = new Baza(Dane(KasaWBazie, new[] { "insert into aktualizacje (plu, pid_kasy, pid_towaru, attr) values(2, 1, 2, 'M')" })))
-            using (new Zamykacz(f => !(f is MainForm)))
+            using (new Zamykacz(f =>
+            {
+                if (f is MainForm) return false;
+                // pierwsze pytanie o usunięcie kasy: Nie
+                if (!odmowa || !Convert.ToString(f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f)).StartsWith("Uwaga! Usunięcie kasy")) return true;
+                odmowa = false;
+                f.DialogResult = DialogResult.No;
+                return false;
+            }))
             {
                 MainForm mf = new MainForm();
                 string dziennik = Path.Combine(Kasa(b, "k10", "COM1:9600:", TypK10), "SD", "karta", "dziennik", "0001");
@@ -503,6 +521,10 @@ namespace MiniMag.Tests
                 TabAutoDetct kasy = Zakladka<TabAutoDetct>(mf, ((TreeView)mf.Controls.Find("treeView1", true)[0]).Nodes[2]);
                 DataGridView dg = (DataGridView)kasy.Controls.Find("kasyDataGridView", true)[0];
                 Assert.Equal(new[] { "Baza", "Sklep", "Aktywna", "Typ połączenia" }, new[] { dg.Columns["n_bazy1"].HeaderText, dg.Columns["sklepnazwa"].HeaderText, dg.Columns["aktywna1"].HeaderText, dg.Columns["auto_detect"].HeaderText });
+                // Zapisz preferencje bez klikniętej kasy nic nie robi; Usuń z odpowiedzią Nie zostawia kasę i jej aktualizacje
+                Wywolaj(kasy, "toolStripMenuItem2_Click");
+                Wywolaj(kasy, "button2_Click");
+                Assert.Equal(1, (int)MainForm.DB.GetValueSQL("select count(*) from aktualizacje"));
                 Wywolaj(kasy, "button2_Click");
                 Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from kasy"));
                 Assert.Equal(0, (int)MainForm.DB.GetValueSQL("select count(*) from aktualizacje"));
