@@ -40,7 +40,7 @@ namespace MiniMag
                 {
                     fk = db.GetDTFromDB("SELECT * FROM faktura WHERE pid = " + pidFK).Rows[0];
                     pidFV = (int)fk["pid_fv"];
-                    if ((bool)fk["zmienia_stan_mag"])
+                    if (fk["zmienia_stan_mag"].Equals(true))
                     {
                         ilosc2.ReadOnly = true;
                     }
@@ -530,7 +530,7 @@ namespace MiniMag
               
 
                 //Edycja danych magazynu
-                if ((bool)fv["zmienia_stan_mag"] && pidFK == 0)
+                if (fv["zmienia_stan_mag"].Equals(true) && pidFK == 0)
                 {
                     if (roznicaIlosci != 0)
                     {
@@ -580,7 +580,7 @@ namespace MiniMag
                 });
 
             decimal rabat = tbRabatProc.ToDecimal();
-            if (tbRabatKwot.ToDecimal() > 0)
+            if (tbRabatKwot.ToDecimal() > 0 && tbRazemPrzedRab.ToDecimal() != 0)
                 rabat = Math.Abs(tbRabatKwot.ToDecimal() / tbRazemPrzedRab.ToDecimal()*100);
                 
             vatSumNetto = 0; vatSum = 0;
@@ -788,7 +788,7 @@ namespace MiniMag
             DataRow fk = db.GetDTFromDB("SELECT * FROM faktura WHERE pid=" + pidFK).Rows[0];
 
             db.SQLCmd("DELETE FROM faktura WHERE pid = " + pidFK);
-            if ((bool)fk["zmienia_stan_mag"])
+            if (fk["zmienia_stan_mag"].Equals(true))
             { 
                 DataTable pozFK = db.GetDTFromDB("SELECT * FROM produkty_faktury WHERE pid_faktury = " + pidFK);
                 for (int i = 0; i < pozFK.Rows.Count; i++)

@@ -82,9 +82,9 @@ namespace MiniMag
                         new XElement(p1n+ "KodFormularza", new XAttribute("kodSystemowy", "JPK_VAT (3)"), new XAttribute("wersjaSchemy", "1-1"), "JPK_VAT"),
                         new XElement(p1n + "WariantFormularza", "3"),
                         new XElement(p1n + "CelZlozenia", "0"),
-                        new XElement(p1n + "DataWytworzeniaJPK", DateTime.Today.ToShortDateString()+"T"+DateTime.Now.ToString("HH:mm:ssZ")),
-                        new XElement(p1n + "DataOd", od.ToShortDateString()),
-                        new XElement(p1n + "DataDo", @do.ToShortDateString()),
+                        new XElement(p1n + "DataWytworzeniaJPK", DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'")),
+                        new XElement(p1n + "DataOd", od.ToString("yyyy-MM-dd")),
+                        new XElement(p1n + "DataDo", @do.ToString("yyyy-MM-dd")),
                         new XElement(p1n + "NazwaSystemu", "miniMag " + Assembly.GetExecutingAssembly().GetName().Version.ToString())
                     ),
                     new XElement(p1n + "Podmiot1",
@@ -97,7 +97,7 @@ namespace MiniMag
                         new XElement(p1n + "NazwaKontrahenta", r.f.Field<string>("k_nazwa")),
                         new XElement(p1n + "AdresKontrahenta", r.f.Field<string>("k_adres") + ", " + r.f.Field<string>("k_kod") + " " + r.f.Field<string>("k_miasto")),
                         new XElement(p1n+ "DowodSprzedazy",r.f.Field<string>("nr_faktury")),
-                        new XElement(p1n + "DataWystawienia", r.f.Field<DateTime>("data_wystawienia").ToShortDateString()),
+                        new XElement(p1n + "DataWystawienia", r.f.Field<DateTime>("data_wystawienia").ToString("yyyy-MM-dd")),
                         vat.Where(r2=>r2.Field<int>("pid_fv")==r.f.Field<int>("pid")).OrderBy(r2=>r2.Field<string>("k_xx")).
                             Select(r2=>new XElement(p1n+r2.Field<string>("k_xx"), r2.Field<decimal>("kwota")))
                     )),
@@ -109,8 +109,8 @@ namespace MiniMag
                         new XElement(p1n + "NazwaDostawcy", r.f.Field<string>("nazwa")),
                         new XElement(p1n + "AdresDostawcy", r.f.Field<string>("adres")),
                         new XElement(p1n+"DowodZakupu",r.f.Field<string>("nr_dok")),
-                        new XElement(p1n + "DataZakupu", r.f.Field<DateTime>("dataZakupu").ToShortDateString()),
-                        new XElement(p1n + "DataWplywu", r.f.Field<DateTime>("dataWplywu").ToShortDateString()),
+                        new XElement(p1n + "DataZakupu", r.f.Field<DateTime>("dataZakupu").ToString("yyyy-MM-dd")),
+                        new XElement(p1n + "DataWplywu", r.f.Field<DateTime>("dataWplywu").ToString("yyyy-MM-dd")),
                         new XElement(p1n+r.f.Field<string>("k_n"), r.f.Field<decimal>("netto")),
                         new XElement(p1n+r.f.Field<string>("k_v"), r.f.Field<decimal>("vat"))
                     )),

@@ -310,6 +310,32 @@ namespace MiniMag.Tests
         }
 
         [Fact]
+        public void KorektaBezZmianyKwotyFakturyZRabatemKwotowymIBezZnacznikaStanu()
+        {
+            using (new Baza(Faktury(DateTime.Today).Concat(new[] { "update faktura set zmienia_stan_mag = null, rabat_kwota = 2" }).ToArray()))
+            using (Komunikaty())
+            {
+                MainForm mf = new MainForm();
+                using (Okno<ListaFaktur> lista = new Okno<ListaFaktur>(l => Przycisk(l, "Wybierz").PerformClick()))
+                using (Okno<FK> fk = new Okno<FK>(f => Kliknij(f, "btZapisz")))
+                {
+                    StartTests.Pozycja(mf.MainMenuStrip.Items, "toolStripIloscowaKor").PerformClick();
+                    lista.Sprawdz();
+                    fk.Sprawdz();
+                }
+                Assert.Equal("0,000\n0,000", OknaProgramu.Wiersze("select roznica from produkty_faktury where pid_faktury = 2"));
+                // zapisana korekta otwiera się z listy korekt
+                using (Okno<FK> fk = new Okno<FK>(f => { }))
+                using (Okno<ListaFaktur> lista = new Okno<ListaFaktur>(l => Przycisk(l, "Otwórz").PerformClick()))
+                {
+                    StartTests.Pozycja(mf.MainMenuStrip.Items, "toolStripMenuItem7").PerformClick();
+                    fk.Sprawdz();
+                }
+                mf.Dispose();
+            }
+        }
+
+        [Fact]
         public void RejestrZakupuZapisujeZapisJPK()
         {
             using (new Baza(StartTests.Sklep))
@@ -374,6 +400,10 @@ namespace MiniMag.Tests
                     .Select(e => string.Join(" ", e.Elements().Skip(1).Where(p => p.Name.LocalName.StartsWith("K_") || p.Name.LocalName.StartsWith("Dow")).Select(p => p.Name.LocalName + "=" + p.Value))).ToList();
                 Assert.Equal(new[] { "DowodSprzedazy=FS/1/2020 K_17=10.00 K_18=0.80 K_19=50.00 K_20=11.50",
                     "DowodSprzedazy=FKOR/1/2020 K_19=-20.00 K_20=-4.60", "DowodZakupu=FZ/77 K_45=200.00 K_46=46.00" }, w);
+                // daty w formie schematu (xs:date, xs:dateTime w UTC), nie w formie kultury
+                var daty = x.Descendants().Where(e => e.Name.LocalName.StartsWith("Data")).GroupBy(e => e.Name.LocalName).ToDictionary(g => g.Key, g => g.First().Value);
+                Assert.Equal(Dzien(miesiac) + "|" + Dzien(miesiac.AddDays(4)) + "|" + Dzien(miesiac.AddDays(4)), daty["DataOd"] + "|" + daty["DataWystawienia"] + "|" + daty["DataZakupu"]);
+                Assert.Matches(@"^\d{4}-\d\d-\d\dT\d\d:\d\d:\d\dZ$", daty["DataWytworzeniaJPK"]);
                 mf.Dispose();
             }
         }
