@@ -100,12 +100,14 @@ namespace MiniMag
         void Policz(int idMag)
         {
             // If there is no saved BOM, Rows[0] throws, the catch swallows it, and these defaults
-            // of 2000-01-01 and id 0 are kept.
+            // of 2000-01-01 and id 0 are kept. A failed query stops before any stock is zeroed.
             DateTime data_bom = new DateTime(2000, 1, 1);
             int idBom = 0;
+            string err;
             try
             {
-                DataTable dt=DB.db.GetDTFromDB("SELECT TOP (1) * FROM bom WHERE m_save = 'true' AND pid_mag = " + idMag+" ORDER BY data_save DESC");
+                DataTable dt=DB.db.GetDTFromDB("SELECT TOP (1) * FROM bom WHERE m_save = 'true' AND pid_mag = " + idMag+" ORDER BY data_save DESC", out err);
+                if (err != null) { MessageBox.Show("Stany nie zostały przeliczone: " + err); return; }
                 data_bom=Convert.ToDateTime(dt.Rows[0]["data_save"]);
                 idBom=(int)dt.Rows[0]["pid_bom"];
             }
@@ -116,7 +118,8 @@ namespace MiniMag
             int idSpis = 0;
             try
             {
-                DataTable dt = DB.db.GetDTFromDB("SELECT TOP (1) * FROM spis WHERE m_save = 'true' AND pid_mag = " + idMag + " ORDER BY data_save DESC");
+                DataTable dt = DB.db.GetDTFromDB("SELECT TOP (1) * FROM spis WHERE m_save = 'true' AND pid_mag = " + idMag + " ORDER BY data_save DESC", out err);
+                if (err != null) { MessageBox.Show("Stany nie zostały przeliczone: " + err); return; }
                 data_spis = Convert.ToDateTime(dt.Rows[0]["data_save"]);
                 idSpis = (int)dt.Rows[0]["id_spisu"];
             }
