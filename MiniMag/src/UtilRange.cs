@@ -52,6 +52,9 @@ namespace MiniMag
 		private void Button_Click(object sender, EventArgs e)
 		{
 			IDTB.Text="";
+			// The item is chosen from the table's list; "-1" marks a table with no items in this base.
+			if(Faktura.Sql("select pid from "+Table+" where pid_bazy=@p0",FTD.PIDBazy)==null) IDTB.Text="-1";
+			else new Units(Table,null,IDTB,FTD.PIDBazy).ShowDialog();
 			if(IDTB.Text=="-1")
 			{
 				IDTB.Text="";
