@@ -351,7 +351,8 @@ namespace MiniMag
             if(MessageBox.Show("Program zapisze preferencje do kasy (bity konfiguracji kasy)", Properties.Resources.Title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                 return;
             
-            // Nothing is written when no row was clicked (aktualnyPid -1) or the register no longer exists.
+            // Nothing is written when no row was clicked (aktualnyPid -1) or the register no longer
+            // exists.
             DataTable kasa = FTD.DB.GetDTFromDB("SELECT * FROM kasy WHERE pid = " + aktualnyPid);
             if (kasa.Rows.Count == 0) return;
             DataRow dr = kasa.Rows[0];
