@@ -433,7 +433,7 @@ namespace MiniMag
             tbZaplacono.Text = fv["platnosc2wart"].ToString();
             tbUwagi.Text = fv["uwagi"].ToString();
             tbExtraNrParag.Text = fv["extra_nr_paragonu"].ToString();
-            rbMagazyn.Checked = Convert.ToBoolean(fv["zmienia_stan_mag"]);
+            rbMagazyn.Checked = fv["zmienia_stan_mag"].Equals(true);
             for (int i = 0; i < ZnacznikiJPK.Length; i++)
                 znaczniki[i] = Convert.ToBoolean(fv[ZnacznikiJPK[i]]);
             // sposób zapłaty zapisany jak "przelew 14 dni"

@@ -331,6 +331,13 @@ namespace MiniMag.Tests
                     StartTests.Pozycja(mf.MainMenuStrip.Items, "toolStripMenuItem7").PerformClick();
                     fk.Sprawdz();
                 }
+                // faktura źródłowa bez znacznika otwiera się z listy faktur
+                using (Okno<FakturaVAT> fv = new Okno<FakturaVAT>(f => Assert.False(Kontrolka<RadioButton>(f, "rbMagazyn").Checked)))
+                using (Okno<ListaFaktur> lista = new Okno<ListaFaktur>(l => Przycisk(l, "Otwórz").PerformClick()))
+                {
+                    StartTests.Pozycja(mf.MainMenuStrip.Items, "fakturyToolStripMenuItem1").PerformClick();
+                    fv.Sprawdz();
+                }
                 mf.Dispose();
             }
         }
